@@ -1,0 +1,15 @@
+#pragma warning disable CS0219 // Variable is assigned but its value is never used
+namespace DeepSoundClient.Classes.Tracks
+{
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Converters;
+
+    public class EditTrackObject
+    {
+        [JsonProperty("status", NullValueHandling = NullValueHandling.Ignore)]
+        public int Status { get; set; }
+
+        [JsonProperty("link", NullValueHandling = NullValueHandling.Ignore)]
+        public string Link { get; set; }
+    }
+}

@@ -1,0 +1,166 @@
+using Polly;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using DeepSoundClient.Classes.Albums;
+using DeepSoundClient.Classes.Comments;
+using DeepSoundClient.Classes.Global;
+using DeepSoundClient.Classes.Groups;
+using DeepSoundClient.Classes.Messages;
+using DeepSoundClient.Classes.Others;
+using DeepSoundClient.Classes.Playlist;
+using DeepSoundClient.Classes.Pro;
+using DeepSoundClient.Classes.Settings;
+using DeepSoundClient.Classes.Tracks;
+using DeepSoundClient.Classes.Users;
+using DeepSoundClient.Classes.Widgets;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using InitializeDeepSound;
+using DeepSoundClient.Core;
+using Polly.Retry;
+
+namespace DeepSoundClient.Requests
+{
+    public static partial class RequestsAsync
+    {
+        //##### Tracks #####
+        public static partial class Tracks
+        {
+            public static async Task<(int apiStatus, object data)> GetTracksByGenres(string after_track_id = "0", string before_track_id = "0", string genre_id = "0")
+            {
+                FormUrlEncodedContent formContent = null;
+                try
+                {
+                    if (!ApiHelper.Settings.IsEnabled)
+                        throw new Exception(Client.BinaryD(AppResources.Labels_Error));
+
+                    if (string.IsNullOrEmpty(Client.Q(DE.Js)))
+                        throw new Exception(Client.BinaryD(AppResources.Error_Message_Not_accessToken));
+
+                    formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("server_key", Current.AccessToken),
+                        new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
+                        new KeyValuePair<string, string>("after_track_id", after_track_id),
+                        new KeyValuePair<string, string>("before_track_id", before_track_id),
+                        new KeyValuePair<string, string>("genre_id", genre_id),
+                    });
+
+                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.TracksByGenres, formContent), 4);
+                    var respond = await response.Content.ReadAsStringAsync();
+
+                    var countList = JObject.Parse(respond);
+                    var respondDataCode = countList["api_status"]?.ToString() ?? "400";
+
+                    if (respondDataCode == "200")
+                    {
+                        var data = JsonConvert.DeserializeObject<GetTracksByGenresObject>(respond);
+
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                        await ApiHelper.CatchAsync(formContent, respond, ApiUrls.TracksByGenres);
+                        return (400, error);
+                    }
+                }
+                catch (Exception e)
+                {
+                    ApiHelper.Catch(e, ApiUrls.TracksByGenres, "GetTracksByGenres");
+                    return (404, "Error " + e.Message);
+                }
+            }
+
+            public static async Task<(int apiStatus, object data)> AddModeTrack(string track_id)
+            {
+                FormUrlEncodedContent formContent = null;
+                try
+                {
+                    if (!ApiHelper.Settings.IsEnabled)
+                        throw new Exception(Client.BinaryD(AppResources.Labels_Error));
+
+                    if (string.IsNullOrEmpty(Client.Q(DE.Js)))
+                        throw new Exception(Client.BinaryD(AppResources.Error_Message_Not_accessToken));
+
+                    formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("track_id", track_id),
+                        new KeyValuePair<string, string>("server_key", Current.AccessToken),
+                        new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
+                    });
+
+                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.AddModeTrack, formContent), 4);
+                    var respond = await response.Content.ReadAsStringAsync();
+
+                    var countList = JObject.Parse(respond);
+                    var respondDataCode = countList["api_status"]?.ToString() ?? "400";
+
+                    if (respondDataCode == "200")
+                    {
+                        var data = JsonConvert.DeserializeObject<AddModeTrackObject>(respond);
+
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                        await ApiHelper.CatchAsync(formContent, respond, ApiUrls.AddModeTrack);
+                        return (400, error);
+                    }
+                }
+                catch (Exception e)
+                {
+                    ApiHelper.Catch(e, ApiUrls.AddModeTrack, "AddModeTrack");
+                    return (404, "Error " + e.Message);
+                }
+            }
+
+            public static async Task<(int apiStatus, object data)> DeleteModeTrack(string track_id)
+            {
+                FormUrlEncodedContent formContent = null;
+                try
+                {
+                    if (!ApiHelper.Settings.IsEnabled)
+                        throw new Exception(Client.BinaryD(AppResources.Labels_Error));
+
+                    if (string.IsNullOrEmpty(Client.Q(DE.Js)))
+                        throw new Exception(Client.BinaryD(AppResources.Error_Message_Not_accessToken));
+
+                    formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("track_id", track_id),
+                        new KeyValuePair<string, string>("server_key", Current.AccessToken),
+                        new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
+                    });
+
+                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.DeleteModeTrack, formContent), 4);
+                    var respond = await response.Content.ReadAsStringAsync();
+
+                    var countList = JObject.Parse(respond);
+                    var respondDataCode = countList["api_status"]?.ToString() ?? "400";
+
+                    if (respondDataCode == "200")
+                    {
+                        var data = JsonConvert.DeserializeObject<MessageDataObject>(respond);
+
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                        await ApiHelper.CatchAsync(formContent, respond, ApiUrls.DeleteModeTrack);
+                        return (400, error);
+                    }
+                }
+                catch (Exception e)
+                {
+                    ApiHelper.Catch(e, ApiUrls.DeleteModeTrack, "DeleteModeTrack");
+                    return (404, "Error " + e.Message);
+                }
+            }
+        }
+    }
+}

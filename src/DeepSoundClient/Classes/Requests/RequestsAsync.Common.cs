@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using DeepSoundClient.Classes.Common;
+using DeepSoundClient.Core;
+using DeepSoundClient.Classes.Global;
+using DeepSoundClient.Classes.Local;
+using InitializeDeepSound;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace DeepSoundClient.Requests
+{
+    public static partial class RequestsAsync
+    {
+        public static class Common
+        {
+            public static async Task<(int ApiStatus, object ResultsApi)> DeleteFile(string type , string url)
+            {
+                try
+                {
+                    if (!Methods.AppState.IsInitialized)
+                        throw new Exception(SecureData.BinaryD("not_initialized"));
+
+                    if (string.IsNullOrEmpty(SecureData.GetToken(Config.Source)))
+                        throw new Exception(SecureData.BinaryD("missing_key"));
+
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, SecureData.GetServerKey(Config.Source)),
+                        new KeyValuePair<string, string>(Constants.Type,type),
+                        new KeyValuePair<string, string>(Constants.Fileurl,url),
+                    });
+
+                    var response = await RestClientExtension.ExecuteAsync(client.PostAsync(ApiUrls.FilesController, formContent), 4);
+
+                    return await Task.Run<(int ApiStatus, object ResultsApi)>(async () =>
+                    {
+                        string res = await response.Content.ReadAsStringAsync();
+
+                        return (404, 404);
+                    });
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> DeleteUserMedia(string type ,string filename)
+            {
+                try
+                {
+                    if (!Methods.AppState.IsInitialized)
+                        throw new Exception(SecureData.BinaryD("not_initialized"));
+
+                    if (string.IsNullOrEmpty(SecureData.GetToken(Config.Source)))
+                        throw new Exception(SecureData.BinaryD("missing_key"));
+
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, SecureData.GetServerKey(Config.Source)),
+                        new KeyValuePair<string, string>(Constants.Type,type),
+                        new KeyValuePair<string, string>(Constants.Filename,filename),
+                    });
+
+                    var response = await RestClientExtension.ExecuteAsync(client.PostAsync(ApiUrls.DeleteMediaVideoFile, formContent), 4);
+
+                    return await Task.Run<(int ApiStatus, object ResultsApi)>(async () =>
+                    {
+                        string res = await response.Content.ReadAsStringAsync();
+
+                        return (404, 404);
+                    });
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> DeleteVideo(string videoId)
+            {
+                try
+                {
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, AppSettings.ApiKey),
+                        new KeyValuePair<string, string>(Constants.MediaFile, videoId),
+                    });
+
+                    // Create the request message
+                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile, formContent).GetAwaiter().GetResult();
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<DeleteMediaVideoObject.Status>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> DeleteVideoImage(string videoId, string imageId)
+            {
+                try
+                {
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, AppSettings.ApiKey),
+                        new KeyValuePair<string, string>(Constants.MediaFile, videoId),
+                        new KeyValuePair<string, string>(Constants.VideoImageId, imageId),
+                    });
+
+                    // Create the request message
+                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile, formContent).GetAwaiter().GetResult();
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<DeleteMediaVideoObject.Status>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> ImportPlaylistFromYoutube(string url)
+            {
+                try
+                {
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, AppSettings.ApiKey),
+                        new KeyValuePair<string, string>(Constants.Url, url),
+                    });
+
+                    // Create the request message
+                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.ImportMusicPlaylistFromYoutube, formContent).GetAwaiter().GetResult();
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<ImportPlaylistObject>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.ImportMusicPlaylistFromYoutube);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> ImportMusicFromYoutube(string url)
+            {
+                try
+                {
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, AppSettings.ApiKey),
+                        new KeyValuePair<string, string>(Constants.Url, url),
+                    });
+
+                    // Create the request message
+                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.ImportMusicFromYoutube, formContent).GetAwaiter().GetResult();
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<ImportMusicObject>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.ImportMusicFromYoutube);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> Checkout(string payPal)
+            {
+                try
+                {
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, AppSettings.ApiKey),
+                        new KeyValuePair<string, string>(Constants.PaymentID, payPal),
+                    });
+
+                    // Create the request message
+                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.PaymentsController, formContent).GetAwaiter().GetResult();
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<UploadImageObject>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.PaymentsController);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> Upload(string type)
+            {
+                try
+                {
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, AppSettings.ApiKey),
+                        new KeyValuePair<string, string>(Constants.Type, type),
+                    });
+
+                    // Create the request message
+                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.Upload, formContent).GetAwaiter().GetResult();
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<UploadImageObject>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.Upload);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> GetReferrals()
+            {
+                try
+                {
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("access_token", Current.AccessToken),
+                        new KeyValuePair<string, string>("server_key", AppSettings.ApiKey),
+                    });
+
+                    // Create the request message
+                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.ReferralController, formContent).GetAwaiter().GetResult();
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<ReferralsObject>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.ReferralController);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+
+            public static async Task<(int ApiStatus, object ResultsApi)> GetNewMusicAsync()
+            {
+                try
+                {
+                    if (!Methods.AppState.IsInitialized)
+                        throw new Exception(SecureData.BinaryD("not_initialized"));
+
+                    if (string.IsNullOrEmpty(SecureData.GetToken(Config.Source)))
+                        throw new Exception(SecureData.BinaryD("missing_key"));
+
+                    var client = RestClientExtension.RestClient;
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
+                        new KeyValuePair<string, string>(Constants.ServerKey, SecureData.GetServerKey(Config.Source)),
+                    });
+
+                    var response = await RestClientExtension.ExecuteAsync(client.PostAsync(ApiUrls.PlaylistsController, formContent), 4);
+                    string res = await response.Content.ReadAsStringAsync();
+
+                    if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                    {
+                        var data = JsonConvert.DeserializeObject<GetNewMusicObjectList>(res);
+                        return (200, data);
+                    }
+                    else
+                    {
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Methods.DisplayReportResult(formContent, res);
+
+                        return (400, errors);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    Methods.DisplayReportResultTrack(exception);
+                    return (404, exception.Message);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using DeepSoundClient.Classes.Global;
+using DeepSoundClient.Classes.Tracks;
+using DeepSoundClient.Core;
+using Newtonsoft.Json;
+using ErrorObject = DeepSoundClient.Classes.Global.ErrorObject;
+
+namespace DeepSoundClient.Requests;
+
+public static partial class RequestsAsync
+{
+    public static partial class Tracks
+    {
+        /// <summary>
+        /// Send a track request to one of two endpoints, chosen by the flag.
+        /// </summary>
+        /// <param name="id">id</param>
+        /// <param name="isLatest">true for the first endpoint, false for the second</param>
+        /// <returns></returns>
+        public static async Task<(int Status, object Result)> GetTracks(string id, bool isLatest)
+        {
+            try
+            {
+                if (!InitializeDeepSound.SetupXamarin.InternetConnection)
+                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+
+                if (string.IsNullOrEmpty(InitializeDeepSound.SetupXamarin.SettingsSiteUrl(SettingsName.DeepSoundUrl)))
+                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_DeepSoundNoInitialize));
+                
+                var formContent = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("access_token", Current.AccessToken),
+                    new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
+                    new KeyValuePair<string, string>("id", id),
+                });
+
+                var url = isLatest ? InitializeDeepSound.Methods.FetchAudioLatest : InitializeDeepSound.Methods.FetchAudioOther;
+                var response = await (await InitializeDeepSound.Client.GetPlaylistAndTracks().PostAsync(url, formContent)).Content.ReadAsStringAsync();
+                var respondApiType = Newtonsoft.Json.Linq.JObject.Parse(response)["api_status"]?.ToString() ?? "";
+                 
+                switch (respondApiType)
+                {
+                    case "200":
+                    {
+                        if (!InitializeDeepSound.SetupXamarin.InternetConnection)
+                            throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+
+                        var data = JsonConvert.DeserializeObject<MessageDataObject>(response);
+                        return (200, data);
+                    }
+                    default:
+                    {
+                        var errorDataList = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await InitializeDeepSound.SetupXamarin.HandleApiError(formContent,response,nameof(GetTracks));
+                        return (400, errorDataList);
+                    }
+                } 
+            }
+            catch (Exception e)
+            {
+                Methods.DisplayReportResultTrack(e);
+                return (404, e.Message);
+            }
+        }
+        
+        /// <summary>
+        /// Add a track from the given file path
+        /// </summary>
+        /// <param name="filePath">filePath</param> 
+        /// <returns></returns>
+        public static async Task<(int Status, object Result)> AddTrack(string filePath)
+        {
+            try
+            {
+                if (!InitializeDeepSound.SetupXamarin.InternetConnection)
+                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+
+                if (string.IsNullOrEmpty(InitializeDeepSound.SetupXamarin.SettingsSiteUrl(SettingsName.DeepSoundUrl)))
+                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_DeepSoundNoInitialize));
+
+                var content = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("file", filePath),
+                    new KeyValuePair<string, string>("access_token", Current.AccessToken),
+                    new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
+                });
+                
+                var response = await (await InitializeDeepSound.Client.GetPlaylistAndTracks().PostAsync(InitializeDeepSound.Methods.UploadAudio, content)).Content.ReadAsStringAsync();
+                var respondApiType = Newtonsoft.Json.Linq.JObject.Parse(response)["api_status"]?.ToString() ?? "";
+                
+                switch (respondApiType)
+                {
+                    case "200":
+                    {
+                        var data = JsonConvert.DeserializeObject<AddModeTrackObject>(response);
+                        return (200, data);
+                    }
+                    default:
+                    {
+                        var errorDataList = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await InitializeDeepSound.SetupXamarin.HandleApiError(content, response, nameof(AddTrack));
+                        return (400, errorDataList);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Methods.DisplayReportResultTrack(e);
+                return (404, $"Error 404 - {e.Message}");
+            }
+        }
+        
+        /// <summary>
+        /// Convert your url link to mp3 file
+        /// </summary>
+        /// <param name="TrackUrl">TrackUrl</param> 
+        /// <param name="type">url or stream</param> 
+        /// <returns></returns>
+        public static async Task<(int Status, object Result)> ConvertToTrack(string TrackUrl , string type = "url")
+        {
+            try
+            {
+                if (!InitializeDeepSound.SetupXamarin.InternetConnection)
+                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+
+                if (string.IsNullOrEmpty(InitializeDeepSound.SetupXamarin.SettingsSiteUrl(SettingsName.DeepSoundUrl)))
+                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_DeepSoundNoInitialize));
+                 
+                var formContent = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("track_url", TrackUrl),
+                    new KeyValuePair<string, string>("type", type),
+                    new KeyValuePair<string, string>("access_token", Current.AccessToken),
+                    new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
+                });
+
+                var response = await (await InitializeDeepSound.Client.GetPlaylistAndTracks().PostAsync(InitializeDeepSound.Methods.ConvertAudio, formContent)).Content.ReadAsStringAsync();
+                var respondApiType = Newtonsoft.Json.Linq.JObject.Parse(response)["api_status"]?.ToString() ?? "";
+                
+                switch (respondApiType)
+                {
+                    case "200":
+                    {
+                        var data = JsonConvert.DeserializeObject<ConvertTrackObject>(response);
+                        return (200, data);
+                    }
+                    default:
+                    {
+                        var errorDataList = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await InitializeDeepSound.SetupXamarin.HandleApiError(formContent,response,nameof(ConvertToTrack));
+                        return (400, errorDataList);
+                    }
+                } 
+            }
+            catch (Exception e)
+            {
+                Methods.DisplayReportResultTrack(e);
+                return (404, $"Error 404 - {e.Message}");
+            }
+
+        } 
+    }
+}

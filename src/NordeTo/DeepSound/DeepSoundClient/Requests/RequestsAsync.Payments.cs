@@ -1,0 +1,142 @@
+using DeepSoundClient.Classes.Global;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Function = DeepSoundClient.Core.Function;
+
+namespace DeepSoundClient.Requests;
+
+public static partial class RequestsAsync
+{
+    public static partial class Payments
+    {
+        public static async Task<(int Code, object Response)> BuyPro(string price,
+                                    string paymentHash,
+                                    string currency,
+                                    string postalAddress,
+                                    string fullName)
+        {
+            try
+            {
+                if (!InitializeDeepSound.ConnectivitySystem.IsConnected)
+                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNoConnection));
+
+                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)))
+                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNullAuthKey));
+
+                var formContent = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("access_token", Current.AccessToken),
+                    new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)),
+                    new KeyValuePair<string, string>("price", price),
+                    new KeyValuePair<string, string>("payment_hash", paymentHash),
+                    new KeyValuePair<string, string>("currency", currency),
+                    new KeyValuePair<string, string>("postal_address", postalAddress),
+                    new KeyValuePair<string, string>("full_name", fullName),
+                });
+
+                var auth = await RestApiClient.PostAsync(Endpoints.PostBuyMembershipPlan, formContent).RetryAsync();
+                var response = await auth.Content.ReadAsStringAsync();
+
+                switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
+                {
+                    case "200":
+                        var respond = JsonConvert.DeserializeObject<MessageObject>(response);
+                        return (200, respond);
+                    default:
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await Function.ApiRequestAsync(formContent, response);
+
+                        return (400, error);
+                }
+            }
+            catch (Exception e)
+            {
+                _ = Current.ExceptionsAsync(e).ConfigureAwait(false);
+                return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
+            }
+        }
+        public static async Task<(int Code, object Response)> AddFundsHash(string price,
+                                         string paymentHash)
+        {
+            try
+            {
+                if (!InitializeDeepSound.ConnectivitySystem.IsConnected)
+                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNoConnection));
+
+                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)))
+                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNullAuthKey));
+
+                var formContent = new FormUrlEncodedContent(new[]
+                {
+                        new KeyValuePair<string, string>("access_token", Current.AccessToken),
+                        new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)),
+                        new KeyValuePair<string, string>("price", price),
+                        new KeyValuePair<string, string>("hash_id", paymentHash),
+                        new KeyValuePair<string, string>("payment_platform", paymentHash),
+                    });
+
+                var auth = await RestApiClient.PostAsync(Endpoints.PostBuyProHash, formContent).RetryAsync();
+                var response = await auth.Content.ReadAsStringAsync();
+
+                switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
+                {
+                    case "200":
+                        var respond = JsonConvert.DeserializeObject<MessageObject>(response);
+                        return (200, respond);
+                    default:
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await Function.ApiRequestAsync(formContent, response);
+
+                        return (400, error);
+                }
+            }
+            catch (Exception e)
+            {
+                _ = Current.ExceptionsAsync(e).ConfigureAwait(false);
+                return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
+            }
+        }
+        public static async Task<(int Code, object Response)> GoStripe(string getTotalPrices)
+        {
+            try
+            {
+                if (!InitializeDeepSound.ConnectivitySystem.IsConnected)
+                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNoConnection));
+
+                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)))
+                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNullAuthKey));
+
+                var formContent = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("access_token", Current.AccessToken),
+                    new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)),
+                    new KeyValuePair<string, string>("price", getTotalPrices),
+             });
+
+                var auth = await RestApiClient.PostAsync(Endpoints.PostGoStripe, formContent).RetryAsync();
+                var response = await auth.Content.ReadAsStringAsync();
+
+                switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
+                {
+                    case "200":
+                        var respond = JsonConvert.DeserializeObject<MessageObject>(response);
+                        return (200, respond);
+                    default:
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await Function.ApiRequestAsync(formContent, response);
+
+                        return (400, error);
+                }
+            }
+            catch (Exception e)
+            {
+                _ = Current.ExceptionsAsync(e).ConfigureAwait(false);
+                return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
+            }
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using InitializeDeepSound;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using DeepSoundClient.Classes.Global;
+using DeepSoundClient.Classes.User;
+using n = DeepSoundClient.ErrorTools;
+using b = DeepSoundClient.Client;
+using d = DeepSoundClient.TokenDdEcRd;
+
+namespace DeepSoundClient.Requests
+{
+    public static partial class RequestsAsync
+    {
+        public static partial class User
+        {
+            public static async Task<(int Code, object Response)> GetMySongs(string offset)
+            {
+                try
+                {
+                    if (!d.a)
+                        throw new Exception(InitializeDeepSound.d.BinaryD("CHECK_DATA_MESSAGE"));
+
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DeepSoundClient.Core.DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD("CHECK_DATA_MESSAGE"));
+
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("access_token", Classes.Current.AccessToken),
+                        new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
+                        new KeyValuePair<string, string>("offset", offset),
+                    });
+
+                    var limits = new b.sf
+                    {
+                        rl = await b.mj(b.a_.PostAsync(InitializeDeepSound.e.bc, formContent), 4)
+                    };
+
+                    var (apiStatus, respond) = await Task.Run(limits.a);
+                    return (apiStatus, respond);
+                }
+                catch (Exception e)
+                {
+                    n.a(e, "GetMySongs", "RequestsAsync");
+                    return (404, "Error: " + e.Message);
+                }
+            }
+
+            public static async Task<(int Code, object Response)> GetFeed(string offset, string limit, string userId)
+            {
+                try
+                {
+                    if (!d.a)
+                        throw new Exception(InitializeDeepSound.d.BinaryD("CHECK_DATA_MESSAGE"));
+
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DeepSoundClient.Core.DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD("CHECK_DATA_MESSAGE"));
+
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("access_token", Classes.Current.AccessToken),
+                        new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
+                        new KeyValuePair<string, string>("offset", offset),
+                        new KeyValuePair<string, string>("limit", limit),
+                        new KeyValuePair<string, string>("user_id", userId),
+                    });
+
+                    var respond = await b.mj(b.a_.PostAsync(InitializeDeepSound.e.bg, formContent), 4);
+                    var contentAll = await respond.Content.ReadAsStringAsync();
+                    
+                    if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")
+                    {
+                        var result = JsonConvert.DeserializeObject<GetFeedObject>(contentAll);
+                        return (200, result);
+                    }
+                    
+                    var errorResult = JsonConvert.DeserializeObject<ErrorObject>(contentAll);
+                    await n.c(formContent, contentAll, "GetFeed");
+                    return (400, errorResult);
+                }
+                catch (Exception e)
+                {
+                    n.a(e, "GetFeed", "RequestsAsync");
+                    return (404, "Error: " + e.Message);
+                }
+            }
+
+            public static async Task<(int Code, object Response)> GetAlbums(string offset, string limit, string userId)
+            {
+                try
+                {
+                    if (!d.a)
+                        throw new Exception(InitializeDeepSound.d.BinaryD("CHECK_DATA_MESSAGE"));
+
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DeepSoundClient.Core.DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD("CHECK_DATA_MESSAGE"));
+
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("access_token", Classes.Current.AccessToken),
+                        new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
+                        new KeyValuePair<string, string>("offset", offset),
+                        new KeyValuePair<string, string>("limit", limit),
+                        new KeyValuePair<string, string>("user_id", userId),
+                    });
+
+                    var respond = await b.mj(b.a_.PostAsync(InitializeDeepSound.e.bh, formContent), 4);
+                    var contentAll = await respond.Content.ReadAsStringAsync();
+                    
+                    if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")
+                    {
+                        var result = JsonConvert.DeserializeObject<AlbumsObject>(contentAll);
+                        return (200, result);
+                    }
+                    
+                    var errorResult = JsonConvert.DeserializeObject<ErrorObject>(contentAll);
+                    await n.c(formContent, contentAll, "GetAlbums");
+                    return (400, errorResult);
+                }
+                catch (Exception e)
+                {
+                    n.a(e, "GetAlbums", "RequestsAsync");
+                    return (404, "Error: " + e.Message);
+                }
+            }
+        }
+    }
+}
