@@ -1,4 +1,6 @@
 using System;
+using DeepSoundClient.Classes.Global;
+using DeepSoundClient.Classes.User;
 using Newtonsoft.Json;
 
 namespace DeepSoundClient.Classes.WoWonder

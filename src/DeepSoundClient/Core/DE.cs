@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace DeepSoundClient.Core
 {
-    public class DE
+    public partial class DE
     {
         private static readonly RegistryKey InitKey = GetInitKey();
         private static string NameSubKeyOne;
@@ -117,6 +117,10 @@ namespace DeepSoundClient.Core
                 .DeserializeObject<Dictionary<string, string>>(ay.lu.b(data, regVersionKey));
             return (deserializeValue?.FirstOrDefault(a => a.Key == "packageName").Value) ?? throw new Exception();
         }
+
+        internal string DecryptWebsiteUrl(string data) => Q(data);
+
+        internal string DecryptServerKey(string data) => A(data);
 
         public void C()
         {

@@ -40,12 +40,12 @@ namespace DeepSoundClient
                 if (!Client.WoWonder_Api.CallBackEvent.Itvar)
                     throw new Exception(InitializeDeepSound.Detector.BinaryD(Client.WoWonder_Core.Error_AccessURL));
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.Detector.ReadValue(ApiDetector.TokenKey)))
+                if (string.IsNullOrEmpty(InitializeDeepSound.Detector.Q(DE.Js)))
                     throw new Exception(InitializeDeepSound.Detector.BinaryD(Client.WoWonder_Core.Error_AccessToken));
 
                 var dataArray = new[]
                 {
-                    new KeyValuePair<string, string>(Client.WoWonder_Api.ResultMode.AccessToken, InitializeDeepSound.Detector.DecodeValue(ApiDetector.TokenKey))
+                    new KeyValuePair<string, string>(Client.WoWonder_Api.ResultMode.AccessToken, InitializeDeepSound.Detector.A(DE.Js))
                 };
 
                 var formContent = new FormUrlEncodedContent(dataArray);

@@ -3,14 +3,19 @@ using DeepSoundClient.Core;
 
 namespace DeepSoundClient
 {
-    public static class InitializeDeepSound
+    public static partial class InitializeDeepSound
     {
         public static string WebsiteUrl { get; internal set; }
         public static string ServerKey { get; internal set; }
         internal static bool ReportMode { get; private set; }
         internal static Client.WoWonder_Api WithoutSsl { get; private set; }
-        internal static ApiDetector Detector { get; set; }
+        internal static DE Detector { get; set; } = new DE();
         internal static (string statusCode, bool accessToken) VerificationAccess_Token { get; set; }
+
+        /// <summary> The one licence store (DE) instance, also read as Crypto </summary>
+        internal static DE d => Detector;
+        internal static DE Crypto => Detector;
+        internal static bool g => ReportMode;
 
 
         /// <summary>
@@ -25,8 +30,8 @@ namespace DeepSoundClient
             try
             {
                 ReportMode = reportMode;
-                Detector = new ApiDetector();
-                VerificationAccess_Token = await Detector.VerificationData(data, packageName);
+                Detector = new DE();
+                VerificationAccess_Token = await Detector.Dd(data, packageName);
                 if (VerificationAccess_Token.statusCode != null)
                 {
                     WithoutSsl = new Client.WoWonder_Api();

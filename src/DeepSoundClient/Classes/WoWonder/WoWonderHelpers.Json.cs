@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DeepSoundClient.Classes.Global;
 using Newtonsoft.Json;
 // ReSharper disable MemberCanBePrivate.Global
 // ReSharper disable UnusedMember.Global
