@@ -1,6 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Net.NetworkInformation;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace DeepSoundClient
@@ -25,6 +26,16 @@ namespace DeepSoundClient
         internal static void ReportException(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
 
         internal static Task ReportErrorResultAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+        /// <summary>
+        /// Logs an exception of a request (AutoLogout.HandleException)
+        /// </summary>
+        internal static void DisplayReportResultTrack(Exception exception, [CallerMemberName] string memberName = "", [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
+
+        /// <summary>
+        /// Logs a failed API answer (AutoLogout.LogFormRequest)
+        /// </summary>
+        internal static Task DisplayReportResultTrack(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
 
         internal static class FunString
         {
