@@ -5,37 +5,18 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Polly;
-using DeepSoundClient.Classes.Album;
-using DeepSoundClient.Classes.Artist;
-using DeepSoundClient.Classes.Article;
-using DeepSoundClient.Classes.Chat;
 using DeepSoundClient.Classes.Comments;
 using DeepSoundClient.Classes.Common;
-using DeepSoundClient.Classes.Events;
-using DeepSoundClient.Classes.Funding;
-using DeepSoundClient.Classes.Genres;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.ListCast;
-using DeepSoundClient.Classes.Local;
-using DeepSoundClient.Classes.Messages;
-using DeepSoundClient.Classes.Missing_Media;
-using DeepSoundClient.Classes.Notifications;
 using DeepSoundClient.Classes.Payment;
-using DeepSoundClient.Classes.Profile;
-using DeepSoundClient.Classes.Request_Verification;
-using DeepSoundClient.Classes.Search;
-using DeepSoundClient.Classes.Songs;
-using DeepSoundClient.Classes.User_Functions;
-using DeepSoundClient.Classes.Users;
-using DeepSoundClient.Classes.Withdrawals;
 using DeepSoundClient.Core;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 
 namespace DeepSoundClient.Requests
 {
-    public static class RequestsAsync
+    public static partial class RequestsAsync
     {
-        public static class Payments
+        public static partial class Payments
         {
             public static async Task<(int apiStatus, object respond)> PaymentAddMoneAsync(string wallet, string price, string payId, string payMethod)
             {

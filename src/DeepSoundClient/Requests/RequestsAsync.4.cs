@@ -11,7 +11,7 @@ namespace DeepSoundClient.Requests;
 
 public static partial class RequestsAsync
 {
-    public static class Payments
+    public static partial class Payments
     {
         #region Payment Methods
         

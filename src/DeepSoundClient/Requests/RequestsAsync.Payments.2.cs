@@ -11,7 +11,7 @@ namespace DeepSoundClient.Requests
 {
     public static partial class RequestsAsync
     {
-        public static class Payments
+        public static partial class Payments
         {
             public static async Task<(int apiStatus, object respond)> BuyProSeller(string paymentId, string paymentMethod, string price)
             {
@@ -20,13 +20,13 @@ namespace DeepSoundClient.Requests
                     if (!ReadSettings.IsLogin)
                         throw new Exception("You not login yet!");
 
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Client.MasterKey))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                         throw new Exception("Api_Session Can't be null");
 
                     var data = new List<KeyValuePair<string, string>>
                     {
                         new KeyValuePair<string, string>("user_id", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", InitializeDeepSound.Client.MasterKey),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.ServerKey),
                         new KeyValuePair<string, string>("payment_id", paymentId),
                         new KeyValuePair<string, string>("payment_method", paymentMethod),
                         new KeyValuePair<string, string>("price", price),
@@ -62,13 +62,13 @@ namespace DeepSoundClient.Requests
                     if (!ReadSettings.IsLogin)
                         throw new Exception("You not login yet!");
 
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Client.MasterKey))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                         throw new Exception("Api_Session Can't be null");
 
                     var data = new List<KeyValuePair<string, string>>
                     {
                         new KeyValuePair<string, string>("user_id", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", InitializeDeepSound.Client.MasterKey),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.ServerKey),
                         new KeyValuePair<string, string>("payment_id", paymentId),
                         new KeyValuePair<string, string>("type", type)
                     };

@@ -7,7 +7,7 @@ using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.Common;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using DeepSoundClient.Core;
 
 namespace DeepSoundClient.Requests;

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using DeepSoundClient.Requests;
+using Xunit;
+
+namespace DeepSoundClient.Tests;
+
+public class PaymentsTests
+{
+    private static void AssertRefused((int Status, object Result) answer)
+    {
+        Assert.Equal(404, answer.Status);
+        Assert.IsType<string>(answer.Result);
+    }
+
+    [Fact]
+    public async Task PaymentsRefuseWithoutLicence()
+    {
+        Current.AccessToken = "token";
+
+        // Each file's first guard (session, network), then the licence guard behind it
+        for (var pass = 0; pass < 2; pass++)
+        {
+            AssertRefused(await RequestsAsync.Payments.ProcessPaysWhenLinkingPost("1", "paypal", "USD"));
+            AssertRefused(await RequestsAsync.Payments.OcRequestTx("request", "value"));
+            AssertRefused(await RequestsAsync.Payments.CashFreeAsync("10", "pro", "1", "data"));
+            AssertRefused(await RequestsAsync.Payments.WithdrawalRequestAsync(new Dictionary<string, string> { ["paypal_email"] = "a@b.c" }, "paypal"));
+            AssertRefused(await RequestsAsync.Payments.BuyProSeller("1", "paypal", "10"));
+
+            Methods.ResetErrorState();
+        }
+    }
+}
