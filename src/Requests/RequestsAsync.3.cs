@@ -9,22 +9,23 @@ using System.Threading.Tasks;
 using Polly.Wrap;
 using System.Net.Http;
 using System.IO;
+using MimeTypes;
 
 namespace DeepSoundClient.Requests
 {
-    public static class RequestsAsync
+    public static partial class RequestsAsync
     {
-        public static class Chat
+        public static partial class Chat
         {
             public static async Task<(int Code, object Data)> SendMessageChatAsync(string sectionChat, string checkArray, string messageType = "", string filePath = "")
             {
                 try
                 {
                     if (!InitializeDeepSound.Config.IsAuthenticated)
-                        throw new Exception(Global.Client.Authenticated.ERROR_TYPE);
+                        throw new Exception(GlobalChat.Client.Authenticated.ERROR_TYPE);
 
                     if (string.IsNullOrEmpty(InitializeDeepSound.Config.Fa))
-                        throw new Exception(Global.Client.ApiUrl.ERROR_TYPE);
+                        throw new Exception(GlobalChat.Client.ApiUrl.ERROR_TYPE);
 
                     //add arguments and post params
                     var remotePostData = new List<KeyValuePair<string, string>>
@@ -65,7 +66,7 @@ namespace DeepSoundClient.Requests
                         if (string.IsNullOrEmpty(resultString))
                         {
                             await General.AddErrorAsync(multipartContent, resultString);
-                            return (404, Global.Client.Response.ERROR_ID + resultString);
+                            return (404, GlobalChat.Client.Response.ERROR_ID + resultString);
                         }
 
                         var jsonWonderCode = JObject.Parse(resultString)["api_status"]?.ToString() ?? "";
@@ -106,11 +107,11 @@ namespace DeepSoundClient.Requests
                 catch (Exception exception)
                 {
                     General.AddErrorAsync(exception);
-                    return (404, Global.Client.Response.ERROR_ID + exception.Message);
+                    return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
         }
-        public static class Comments
+        public static partial class Comments
         {
             public static async Task<(int Code, object Data)> CreateCommentAsync(string id, string timePercentage, string value)
             {
@@ -146,7 +147,7 @@ namespace DeepSoundClient.Requests
                 catch (Exception exception)
                 {
                     General.AddErrorAsync(exception);
-                    return (404, Global.Client.Response.ERROR_ID + exception.Message);
+                    return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
 
@@ -183,7 +184,7 @@ namespace DeepSoundClient.Requests
                 catch (Exception exception)
                 {
                     General.AddErrorAsync(exception);
-                    return (404, Global.Client.Response.ERROR_ID + exception.Message);
+                    return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
 
@@ -229,7 +230,7 @@ namespace DeepSoundClient.Requests
                 catch (Exception exception)
                 {
                     General.AddErrorAsync(exception);
-                    return (404, Global.Client.Response.ERROR_ID + exception.Message);
+                    return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
 
@@ -276,7 +277,7 @@ namespace DeepSoundClient.Requests
                 catch (Exception exception)
                 {
                     General.AddErrorAsync(exception);
-                    return (404, Global.Client.Response.ERROR_ID + exception.Message);
+                    return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
 
@@ -318,7 +319,7 @@ namespace DeepSoundClient.Requests
                 catch (Exception exception)
                 {
                     General.AddErrorAsync(exception);
-                    return (404, Global.Client.Response.ERROR_ID + exception.Message);
+                    return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
         }

@@ -6,14 +6,13 @@ using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using d = InitializeDeepSound.d;
-using e = InitializeDeepSound.e;
+using static DeepSoundClient.InitializeDeepSound;
 
 namespace DeepSoundClient.Requests;
 
 public static partial class RequestsAsync
 {
-    public static class Comments
+    public static partial class Comments
     {
         public static async Task<(int ApiStatus, dynamic ApiResult)> AddCommentAsync(string audioId, bool state)
         {

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 
 namespace DeepSoundClient.Requests;
 

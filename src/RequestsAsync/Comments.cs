@@ -5,13 +5,12 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using InitializeDeepSound;
 
 namespace DeepSoundClient.Requests;
 
 public static partial class RequestsAsync
 {
-    public static class Comments
+    public static partial class Comments
     {
         //###############################//
         //### Class Comments RequestsAsync ####//
