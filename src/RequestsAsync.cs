@@ -34,7 +34,7 @@ namespace DeepSoundClient.Requests
                             keyValuePairList.Add(new KeyValuePair<string, string>(keyValuePair.Key, keyValuePair.Value));
                     }
                     FormUrlEncodedContent content = new FormUrlEncodedContent((IEnumerable<KeyValuePair<string, string>>)keyValuePairList);
-                    string responseString = await (await Methods.RunWithRetry(() => Methods.ApiRequest.PostAsync(Methods.Path.Url + "Payments/InitializePayment", (HttpContent)content), 4)).Content.ReadAsStringAsync();
+                    string responseString = await (await Methods.RunWithRetry(() => Methods.ApiRequest.PostAsync(Methods.Path.Url + "/Payments/InitializePayment", (HttpContent)content), 4)).Content.ReadAsStringAsync();
                     InitializePaymentObject initializePaymentObject = Newtonsoft.Json.JsonConvert.DeserializeObject<InitializePaymentObject>(responseString);
                     long? nullable = initializePaymentObject?.Status;
                     long num = 200;

@@ -1,11 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Net.Http;
-using static InitializeDeepSound.Debugger;
+using System.Threading.Tasks;
+using DeepSoundClient.Classes.Global;
 using Newtonsoft.Json.Linq;
-using static InitializeDeepSound.Methods;
-using static InitializeDeepSound.Global;
-using static InitializeDeepSound.Console;
 using Newtonsoft.Json;
-using Current = InitializeDeepSound.UserDetails;
 namespace DeepSoundClient.Requests;
 
 public static partial class RequestsAsync
@@ -303,7 +302,7 @@ public static partial class RequestsAsync
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("server_key", Current.ServerKey),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                 });
 
                 var (respond, stream, streamAsString) = await RequestsAsync.Global.HttpClientPost(endpoint, formContent);

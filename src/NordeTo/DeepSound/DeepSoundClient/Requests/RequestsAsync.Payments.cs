@@ -55,7 +55,7 @@ public static partial class RequestsAsync
             }
             catch (Exception e)
             {
-                _ = Current.ExceptionsAsync(e).ConfigureAwait(false);
+                Methods.DisplayReportResultTrack(e);
                 return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
             }
         }
@@ -96,7 +96,7 @@ public static partial class RequestsAsync
             }
             catch (Exception e)
             {
-                _ = Current.ExceptionsAsync(e).ConfigureAwait(false);
+                Methods.DisplayReportResultTrack(e);
                 return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
             }
         }
@@ -134,7 +134,7 @@ public static partial class RequestsAsync
             }
             catch (Exception e)
             {
-                _ = Current.ExceptionsAsync(e).ConfigureAwait(false);
+                Methods.DisplayReportResultTrack(e);
                 return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
             }
         }
