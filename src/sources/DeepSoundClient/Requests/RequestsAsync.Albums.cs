@@ -19,8 +19,8 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Client.WebsiteUrl)) throw new Exception(InitializeDeepSound.Client.BinaryD("Website url is empty!"));
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Client.AppApiKey)) throw new Exception(InitializeDeepSound.Client.BinaryD("The app api key is null , you can use [InitializeDeepSound.Client.SetAppApiKey] to set api key"));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.WebsiteUrl)) throw new Exception(InitializeDeepSound.d.BinaryD("Website url is empty!"));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey)) throw new Exception(InitializeDeepSound.d.BinaryD("The app api key is null , you can use [InitializeDeepSound.Initialize] to set api key"));
 
                     var dictionary = new FormUrlEncodedContent(new[]
                     {
@@ -30,10 +30,10 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("description", description),
                         new KeyValuePair<string, string>("type", requestType),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.Client.AppApiKey),
+                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     });
 
-                    using var response = await Policy.ExecuteAsync(async () => await InitializeDeepSound.Client.WsBase.PostAsync(InitializeDeepSound.Api.AlbumsApi.SubmitAlbumApi, dictionary));
+                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.AlbumsApi.SubmitAlbumApi, dictionary), 4);
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
                     switch (apiStatus)
@@ -53,8 +53,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
                     return (404, "Error in : API_Request --->  " + e.Message);
                 }
             }
@@ -64,20 +63,20 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Client.WebsiteUrl)) throw new Exception(InitializeDeepSound.Client.BinaryD("Website url is empty!"));
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Client.AppApiKey)) throw new Exception(InitializeDeepSound.Client.BinaryD("The app api key is null , you can use [InitializeDeepSound.Client.SetAppApiKey] to set api key"));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.WebsiteUrl)) throw new Exception(InitializeDeepSound.d.BinaryD("Website url is empty!"));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey)) throw new Exception(InitializeDeepSound.d.BinaryD("The app api key is null , you can use [InitializeDeepSound.Initialize] to set api key"));
 
                     List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>> //add data 
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.Client.AppApiKey),
+                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     };
 
                     list.AddRange(requestData.Select(item => new KeyValuePair<string, string>(item.Key, item.Value))); //add data 
 
                     var dictionary = new FormUrlEncodedContent(list);
 
-                    using var response = await Policy.ExecuteAsync(async () => await InitializeDeepSound.Client.WsBase.PostAsync(InitializeDeepSound.Api.AlbumsApi.UpdateAlbumApi, dictionary));
+                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.AlbumsApi.UpdateAlbumApi, dictionary), 4);
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
                     switch (apiStatus)
@@ -97,8 +96,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
                     return (404, "Error in : API_Request --->  " + e.Message);
                 }
             }
