@@ -30,11 +30,6 @@ namespace DeepSoundClient
         }
     }
 
-    internal static partial class Client
-    {
-        internal static Task<HttpResponseMessage> PostAsync(string requestUri, HttpContent content) => ApiClient.Client.PostAsync(requestUri, content);
-    }
-
     internal static partial class Methods
     {
         internal static HttpClient ApiRequest => ApiClient.Client;
