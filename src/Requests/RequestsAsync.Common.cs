@@ -2,20 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using DeepSoundClient.Classes.Discover;
+using DeepSoundClient.Classes.Common;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.Player;
 using DeepSoundClient.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using d = InitializeDeepSound.d;
-using e = InitializeDeepSound.e;
+using static DeepSoundClient.InitializeDeepSound;
 
 namespace DeepSoundClient.Requests;
 
 public static partial class RequestsAsync
 {
-    public static class Common
+    public static partial class Common
     {
         public static async Task<(int ApiStatus, dynamic ApiResult)> ContactAsync(string name, string email, string message)
         {
@@ -118,7 +116,7 @@ public static partial class RequestsAsync
 
                 if (notificationsItem == "200")  
                 {
-                    var test = JsonConvert.DeserializeObject<CountNotificationsObject>(responseMessage);
+                    var test = JsonConvert.DeserializeObject<NotificationsCountObject>(responseMessage);
                     return (200, test);
                 }
 
@@ -342,7 +340,7 @@ public static partial class RequestsAsync
             }
         }
 
-        public static async Task<(int ApiStatus, dynamic ApiResult)> GetTrendingAsync(string albumLimit = "12", string albumIds = "", string albumViews = "")
+        public static async Task<(int ApiStatus, dynamic ApiResult)> GetTopTrendingAsync(string albumLimit = "12", string albumIds = "", string albumViews = "")
         {
             try
             {

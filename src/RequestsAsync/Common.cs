@@ -1,16 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.Users;
-using DeepSoundClient.Classes.Videos;
 using DeepSoundClient.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DeepSoundClient.Classes.Common;
-using DeepSoundClient.Classes.LiveStream;
 using System.Net.Http.Headers;
-using DeepSoundClient.Classes.Ads;
-using DeepSoundClient.Classes.Chats;
-using DeepSoundClient.Classes.Music;
-using DeepSoundClient.Classes.Notification;
+using MimeTypes;
 
 namespace DeepSoundClient.Requests;
 

@@ -1,19 +1,10 @@
-using DeepSoundClient.Classes;
 using DeepSoundClient.Classes.Albums;
-using DeepSoundClient.Classes.Callbacks;
 using DeepSoundClient.Classes.Common;
-using DeepSoundClient.Classes.Forums;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.Livestreams;
-using DeepSoundClient.Classes.Localization;
-using DeepSoundClient.Classes.Messages;
-using DeepSoundClient.Classes.PayDeepSound;
-using DeepSoundClient.Classes.Playlists;
 using DeepSoundClient.Classes.Tracks;
 using DeepSoundClient.Classes.User;
-using DeepSoundClient.Classes.Users;
 using DeepSoundClient.Core;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -23,10 +14,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using static DeepSoundClient.Classes.Albums.GetAlbumObject;
-using static DeepSoundClient.Classes.Forums.CheeseAction;
-using static DeepSoundClient.Classes.User.Login;
-using static DeepSoundClient.Classes.User.Register;
 
 namespace DeepSoundClient.Requests;
 

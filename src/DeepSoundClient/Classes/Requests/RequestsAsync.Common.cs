@@ -6,8 +6,7 @@ using System.Threading.Tasks;
 using DeepSoundClient.Classes.Common;
 using DeepSoundClient.Core;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.Local;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -15,7 +14,7 @@ namespace DeepSoundClient.Requests
 {
     public static partial class RequestsAsync
     {
-        public static class Common
+        public static partial class Common
         {
             public static async Task<(int ApiStatus, object ResultsApi)> DeleteFile(string type , string url)
             {
@@ -42,7 +41,17 @@ namespace DeepSoundClient.Requests
                     {
                         string res = await response.Content.ReadAsStringAsync();
 
-                        return (404, 404);
+                        if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                        {
+                            var data = JsonConvert.DeserializeObject<MessageObject>(res);
+                            return (200, data);
+                        }
+
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Methods.DisplayReportResultTrack(formContent, res);
+
+                        return (400, errors);
                     });
                 }
                 catch (Exception exception)
@@ -77,7 +86,17 @@ namespace DeepSoundClient.Requests
                     {
                         string res = await response.Content.ReadAsStringAsync();
 
-                        return (404, 404);
+                        if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
+                        {
+                            var data = JsonConvert.DeserializeObject<DeleteMediaVideoObject.Status>(res);
+                            return (200, data);
+                        }
+
+                        var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
+
+                        await Methods.DisplayReportResultTrack(formContent, res);
+
+                        return (400, errors);
                     });
                 }
                 catch (Exception exception)
@@ -375,7 +394,7 @@ namespace DeepSoundClient.Requests
                     {
                         var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
 
-                        await Methods.DisplayReportResult(formContent, res);
+                        await Methods.DisplayReportResultTrack(formContent, res);
 
                         return (400, errors);
                     }
