@@ -21,7 +21,7 @@ using System.Security.Authentication;
 
 namespace DeepSoundClient
 {
-    internal static class ApiClient
+    internal static partial class ApiClient
     {
         #region Variables Http Client
 

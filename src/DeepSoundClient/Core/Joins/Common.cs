@@ -15,6 +15,18 @@ namespace DeepSoundClient
         }
     }
 
+    /// <summary> ApiClient as RequestAsync.cs and RequestsAsync/Common.cs call it </summary>
+    internal static partial class ApiClient
+    {
+        internal static HttpClient Instance => Client;
+
+        internal static int TimeoutMinutes => WaitTimeDelay;
+
+        internal static Task<HttpResponseMessage> RetryAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
+
+        internal static Task<HttpResponseMessage> WithRetry(Task<HttpResponseMessage> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
+    }
+
     internal static partial class Client
     {
         internal static Task Error(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
@@ -210,20 +222,6 @@ namespace DeepSoundClient.Requests
                 internal const string Trending = "/trending";
                 internal const string Withdrawals = "/withdrawals";
                 internal const string ImportTracks = "/import_tracks";
-            }
-
-            /// <summary> ApiClient as these files call it (RequestAsync.cs, RequestsAsync/Common.cs) </summary>
-            internal static class ApiClient
-            {
-                internal static HttpClient Client => global::DeepSoundClient.ApiClient.Client;
-
-                internal static HttpClient Instance => global::DeepSoundClient.ApiClient.Client;
-
-                internal static int TimeoutMinutes => global::DeepSoundClient.ApiClient.WaitTimeDelay;
-
-                internal static Task<HttpResponseMessage> RetryAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => global::DeepSoundClient.ApiClient.PostPollyAsync(funcAsync, retryAttempts);
-
-                internal static Task<HttpResponseMessage> WithRetry(Task<HttpResponseMessage> funcAsync, int retryAttempts) => global::DeepSoundClient.ApiClient.PostPollyAsync(funcAsync, retryAttempts);
             }
 
             #endregion
