@@ -4,11 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using static InitializeDeepSound.KeyStore;
-using static InitializeDeepSound.ApiUrls;
+using static DeepSoundClient.InitializeDeepSound.KeyStore;
+using static DeepSoundClient.InitializeDeepSound.ApiUrls;
 
 namespace DeepSoundClient.Requests
 {

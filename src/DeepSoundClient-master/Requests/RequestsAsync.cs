@@ -3,21 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
-using InitializeDeepSound;
-using DeepSoundClient.Activities.Posts;
-using DeepSoundClient.Activities.Tabbes;
-using DeepSoundClient.Classes.Chat;
+using static DeepSoundClient.InitializeDeepSound;
 using DeepSoundClient.Classes.Comments;
 using DeepSoundClient.Classes.Common;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.LastVist;
-using DeepSoundClient.Classes.Message;
-using DeepSoundClient.Classes.Posts;
-using DeepSoundClient.Classes.Search;
-using DeepSoundClient.Classes.Stories;
-using DeepSoundClient.Classes.UserBy;
 using DeepSoundClient.Core;
-using DeepSoundClient.Trills.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Console = System.Console;
@@ -29,11 +19,11 @@ namespace DeepSoundClient.Requests;
 /// Get data by connecting to the API (Async Version)
 /// Get Data API + Post Data API + Post File API + Download File API
 /// </summary>
-public static class RequestsAsync
+public static partial class RequestsAsync
 {
     #region Product
 
-    public static class Product
+    public static partial class Product
     {
         public static async Task<(int apiStatus, Object respond)> CreateProduct(string title, string description, string price, string category, string location, string type_, string qh1, string currency)
         {
@@ -76,7 +66,7 @@ public static class RequestsAsync
             }
             catch (Exception exception)
             {
-                _ = n.a(exception, "CreateProduct", "RequestsAsync.cs", 209);
+                n.a(exception, "CreateProduct", "RequestsAsync.cs", 209);
                 return (404, "Error " + exception.Message);
             }
         }
@@ -108,7 +98,7 @@ public static class RequestsAsync
             }
             catch (Exception exception)
             {
-                _ = n.a(exception, "AddToCart", "RequestsAsync.cs", 434);
+                n.a(exception, "AddToCart", "RequestsAsync.cs", 434);
                 return (404, "Error " + exception.Message);
             }
         }
@@ -148,7 +138,7 @@ public static class RequestsAsync
             }
             catch (Exception exception)
             {
-                _ = n.a(exception, "HideProduct", "RequestsAsync.cs", 253);
+                n.a(exception, "HideProduct", "RequestsAsync.cs", 253);
                 return (404, "Error " + exception.Message);
             }
         }

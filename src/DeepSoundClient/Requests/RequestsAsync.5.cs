@@ -4,17 +4,12 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using DeepSoundClient.Classes;
 using DeepSoundClient.Classes.Albums;
-using DeepSoundClient.Classes.Blogs;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.LastFM;
-using DeepSoundClient.Classes.Messages;
 using DeepSoundClient.Classes.Playlist;
 using DeepSoundClient.Classes.Common;
-using DeepSoundClient.Classes.Search;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Object = System.Object;
-using WoWonder.Functions;
 
 namespace DeepSoundClient.Requests
 {

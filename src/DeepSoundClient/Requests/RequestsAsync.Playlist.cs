@@ -10,8 +10,8 @@ using System.Net.Http;
 using DeepSoundClient.Classes.Playlist;
 using DeepSoundClient.Classes.User;
 using DeepSoundClient.Requests;
-using Permission = DeepSoundClient.Classes.Global.Permission;
 using DeepSoundClient.Classes;
+using MimeTypes;
 
 namespace DeepSoundClient.Requests;
 
@@ -39,7 +39,7 @@ public static partial class RequestsAsync
 
                 List<KeyValuePair<string, string>>? postData = new()
                 {
-                    new KeyValuePair<string, string>(Requests.Data.AccessToken, User.Current!.AccessToken!),
+                    new KeyValuePair<string, string>(Requests.Data.AccessToken, Current.AccessToken!),
                     new KeyValuePair<string, string>(Requests.Data.AppInitialize, Initialize.GetPostDataCode),
                     new KeyValuePair<string, string>(Requests.Data.Title, title),
                     new KeyValuePair<string, string>(Requests.Data.Description, description),
@@ -101,7 +101,7 @@ public static partial class RequestsAsync
                 FormUrlEncodedContent? formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>(Requests.Data.PlaylistId, playlistId),
-                    new KeyValuePair<string, string>(Requests.Data.AccessToken, User.Current!.AccessToken!),
+                    new KeyValuePair<string, string>(Requests.Data.AccessToken, Current.AccessToken!),
                     new KeyValuePair<string, string>(Requests.Data.AppInitialize, Initialize.GetPostDataCode),
                 });
 
@@ -145,7 +145,7 @@ public static partial class RequestsAsync
 
                 FormUrlEncodedContent? formContent = new(new[]
                 {
-                    new KeyValuePair<string, string>(Requests.Data.AccessToken, User.Current!.AccessToken!),
+                    new KeyValuePair<string, string>(Requests.Data.AccessToken, Current.AccessToken!),
                     new KeyValuePair<string, string>(Requests.Data.AppInitialize, Initialize.GetPostDataCode),
                     new KeyValuePair<string, string>(Requests.Data.PlaylistId, playlistId),
                     new KeyValuePair<string, string>(Requests.Data.TrackId, trackId),
