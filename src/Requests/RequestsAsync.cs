@@ -1,13 +1,8 @@
-using InitializeDeepSound;
 using Newtonsoft.Json;
-using Requests;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using ValueTaskExtensions;
-using static InitializeDeepSound.d;
-using static InitializeDeepSound.b;
 using Newtonsoft.Json.Linq;
 using DeepSoundClient.Classes.Blog;
 using DeepSoundClient.Classes.Global;
@@ -42,7 +37,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create a variable to store the API request
-                    var response = await RequestConfiguration.Client.PostAsync(InitializeDeepSound.e.dr, formContent).ConfigureAwait(4);
+                    var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.e.dr, formContent), 4);
 
                     string respond = await response.Content.ReadAsStringAsync();
 
@@ -88,7 +83,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create a variable to store the API request
-                    var response = await RequestConfiguration.Client.PostAsync(InitializeDeepSound.e.dq, formContent).ConfigureAwait(4);
+                    var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.e.dq, formContent), 4);
 
                     string respond = await response.Content.ReadAsStringAsync();
 
@@ -137,7 +132,7 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(sca);
 
                     // Create a variable to store the API request
-                    var response = await RequestConfiguration.Client.PostAsync(InitializeDeepSound.e.dt, formContent).ConfigureAwait(4);
+                    var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.e.dt, formContent), 4);
 
                     string respond = await response.Content.ReadAsStringAsync();
 

@@ -25,7 +25,7 @@ namespace DeepSoundClient.Requests
                         {"offset", offset},
                         {"access_token", Current.AccessToken},
                     };
-                    var (respondList, result) = await ApiRequest.GetAsync(InitializeDeepSound.Client.WsBase, InitializeDeepSound.Api.ApiServices.ArticleServiceApi, "/fetch_articles", dictionary);
+                    var (respondList, result) = await ApiRequest.GetAsync(ApiClient.Client, InitializeDeepSound.Api.ApiServices.ArticleServiceApi, "/fetch_articles", dictionary);
 
                     switch (respondList.Count)
                     {
@@ -41,8 +41,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
 
                     return (400, "Error in : API_Request --->  " + e.Message);
                 }
@@ -61,7 +60,7 @@ namespace DeepSoundClient.Requests
                         {"article_id", id},
                         {"access_token", Current.AccessToken},
                     };
-                    var (respondList, result) = await ApiRequest.GetAsync(InitializeDeepSound.Client.WsBase, InitializeDeepSound.Api.ApiServices.ArticleServiceApi, "/show_article", dictionary);
+                    var (respondList, result) = await ApiRequest.GetAsync(ApiClient.Client, InitializeDeepSound.Api.ApiServices.ArticleServiceApi, "/show_article", dictionary);
 
                     switch (respondList.Count)
                     {
@@ -77,8 +76,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
 
                     return (400, "Error in : API_Request --->  " + e.Message);
                 }
@@ -103,7 +101,7 @@ namespace DeepSoundClient.Requests
                         {"access_token", Current.AccessToken},
                     };
 
-                    var (respondList, result) = await ApiRequest.GetAsync(InitializeDeepSound.Client.WsBase, InitializeDeepSound.Api.ApiServices.ArticleServiceApi, "/fetch_comments_by_article_id", dictionary);
+                    var (respondList, result) = await ApiRequest.GetAsync(ApiClient.Client, InitializeDeepSound.Api.ApiServices.ArticleServiceApi, "/fetch_comments_by_article_id", dictionary);
 
                     switch (respondList.Count)
                     {
@@ -119,8 +117,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
 
                     return (400, "Error in : API_Request --->  " + e.Message);
                 }
@@ -142,10 +139,10 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("article_id", id),
                         new KeyValuePair<string, string>("text", text),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.Client.AppApiKey),
+                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     });
 
-                    using var response = await Policy.ExecuteAsync(async () => await InitializeDeepSound.Client.WsBase.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary));
+                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary), 4);
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
                     switch (apiStatus)
@@ -165,8 +162,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
                     return (400, "Error in : API_Request --->  " + e.Message);
                 }
             }
@@ -186,10 +182,10 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("comment_id", id),
                         new KeyValuePair<string, string>("method", requestAction ? "dislike" : "like"),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.Client.AppApiKey),
+                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     });
 
-                    using var response = await Policy.ExecuteAsync(async () => await InitializeDeepSound.Client.WsBase.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary));
+                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary), 4);
 
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
@@ -210,8 +206,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
                     return (400, "Error in : API_Request --->  " + e.Message);
                 }
             }
@@ -229,10 +224,10 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("type", "delete"),
                         new KeyValuePair<string, string>("comment_id", id),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.Client.AppApiKey),
+                        new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     });
 
-                    using var response = await InitializeDeepSound.Client.WsBase.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary);
+                    using var response = await ApiClient.Client.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary);
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
                     switch (apiStatus)
@@ -252,8 +247,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    var (type, className, methodName, codeLine) = Methods.FunString.GetTraceInfo();
-                    TextFile.SaveLogs(type, className, methodName, codeLine, e.Message);
+                    Methods.DisplayReportResultTrack(e);
                     return (400, "Error in : API_Request --->  " + e.Message);
                 }
             }

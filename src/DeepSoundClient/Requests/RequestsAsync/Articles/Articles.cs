@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Net.Http;
-using InitializeDeepSound;
 using DeepSoundClient.Core;
 using DeepSoundClient.Classes.Blog;
 using DeepSoundClient.Classes.Global;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using static DeepSoundClient.Globals;
 
 namespace DeepSoundClient.Requests
 {
