@@ -6,18 +6,11 @@ using System.Threading.Tasks;
 using DeepSoundClient.Classes.Albums;
 using DeepSoundClient.Classes.Comments;
 using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.Groups;
-using DeepSoundClient.Classes.Messages;
-using DeepSoundClient.Classes.Others;
 using DeepSoundClient.Classes.Playlist;
-using DeepSoundClient.Classes.Pro;
-using DeepSoundClient.Classes.Settings;
 using DeepSoundClient.Classes.Tracks;
-using DeepSoundClient.Classes.Users;
-using DeepSoundClient.Classes.Widgets;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using DeepSoundClient.Core;
 using Polly.Retry;
 
@@ -48,7 +41,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("genre_id", genre_id),
                     });
 
-                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.TracksByGenres, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(ApiUrls.TracksByGenres, formContent), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     var countList = JObject.Parse(respond);
@@ -92,7 +85,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
                     });
 
-                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.AddModeTrack, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(ApiUrls.AddModeTrack, formContent), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     var countList = JObject.Parse(respond);
@@ -136,7 +129,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
                     });
 
-                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.DeleteModeTrack, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(ApiUrls.DeleteModeTrack, formContent), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     var countList = JObject.Parse(respond);

@@ -11,10 +11,10 @@ using System.Threading.Tasks;
 
 namespace DeepSoundClient.Requests;
 
-public static class RequestsAsync
+public static partial class RequestsAsync
 {
 
-    public static class Tracks
+    public static partial class Tracks
     {
         public static async Task<(int Code, object Data)> AddTrack(string audioId, bool mature = false)
         {

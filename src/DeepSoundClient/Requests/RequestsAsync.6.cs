@@ -26,13 +26,13 @@ namespace DeepSoundClient.Requests
                     if (!DeepSoundClient.Core.WoWonder_Network_Connection.CheckConnection())
                         throw new Exception(DeepSoundClient.Classes.Tracks.TracksController.NoConnectionWaveSoundException);
 
-                    if (string.IsNullOrEmpty(DeepSoundClient.Classes.Common.GetStreamUrl()))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.WebsiteUrl))
                         throw new Exception(DeepSoundClient.Classes.Tracks.TracksController.InvalidUrlException);
 
                     var formUrlEncodedContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("ad_string", DeepSoundClient.Core.DE.A(DeepSoundClient.Core.DE.Js)),
+                        new KeyValuePair<string, string>("ad_string", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                         new KeyValuePair<string, string>("limit", limit),
                     });
                     var response = await Methods.HttpClientWeb.PostAsync(Client.Uri + "/api/get-spotlight", formUrlEncodedContent);
@@ -86,13 +86,13 @@ namespace DeepSoundClient.Requests
                     if (!DeepSoundClient.Core.WoWonder_Network_Connection.CheckConnection())
                         throw new Exception(DeepSoundClient.Classes.Tracks.TracksController.NoConnectionWaveSoundException);
 
-                    if (string.IsNullOrEmpty(DeepSoundClient.Classes.Common.GetStreamUrl()))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.WebsiteUrl))
                         throw new Exception(DeepSoundClient.Classes.Tracks.TracksController.InvalidUrlException);
 
                     var formUrlEncodedContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token",Current.AccessToken),
-                        new KeyValuePair<string, string>("ad_string", DeepSoundClient.Core.DE.A(DeepSoundClient.Core.DE.Js)),
+                        new KeyValuePair<string, string>("ad_string", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                     });
                     var response = await Methods.HttpClientWeb.PostAsync(Client.Uri + "/api/get_my_home", formUrlEncodedContent);
                     var respond = await response.Content.ReadAsStringAsync();
@@ -125,13 +125,13 @@ namespace DeepSoundClient.Requests
                     if (!DeepSoundClient.Core.WoWonder_Network_Connection.CheckConnection())
                         throw new Exception(DeepSoundClient.Classes.Tracks.TracksController.NoConnectionWaveSoundException);
 
-                    if (string.IsNullOrEmpty(DeepSoundClient.Classes.Common.GetStreamUrl()))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.WebsiteUrl))
                         throw new Exception(DeepSoundClient.Classes.Tracks.TracksController.InvalidUrlException);
 
                     var formUrlEncodedContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("ad_string", DeepSoundClient.Core.DE.A(DeepSoundClient.Core.DE.Js)),
+                        new KeyValuePair<string, string>("ad_string", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                         new KeyValuePair<string, string>("first_value", firstValue),
                         new KeyValuePair<string, string>("second_value", secondValue),
                     });

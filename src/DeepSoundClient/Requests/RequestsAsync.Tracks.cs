@@ -38,8 +38,8 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("id", id),
                 });
 
-                var url = isLatest ? InitializeDeepSound.Methods.FetchAudioLatest : InitializeDeepSound.Methods.FetchAudioOther;
-                var response = await (await InitializeDeepSound.Client.GetPlaylistAndTracks().PostAsync(url, formContent)).Content.ReadAsStringAsync();
+                var url = isLatest ? InitializeDeepSound.ApiUrls.FetchAudioLatest : InitializeDeepSound.ApiUrls.FetchAudioOther;
+                var response = await (await ApiClient.Client.PostAsync(url, formContent)).Content.ReadAsStringAsync();
                 var respondApiType = Newtonsoft.Json.Linq.JObject.Parse(response)["api_status"]?.ToString() ?? "";
                  
                 switch (respondApiType)
@@ -89,7 +89,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
                 });
                 
-                var response = await (await InitializeDeepSound.Client.GetPlaylistAndTracks().PostAsync(InitializeDeepSound.Methods.UploadAudio, content)).Content.ReadAsStringAsync();
+                var response = await (await ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.UploadAudio, content)).Content.ReadAsStringAsync();
                 var respondApiType = Newtonsoft.Json.Linq.JObject.Parse(response)["api_status"]?.ToString() ?? "";
                 
                 switch (respondApiType)
@@ -138,7 +138,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
                 });
 
-                var response = await (await InitializeDeepSound.Client.GetPlaylistAndTracks().PostAsync(InitializeDeepSound.Methods.ConvertAudio, formContent)).Content.ReadAsStringAsync();
+                var response = await (await ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.ConvertAudio, formContent)).Content.ReadAsStringAsync();
                 var respondApiType = Newtonsoft.Json.Linq.JObject.Parse(response)["api_status"]?.ToString() ?? "";
                 
                 switch (respondApiType)

@@ -1,7 +1,7 @@
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.Tracks;
 using DeepSoundClient.Core;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -14,9 +14,9 @@ using static DeepSoundClient.Core.GlobalVariables;
 
 namespace DeepSoundClient.Requests
 {
-    public static class RequestsAsync
+    public static partial class RequestsAsync
     {
-        public static class Tracks
+        public static partial class Tracks
         {
             public static async Task<(int apiStatus, dynamic respond)> HideShowTrack(string trackId, string type, bool status)
             {
