@@ -20,6 +20,8 @@ namespace DeepSoundClient
     {
         internal static HttpClient Instance => Client;
 
+        internal static HttpClient Http => Client;
+
         internal static int TimeoutMinutes => WaitTimeDelay;
 
         internal static Task<HttpResponseMessage> RetryAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
