@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Core;
-using InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

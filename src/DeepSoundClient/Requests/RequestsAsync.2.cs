@@ -11,9 +11,9 @@ using Newtonsoft.Json.Linq;
 
 namespace DeepSoundClient.Requests
 {
-    public static class RequestsAsync
+    public static partial class RequestsAsync
     {
-        public static class Auth
+        public static partial class Auth
         {
             private static FormUrlEncodedContent LogContent(IEnumerable<KeyValuePair<string, string>> fields)
             {
@@ -25,21 +25,21 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (!InitializeDeepSound.CheckerClient)
-                        throw new Exception(Core.DE.BinaryD("Status: 504 Hash protection [0]"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [0]"));
 
                     if (string.IsNullOrEmpty(Core.DE.Js))
-                        throw new Exception(Core.DE.BinaryD("Status: 504 Hash protection [1]"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [1]"));
 
                     var formFields = new List<KeyValuePair<string, string>>
                     {
                         new KeyValuePair<string, string>("username", username),
                         new KeyValuePair<string, string>("password", password),
-                        new KeyValuePair<string, string>("hash", Core.DD.A(Core.DE.Js)),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.d.A(Core.DE.Js)),
                         new KeyValuePair<string, string>("device_id", deviceId)
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await InitializeDeepSound.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent).WhileAsync();
+                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent).WhileAsync();
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")
@@ -84,19 +84,19 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (!InitializeDeepSound.CheckerClient)
-                        throw new Exception(Core.DE.BinaryD("Status: 504 Hash protection [0]"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [0]"));
 
                     if (string.IsNullOrEmpty(Core.DE.Js))
-                        throw new Exception(Core.DE.BinaryD("Status: 504 Hash protection [1]"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [1]"));
 
                     var formFields = new List<KeyValuePair<string, string>>
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", Core.DD.A(Core.DE.Js)),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.d.A(Core.DE.Js)),
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await InitializeDeepSound.Client.PostAsync(InitializeDeepSound.Recode.SendSmSeForTwoWayAuthentication, formContent).WhileAsync();
+                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.Recode.SendSmSeForTwoWayAuthentication, formContent).WhileAsync();
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")
@@ -123,17 +123,17 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (!InitializeDeepSound.CheckerClient)
-                        throw new Exception(Core.DE.BinaryD("Status: 504 Hash protection [0]"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [0]"));
 
                     if (string.IsNullOrEmpty(Core.DE.Js))
-                        throw new Exception(Core.DE.BinaryD("Status: 504 Hash protection [1]"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [1]"));
 
                     var formFields = new List<KeyValuePair<string, string>>
                     {
                         new KeyValuePair<string, string>("username", username),
                         new KeyValuePair<string, string>("password", password),
                         new KeyValuePair<string, string>("password_confirm", passwordConfirm),
-                        new KeyValuePair<string, string>("hash", Core.DD.A(Core.DE.Js)),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.d.A(Core.DE.Js)),
                         new KeyValuePair<string, string>("device_id", deviceId),
                         new KeyValuePair<string, string>("tf_psd", tfPsd),
                         new KeyValuePair<string, string>("registration_key", registrationKey),
@@ -146,7 +146,7 @@ namespace DeepSoundClient.Requests
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await InitializeDeepSound.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent).WhileAsync();
+                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent).WhileAsync();
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")

@@ -1,7 +1,7 @@
 using DeepSoundClient.Classes.Auth;
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Core;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -50,13 +50,13 @@ namespace DeepSoundClient.Requests
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(response);
                         var reportContent = new FormUrlEncodedContent(new[] { dataArray[0], dataArray[1] });
-                        await Global.SendReport(reportContent, response, DE.BinaryD);
+                        await Global.SendReport(reportContent, response, "GetSiteLogin()");
                         return (400, error);
                     }
                 }
                 catch (Exception exception)
                 {
-                    Global.ExceptionError(exception, DE.BinaryD, "GetSiteLogin", line: 352);
+                    Global.ExceptionError(exception, "GetSiteLogin()", "GetSiteLogin", line: 352);
                     return (404, InitializeDeepSoundbdoUeagQ.Wpl + exception.Message);
                 }
             }

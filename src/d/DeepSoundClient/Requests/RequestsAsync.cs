@@ -65,52 +65,6 @@ namespace DeepSoundClient.Requests
                 }
             }
 
-            public static async Task<(int Code, object Data)> Login(string username, string password, string deviceId)
-            {
-                try
-                {
-                    if (!Methods.ClientState.IsReady)
-                        throw new Exception(InitializeDeepSound.Keys.BinaryD(Strings.Get("", 57817)));
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Keys.Lookup(KeyType.Server)))
-                        throw new Exception(InitializeDeepSound.Keys.BinaryD(Strings.Get("", 61341)));
-                    var formContent = new FormUrlEncodedContent(new []
-                    {
-                        new KeyValuePair<string, string>(Strings.Get("", 57729), username),
-                        new KeyValuePair<string, string>(Strings.Get("", 58584), password),
-                        new KeyValuePair<string, string>(Strings.Get("", 60462), deviceId),
-                        new KeyValuePair<string, string>(Strings.Get("", 59519), InitializeDeepSound.Keys.Value(KeyType.Server))
-                    });
-
-                    var response = await HttpCli.WithRetry(HttpCli.Client.PostAsync(InitializeDeepSound.Api.Login, formContent), 4);
-
-                    string responseContent = await response.Content.ReadAsStringAsync();
-
-                    if ((JObject.Parse(responseContent)[Strings.Get("", 59110)]?.ToString() ?? Strings.Get("", 61853)) == Strings.Get("", 63083))
-                    {
-                        var json = JsonConvert.DeserializeObject<LoginObject>(responseContent);
-                        return (200, json);
-                    }
-
-                    var errorObject = JsonConvert.DeserializeObject<ErrorObject>(responseContent);
-
-                    var logContent = new FormUrlEncodedContent(new []
-                    {
-                        new KeyValuePair<string, string>(Strings.Get("", 57729), username),
-                        new KeyValuePair<string, string>(Strings.Get("", 60462), deviceId),
-                        new KeyValuePair<string, string>(Strings.Get("", 59519), InitializeDeepSound.Keys.Value(KeyType.Server))
-                    });
-
-                    await Methods.SendLogException(logContent, responseContent, Strings.Get("", 60368));
-
-                    return (400, errorObject);
-                }
-                catch (Exception e)
-                {
-                    Methods.DisplayReportResultTrack(e, Strings.Get("", 60368), Strings.Get("", 59198), 217);
-                    return (404, Strings.Get("", 62817) + e.Message);
-                }
-            }
-
             public static async Task<(int Code, object Data)> Logout(string tokenClient, string accessToken, string userId)
             {
                 try
