@@ -68,7 +68,7 @@ namespace DeepSoundClient.Requests
             /// Get Conversation List. 
             /// [Limit : Type(int)][Offset: Type(int)][Optional keyword : Type(string)] 
             /// </summary>
-            public static async Task<(int apiStatus, dynamic apiText)> GetConversationListAsync(string limit = "15", string offset = "0", string keyword = "")
+            public static async Task<(int apiStatus, dynamic apiText)> GetConversationListByKeywordAsync(string limit = "15", string offset = "0", string keyword = "")
             {
                 try
                 {
