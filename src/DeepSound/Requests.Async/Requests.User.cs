@@ -7,16 +7,17 @@ using System.Threading.Tasks;
 using DeepSoundClient.Classes;
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.User;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using MimeTypes;
 using Polly;
 
 namespace DeepSoundClient.Requests
 {
     public static partial class RequestsAsync
     {
-        public static class User
+        public static partial class User
         {
             public static async Task<(int Status, object ResultData)> UpdateImageUser(string file)
             {

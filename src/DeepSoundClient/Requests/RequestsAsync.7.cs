@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using InitializeDeepSound;
 using DeepSoundClient.Classes.Global;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DeepSoundClient.Classes.User;
-using DeepSoundClient.Abstractions;
 
 namespace DeepSoundClient.Requests;
 

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.User;
-using InitializeDeepSoundClient;
 using DeepSoundClient.Core;
 
 namespace DeepSoundClient.Requests

@@ -9,12 +9,13 @@ using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.User;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using MimeTypes;
 
 namespace DeepSoundClient.Requests;
 
-public static class RequestsAsync
+public static partial class RequestsAsync
 {
-    public static class User
+    public static partial class User
     {
         /// <summary>
         /// Obtenez des informations publiques sur d'autres utilisateurs.
@@ -24,7 +25,7 @@ public static class RequestsAsync
         {
             try
             {
-                if (!Current.IsLogged) throw new Exception(DeepSoundTools.BinaryD("Please Login first."));
+                if (!IsLogged) throw new Exception(DeepSoundTools.BinaryD("Please Login first."));
                 if (String.IsNullOrEmpty(DeepSoundTools.GetConfig(Core.DE.Js))) throw new Exception(DeepSoundTools.BinaryD("Please initialize api first. use InitializeDeepSound class to initialize API."));
 
                 var formContent = new FormUrlEncodedContent(new[]
@@ -60,7 +61,7 @@ public static class RequestsAsync
         {
             try
             {
-                if (!Current.IsLogged) throw new Exception(DeepSoundTools.BinaryD("Please Login first."));
+                if (!IsLogged) throw new Exception(DeepSoundTools.BinaryD("Please Login first."));
                 if (String.IsNullOrEmpty(DeepSoundTools.GetConfig(Core.DE.Js))) throw new Exception(DeepSoundTools.BinaryD("Please initialize api first. use InitializeDeepSound class to initialize API."));
 
                 var values = new List<KeyValuePair<string, string>>();

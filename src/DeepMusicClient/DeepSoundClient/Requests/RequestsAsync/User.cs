@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
 using DeepSoundClient.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
