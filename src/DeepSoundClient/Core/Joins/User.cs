@@ -44,8 +44,6 @@ namespace DeepSoundClient
 
     internal static partial class HttpHelper
     {
-        internal static HttpClient Client => ApiClient.Client;
-
         internal static Task<HttpResponseMessage> WithPolicy(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         /// <summary> The answer's api_status (400 when it has none) and the answer as a dictionary </summary>
