@@ -1,4 +1,4 @@
-// Stand-in: the routines that decode the code's hidden strings (bf.a, az.b).
+// Stand-in: the routines that decode the code's hidden strings (bf.a, az.b, Strings.Get, StringCipher.Decrypt).
 // The real decoders are not part of this project and are not rebuilt: each call returns one
 // fixed placeholder, so no hidden text is ever revealed. See README "Stand-ins".
 
@@ -15,4 +15,17 @@ internal static class bf
 internal static class az
 {
     internal static string b(string value, int key) => HiddenString.Placeholder;
+}
+
+namespace DeepSoundClient
+{
+    internal static class Strings
+    {
+        internal static string Get(string value, int key) => HiddenString.Placeholder;
+    }
+
+    internal static class StringCipher
+    {
+        internal static string Decrypt(string value, int key) => HiddenString.Placeholder;
+    }
 }

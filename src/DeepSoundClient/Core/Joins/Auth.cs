@@ -126,18 +126,6 @@ namespace DeepSoundClient
         internal const string TwoFactorConfirm = "/two_factor";
         internal const string Unusal = "/user_unusal_login";
     }
-
-    // Stand-ins: Strings.Get and StringCipher.Decrypt hide the code's own strings. They are not decoded:
-    // each returns one fixed placeholder (HiddenString.Placeholder), so the calls using them stay unfinished.
-    internal static partial class Strings
-    {
-        internal static string Get(string value, int key) => HiddenString.Placeholder;
-    }
-
-    internal static partial class StringCipher
-    {
-        internal static string Decrypt(string value, int key) => HiddenString.Placeholder;
-    }
 }
 
 namespace DeepSoundClient.Core
