@@ -15,7 +15,7 @@ namespace DeepSoundClient.Requests
   
     public static partial class RequestsAsync
     {
-        public static class Event
+        public static partial class Event
         {
             public static async Task<(int apiStatus, object respond)> DownloadTicket(string ticketId)
             {

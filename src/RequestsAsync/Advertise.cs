@@ -8,10 +8,10 @@ using System.Threading.Tasks;
 using DeepSoundClient.Classes.Advertise;
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Core;
-using InitializeDeepSound;
+using MimeTypes;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Requests = DeepSoundClient.Requests.Requests;
 
 namespace DeepSoundClient.Requests;
 
@@ -74,8 +74,8 @@ public static partial class RequestsAsync
                 {
                     "4612BF4E407818663620DBCD351DE11C"
                 });
-                HttpClient httpClient = Requests.Client;
-                var response = await Requests.ExecuteAsync(httpClient.SendAsync(message), 4);
+                HttpClient httpClient = ApiClient.Client;
+                var response = await ApiClient.PostPollyAsync(httpClient.SendAsync(message), 4);
                 string stringAsync = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(stringAsync)["4313C34112BC7E36342D82A74FA335"]?.ToString() 
                         ?? "4F798549"           ) == "404084464A"                           )
@@ -125,7 +125,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("5D4531474107072228"                    , id)
                 });
                 
-                var response = await Requests.ExecuteAsync(Requests.Client.PostAsync(ApiUrls.DeleteAdvertise, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(ApiUrls.DeleteAdvertise, formContent), 4);
                 string stringAsync = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(stringAsync)["4313C34112BC7E36342D82A74FA335"]?.ToString() 
                         ?? "4F798549"           ) == "404084464A"                           )

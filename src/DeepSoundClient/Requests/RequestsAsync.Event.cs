@@ -6,9 +6,9 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static InitializeDeepSound.a;
 using static DeepSoundClient.Core.SendRequests;
 using System.Net.Http;
+using MimeTypes;
 
 namespace DeepSoundClient.Requests
 {
@@ -88,7 +88,7 @@ namespace DeepSoundClient.Requests
                         default:
                         {
                             var errorData = JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(responseString);
-                            await Current.ExceptionReport(multipart, responseString, "Web service error to code 1");
+                            await AutoLogout.LogMultipartRequest(multipart, responseString, "Web service error to code 1");
                             return (400, errorData);
                         }
                     }
@@ -136,7 +136,7 @@ namespace DeepSoundClient.Requests
                         default:
                         {
                             var errorData = JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(responseString);
-                            await Current.ExceptionReport(formPostContent, responseString, "Web service error to code 2");
+                            await AutoLogout.LogFormRequest(formPostContent, responseString, "Web service error to code 2");
                             return (400, errorData);
                         }
                     }
