@@ -6,8 +6,6 @@ using DeepSoundClient.Classes.Advertise;
 using DeepSoundClient.Classes.Global;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using static DeepSoundClient.InitializeDeepSound;
-using static n;
 
 namespace DeepSoundClient.Requests;
 

@@ -10,29 +10,6 @@ namespace DeepSoundClient
 {
     public static partial class InitializeDeepSound
     {
-        /// <summary> The session the licence start opens (Advertise.Async.cs) </summary>
-        internal static bool IsLogged => AutoLogout.SessionState.IsValid;
-
-        /// <summary> The licence values under the names Advertise.Async.cs gives them </summary>
-        internal static class Instance
-        {
-            internal static string WebsiteUrl => InitializeDeepSound.WebsiteUrl;
-
-            internal static InstanceSettings AppSettings { get; } = new InstanceSettings();
-        }
-
-        internal sealed class InstanceSettings
-        {
-            /// <summary> Sent as server_key </summary>
-            internal string Password => ServerKey;
-        }
-
-        internal static partial class EndPoints
-        {
-            internal const string AddAdvertise = "/add_advertise";
-            internal const string GetAdvertise = "/get_advertise";
-        }
-
         internal static partial class ApiUrls
         {
             // Read as whole addresses (new Uri(...)): the site URL the licence gives, then the path
@@ -44,8 +21,6 @@ namespace DeepSoundClient
     internal static partial class Client
     {
         internal static bool IsAuthenticated => AutoLogout.SessionState.IsValid;
-
-        internal static Task<HttpResponseMessage> PostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(url, content));
     }
 
     internal static partial class ApiRequest
@@ -53,16 +28,6 @@ namespace DeepSoundClient
         internal static Task<HttpResponseMessage> PostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(url, content));
 
         internal static Task ResponseError(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
-    }
-
-    internal static partial class ApplicationSettings
-    {
-        /// <summary> The session the licence start opens </summary>
-        internal static bool Verification => AutoLogout.SessionState.IsValid;
-
-        // Messages: no text is given for them, kept as placeholders
-        internal const string ErrorNotLoginInto = HiddenString.Placeholder;
-        internal const string ErrorTokenKey = HiddenString.Placeholder;
     }
 
     /// <summary> The licence store under the name RequestsAsync/Advertise.cs gives it </summary>
@@ -95,6 +60,21 @@ namespace DeepSoundClient
             internal const string Api_GeEvent = "/get_event";
             internal const string Api_SendTicket = "/send_ticket";
         }
+    }
+}
+
+namespace DeepSoundClient.Requests
+{
+    internal static partial class ApplicationSettings
+    {
+        /// <summary> The session the licence start opens </summary>
+        internal static bool Verification => AutoLogout.SessionState.IsValid;
+    }
+
+    internal static partial class EndPoints
+    {
+        internal const string AddAdvertise = "/add_advertise";
+        internal const string GetAdvertise = "/get_advertise";
     }
 }
 
