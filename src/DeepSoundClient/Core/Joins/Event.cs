@@ -30,11 +30,9 @@ namespace DeepSoundClient
         internal static Task ResponseError(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
     }
 
-    /// <summary> The licence store under the name RequestsAsync/Advertise.cs gives it </summary>
+    /// <summary> The licence store under the name RequestsAsync/Advertise.cs gives it (BinaryD: Auth.cs) </summary>
     internal static partial class DeepSound
     {
-        internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
-
         /// <summary> The site URL value read from the licence blob </summary>
         internal static string Instance(string data) => InitializeDeepSound.d.Q(data);
 
