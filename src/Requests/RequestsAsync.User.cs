@@ -1,5 +1,4 @@
 using DeepSoundClient.Core;
-using DeepSoundClient.Core.Json;
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.User;
 using Newtonsoft.Json;

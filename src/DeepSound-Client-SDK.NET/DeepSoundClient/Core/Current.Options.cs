@@ -12,7 +12,7 @@ using Newtonsoft.Json.Linq;
 namespace DeepSoundClient
 {
     // Current
-    public static class Current
+    public static partial class Current
     {
         private static string AccessToken_ { get; set; }
 

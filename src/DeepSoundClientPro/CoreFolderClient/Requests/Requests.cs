@@ -13,9 +13,9 @@ using CallbackUser = DeepSoundClient.Classes.WoWonder.WoWonderResult<DeepSoundCl
 
 namespace DeepSoundClient.Requests
 {
-    public static class RequestsAsync
+    public static partial class RequestsAsync
     {
-        public static class User
+        public static partial class User
         {
             /// <summary>
             /// Upgrade To Pro
@@ -26,11 +26,11 @@ namespace DeepSoundClient.Requests
                 {
                     if (!InitializeDeepSound.IsAuthenticated)
                     {
-                        throw new Exception(InitializeDeepSound.BinaryD("von why inout Func Download Mp3Bytes"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("von why inout Func Download Mp3Bytes"));
                     }
                     if (string.IsNullOrEmpty(InitializeDeepSound.GetHash(DE.Js)))
                     {
-                        throw new Exception(InitializeDeepSound.BinaryD("ay own DATE servers proper noun"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("ay own DATE servers proper noun"));
                     }
 
                     var formContent = new FormUrlEncodedContent(new[]
@@ -72,11 +72,11 @@ namespace DeepSoundClient.Requests
                 {
                     if (!InitializeDeepSound.IsAuthenticated)
                     {
-                        throw new Exception(InitializeDeepSound.BinaryD("raw stereo decode fb"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("raw stereo decode fb"));
                     }
                     if (string.IsNullOrEmpty(InitializeDeepSound.GetHash(DE.Js)))
                     {
-                        throw new Exception(InitializeDeepSound.BinaryD("Despite A$AP his penteracontadyo hat double he"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Despite A$AP his penteracontadyo hat double he"));
                     }
 
                     var formContent = new FormUrlEncodedContent(new[]
@@ -111,7 +111,7 @@ namespace DeepSoundClient.Requests
             }
         }
 
-        public static class WoWonder
+        public static partial class WoWonder
         {
             private static string WebsiteUrl { get; set; }
 
@@ -120,7 +120,7 @@ namespace DeepSoundClient.Requests
             public static void SetClientWoWonder(string website, string key)
             {
                 if (string.IsNullOrEmpty(website))
-                    throw new Exception(InitializeDeepSound.BinaryD("Please enter WebsiteUrl!"));
+                    throw new Exception(InitializeDeepSound.d.BinaryD("Please enter WebsiteUrl!"));
                 if (string.IsNullOrEmpty(key))
                     throw new Exception("Please enter KeyApp!");
                 WebsiteUrl = website;

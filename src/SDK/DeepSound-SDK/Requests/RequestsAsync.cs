@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DeepSoundClient.Classes.Global;
+using DeepSoundClient.Classes.Common;
 using DeepSoundClient.Classes.User;
-using n = DeepSoundClient.ErrorTools;
-using b = DeepSoundClient.Client;
-using d = DeepSoundClient.TokenDdEcRd;
 
 namespace DeepSoundClient.Requests
 {
@@ -29,7 +27,7 @@ namespace DeepSoundClient.Requests
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
-                        new KeyValuePair<string, string>("access_token", Classes.Current.AccessToken),
+                        new KeyValuePair<string, string>("access_token", Current.AccessToken),
                         new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                         new KeyValuePair<string, string>("offset", offset),
                     });
@@ -61,7 +59,7 @@ namespace DeepSoundClient.Requests
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
-                        new KeyValuePair<string, string>("access_token", Classes.Current.AccessToken),
+                        new KeyValuePair<string, string>("access_token", Current.AccessToken),
                         new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                         new KeyValuePair<string, string>("offset", offset),
                         new KeyValuePair<string, string>("limit", limit),
@@ -100,7 +98,7 @@ namespace DeepSoundClient.Requests
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
-                        new KeyValuePair<string, string>("access_token", Classes.Current.AccessToken),
+                        new KeyValuePair<string, string>("access_token", Current.AccessToken),
                         new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                         new KeyValuePair<string, string>("offset", offset),
                         new KeyValuePair<string, string>("limit", limit),

@@ -1,7 +1,6 @@
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.User;
 using DeepSoundClient.Core;
-using InitializeDeepSound;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

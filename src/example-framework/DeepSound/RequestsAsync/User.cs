@@ -23,7 +23,7 @@ public static partial class RequestsAsync {
         /// <summary>
         /// Get Users Feed
         /// </summary>
-        public static async Task<(int Code, object Response)> GetFeed(string offset = null, string limit = null, string type = null) {
+        public static async Task<(int Code, object Response)> GetUsersFeed(string offset = null, string limit = null, string type = null) {
             try {
                 if (!Methods.Status.IsInitialized)
                     throw new Exception(Secret.BinaryD("NOT_INITIALIZED"));

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DeepSoundClient.Classes.Global;
-using InitializeDeepSound;
+using static DeepSoundClient.InitializeDeepSound;
 using DeepSoundClient.Core;
 using System;
 using System.Collections.Generic;
