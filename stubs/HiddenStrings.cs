@@ -1,4 +1,5 @@
-// Stand-in: the routines that decode the code's hidden strings (bf.a, az.b, Strings.Get, StringCipher.Decrypt).
+// Stand-in: the routines that decode the code's hidden strings (bf.a, az.b, Strings.Get, StringCipher.Decrypt,
+// EncryptedStrings.Get).
 // The real decoders are not part of this project and are not rebuilt: each call returns one
 // fixed placeholder, so no hidden text is ever revealed. See README "Stand-ins".
 
@@ -27,5 +28,10 @@ namespace DeepSoundClient
     internal static class StringCipher
     {
         internal static string Decrypt(string value, int key) => HiddenString.Placeholder;
+    }
+
+    internal static class EncryptedStrings
+    {
+        internal static string Get(string value, int key) => HiddenString.Placeholder;
     }
 }
