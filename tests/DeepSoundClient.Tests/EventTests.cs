@@ -2,17 +2,12 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using DeepSoundClient.Requests;
 using Xunit;
+using static DeepSoundClient.Tests.Refusal;
 
 namespace DeepSoundClient.Tests;
 
 public class EventTests
 {
-    private static void AssertRefused((int Status, object Result) answer)
-    {
-        Assert.Equal(404, answer.Status);
-        Assert.IsType<string>(answer.Result);
-    }
-
     [Fact]
     public async Task EventsRefuseWithoutLicence()
     {

@@ -1,17 +1,12 @@
 using System.Threading.Tasks;
 using DeepSoundClient.Requests;
 using Xunit;
+using static DeepSoundClient.Tests.Refusal;
 
 namespace DeepSoundClient.Tests;
 
 public class PlaylistTests
 {
-    private static void AssertRefused((int Status, object Result) answer)
-    {
-        Assert.Equal(404, answer.Status);
-        Assert.IsType<string>(answer.Result);
-    }
-
     [Fact]
     public async Task PlaylistsRefuseWithoutLicence()
     {

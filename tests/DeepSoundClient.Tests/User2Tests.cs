@@ -7,17 +7,12 @@ using DeepSoundClient.Classes.WoWonder;
 using DeepSoundClient.Requests;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static DeepSoundClient.Tests.Refusal;
 
 namespace DeepSoundClient.Tests;
 
 public class User2Tests
 {
-    private static void AssertRefused((int Status, object Result) answer)
-    {
-        Assert.Equal(404, answer.Status);
-        Assert.IsType<string>(answer.Result);
-    }
-
     [Fact]
     public async Task UserCallsRefuseWithoutLicence()
     {

@@ -2,22 +2,12 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using DeepSoundClient.Requests;
 using Xunit;
+using static DeepSoundClient.Tests.Refusal;
 
 namespace DeepSoundClient.Tests;
 
 public class UserTests
 {
-    private static async Task AssertRefused(IEnumerable<Task<(int, object)>> calls)
-    {
-        foreach (var call in calls)
-        {
-            var (status, result) = await call;
-
-            Assert.Equal(404, status);
-            Assert.IsType<string>(result);
-        }
-    }
-
     [Fact]
     public async Task UserRefusesWithoutLicence()
     {

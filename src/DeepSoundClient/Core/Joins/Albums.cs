@@ -52,7 +52,7 @@ namespace DeepSoundClient
         {
             internal static partial class AlbumsApi
             {
-                internal const string SubmitAlbumApi = "/submit_album";
+                internal const string SubmitAlbumApi = Requests.EndPoints.SubmitAlbum;
                 internal const string UpdateAlbumApi = "/update_album";
             }
         }

@@ -30,8 +30,8 @@ namespace DeepSoundClient
 
         internal static partial class Api
         {
-            internal const string Register = "/register";
-            internal const string Logout = "/logout";
+            internal const string Register = AuthEndpoints.Register;
+            internal const string Logout = AuthEndpoints.Logout;
         }
     }
 
@@ -42,8 +42,8 @@ namespace DeepSoundClient
 
     internal static partial class Methods
     {
-        internal const string LoginUrl = "/login";
-        internal const string GetConversationListUrl = "/get_conversation_list";
+        internal const string LoginUrl = InitializeDeepSound.Recode.Login;
+        internal const string GetConversationListUrl = InitializeDeepSound.e.ew;
         internal const string GetConversationUrl = "/get_conversation";
         internal const string DeleteChatUrl = "/delete_chat";
         internal const string MDeleteMessageUrl = "/m_delete_message";

@@ -29,6 +29,42 @@ namespace DeepSoundClient
         internal static Task<HttpResponseMessage> WithRetry(Task<HttpResponseMessage> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
     }
 
+    internal static partial class AppSettings
+    {
+        internal static string ApiKey => InitializeDeepSound.ServerKey;
+    }
+
+    internal static partial class Initialize
+    {
+        internal static class Current
+        {
+            internal static string AccessToken => global::DeepSoundClient.Current.AccessToken;
+        }
+    }
+
+    internal static partial class Endpoints
+    {
+        internal const string Trending = "/trending";
+        internal const string Withdrawals = "/withdrawals";
+        internal const string ImportTracks = "/import_tracks";
+    }
+
+    internal static partial class ApiRequest
+    {
+        internal static class License
+        {
+            internal static bool IsActivated => !string.IsNullOrEmpty(DE.Js);
+        }
+
+        internal static Task<HttpResponseMessage> ResponsePostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(url, content));
+
+        internal static Task Api_Error(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+        internal static Task Api_UploadError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
+
+        internal static void LogException(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
+    }
+
     internal static partial class Client
     {
         internal static Task Error(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
@@ -46,6 +82,18 @@ namespace DeepSoundClient
             internal static string GetToken(string data) => d.Q(data);
 
             internal static string GetDeviceId(string data) => d.A(data);
+        }
+
+        internal static partial class Config
+        {
+            internal static string Source => DE.Js;
+        }
+
+        internal static partial class ApiUrls
+        {
+            internal const string FilesController = "/delete_file";
+            internal const string DeleteMediaVideoFile = "/delete_media_video_file";
+            internal const string PlaylistsController = "/get_new_music";
         }
 
         internal static class Urls
@@ -79,11 +127,40 @@ namespace DeepSoundClient
     }
 }
 
+namespace DeepSoundClient.Core
+{
+    public partial class DE
+    {
+        /// <summary> The site-URL value, as RequestAsync.cs reads it through InitializeDeepSound.Crypto </summary>
+        internal string ReadKey(string data) => Q(data);
+
+        /// <summary> The server-key value, as RequestAsync.cs reads it through InitializeDeepSound.Crypto </summary>
+        internal string GetServerKey(string data) => A(data);
+    }
+}
+
+namespace DeepSoundClient.Classes.Common
+{
+    internal static partial class Constants
+    {
+        internal const string AccessToken = "access_token";
+        internal const string ServerKey = "server_key";
+        internal const string Type = "type";
+        internal const string Fileurl = "fileurl";
+        internal const string Filename = "filename";
+        internal const string MediaFile = "media_file";
+        internal const string VideoImageId = "video_image_id";
+        internal const string Url = "url";
+        internal const string PaymentID = "payment_id";
+        internal const string ApiStatus = "api_status";
+    }
+}
+
 namespace DeepSoundClient.Api
 {
     internal static class AppSettings
     {
-        internal const string DeleteMediaVideoFile = "/delete_media_video_file";
+        internal const string DeleteMediaVideoFile = InitializeDeepSound.ApiUrls.DeleteMediaVideoFile;
         internal const string ImportMusicPlaylistFromYoutube = "/import_music_playlist_from_youtube";
         internal const string ImportMusicFromYoutube = "/import_music_from_youtube";
         internal const string PaymentsController = "/checkout";
@@ -110,42 +187,11 @@ namespace DeepSoundClient.Requests
                 internal static string GetServerKey(string data) => InitializeDeepSound.d.A(data);
             }
 
-            internal static class Config
-            {
-                internal static string Source => DE.Js;
-            }
-
             internal static class RestClientExtension
             {
-                internal static HttpClient RestClient => global::DeepSoundClient.ApiClient.Client;
+                internal static HttpClient RestClient => ApiClient.Client;
 
-                internal static Task<HttpResponseMessage> ExecuteAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => global::DeepSoundClient.ApiClient.PostPollyAsync(funcAsync, retryAttempts);
-            }
-
-            internal static class AppSettings
-            {
-                internal static string ApiKey => InitializeDeepSound.ServerKey;
-            }
-
-            internal static class Constants
-            {
-                internal const string AccessToken = "access_token";
-                internal const string ServerKey = "server_key";
-                internal const string Type = "type";
-                internal const string Fileurl = "fileurl";
-                internal const string Filename = "filename";
-                internal const string MediaFile = "media_file";
-                internal const string VideoImageId = "video_image_id";
-                internal const string Url = "url";
-                internal const string PaymentID = "payment_id";
-                internal const string ApiStatus = "api_status";
-            }
-
-            internal static class ApiUrls
-            {
-                internal const string FilesController = "/delete_file";
-                internal const string DeleteMediaVideoFile = "/delete_media_video_file";
-                internal const string PlaylistsController = "/get_new_music";
+                internal static Task<HttpResponseMessage> ExecuteAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
             }
 
             #endregion
@@ -202,49 +248,9 @@ namespace DeepSoundClient.Requests
                 internal static void LogException(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
             }
 
-            internal static class Initialize
-            {
-                internal static class Current
-                {
-                    internal static string AccessToken => global::DeepSoundClient.Current.AccessToken;
-                }
-            }
-
-            internal static class Crypto
-            {
-                internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
-
-                internal static string ReadKey(string data) => InitializeDeepSound.d.Q(data);
-
-                internal static string GetServerKey(string data) => InitializeDeepSound.d.A(data);
-            }
-
-            internal static class Endpoints
-            {
-                internal const string Trending = "/trending";
-                internal const string Withdrawals = "/withdrawals";
-                internal const string ImportTracks = "/import_tracks";
-            }
-
             #endregion
 
             #region Requests/RequestsAsync.Common.cs and RequestsAsync/Common.cs
-
-            internal static class ApiRequest
-            {
-                internal static class License
-                {
-                    internal static bool IsActivated => !string.IsNullOrEmpty(DE.Js);
-                }
-
-                internal static Task<HttpResponseMessage> ResponsePostAsync(string url, FormUrlEncodedContent content) => global::DeepSoundClient.ApiClient.PostPollyAsync(global::DeepSoundClient.ApiClient.Client.PostAsync(url, content));
-
-                internal static Task Api_Error(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-                internal static Task Api_UploadError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
-
-                internal static void LogException(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
-            }
 
             internal static class DataKey
             {
@@ -269,9 +275,9 @@ namespace DeepSoundClient.Requests
 
             internal static class HttpClientClass
             {
-                internal static HttpClient Client => global::DeepSoundClient.ApiClient.Client;
+                internal static HttpClient Client => ApiClient.Client;
 
-                internal static Task<HttpResponseMessage> RunRequest(Task<HttpResponseMessage> funcAsync, int retryAttempts) => global::DeepSoundClient.ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+                internal static Task<HttpResponseMessage> RunRequest(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
             }
 
             internal static class HttpErrorReadMore

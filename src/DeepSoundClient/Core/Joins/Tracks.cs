@@ -121,7 +121,7 @@ namespace DeepSoundClient
         internal static partial class ApiEndpoints
         {
             internal const string AddTrack = "/add_track";
-            internal const string AddModeTrack = "/add_mode_track";
+            internal const string AddModeTrack = InitializeDeepSound.ApiUrls.AddModeTrack;
             internal const string EditTrack = "/edit_track";
         }
     }

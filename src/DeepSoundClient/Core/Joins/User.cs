@@ -234,7 +234,7 @@ namespace DeepSoundClient.Classes.Common
         /// <summary> Absolute: the upload runs on its own HttpClient, which has no base address </summary>
         internal static string IMAGEUser => InitializeDeepSound.WebsiteUrl + "/update_image_user";
 
-        internal const string USERData = "/update_user_data";
+        internal const string USERData = DeepSoundClient.Requests.EndPoints.UpdateUserData;
     }
 }
 

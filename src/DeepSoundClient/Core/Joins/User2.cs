@@ -18,19 +18,12 @@ using Newtonsoft.Json.Linq;
 /// </summary>
 internal static partial class b
 {
-    /// <summary> Reads the answer rl: 200 with the sounds, else 400 with the error </summary>
+    /// <summary> Reads the answer rl with the core's user-sounds parser: 200 with the sounds, 400 with the error, 404 </summary>
     internal class sf
     {
         internal HttpResponseMessage rl;
 
-        internal async Task<(int, object)> a()
-        {
-            var json = await rl.Content.ReadAsStringAsync();
-            if ((JObject.Parse(json)["api_status"]?.ToString() ?? "") == "200")
-                return (200, JsonConvert.DeserializeObject<GetSoundObject>(json));
-
-            return (400, JsonConvert.DeserializeObject<ErrorObject>(json));
-        }
+        internal Task<(int, object)> a() => ApiClient.GetUserSounds(rl, null);
     }
 }
 
@@ -74,7 +67,7 @@ namespace DeepSoundClient
         {
             internal const string bc = "/get_my_songs";
             internal const string bg = "/get_feed";
-            internal const string bh = "/get_albums";
+            internal const string bh = Requests.EndPoints.GetAlbumS;
         }
 
         /// <summary> WoWonder API paths, after the WoWonder site URL </summary>
