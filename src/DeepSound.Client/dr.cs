@@ -41,7 +41,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("genre_id", genre_id),
                     });
 
-                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.TracksByGenres, formContent), 4);
+                    var response = await ApiClient.RetryAsync(() => ApiClient.Http.PostAsync(ApiUrls.TracksByGenres, formContent), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     var countList = JObject.Parse(respond);
@@ -85,7 +85,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
                     });
 
-                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.AddModeTrack, formContent), 4);
+                    var response = await ApiClient.RetryAsync(() => ApiClient.Http.PostAsync(ApiUrls.AddModeTrack, formContent), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     var countList = JObject.Parse(respond);
@@ -129,7 +129,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
                     });
 
-                    var response = await ApiClient.RetryAsync(ApiClient.Http.PostAsync(ApiUrls.DeleteModeTrack, formContent), 4);
+                    var response = await ApiClient.RetryAsync(() => ApiClient.Http.PostAsync(ApiUrls.DeleteModeTrack, formContent), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     var countList = JObject.Parse(respond);

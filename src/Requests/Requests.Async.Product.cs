@@ -43,10 +43,10 @@ namespace DeepSoundClient.Requests
                     switch (text)
                     {
                         case "post_comments":
-                            response = await Methods.RetryPolicyWebClientTimeOutAsync(Methods.Nodata.PostAsync(PostCommentsUrl, formContent), 4);
+                            response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(PostCommentsUrl, formContent), 4);
                             break;
                         case "get_comments":
-                            response = await Methods.RetryPolicyWebClientTimeOutAsync(Methods.Nodata.PostAsync(GetCommentsUrl, formContent), 4);
+                            response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(GetCommentsUrl, formContent), 4);
                             break;
                     }
 
@@ -95,7 +95,7 @@ namespace DeepSoundClient.Requests
 
                     });
 
-                    var response = await Methods.RetryPolicyWebClientTimeOutAsync(Methods.Nodata.PostAsync(ProductListUrl, formContent), 4);
+                    var response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(ProductListUrl, formContent), 4);
 
                     var json = await response!.Content.ReadAsStringAsync();
                     if ((JObject.Parse(json)["api_status"]?.ToString() ?? "0") == "200")
@@ -143,7 +143,7 @@ namespace DeepSoundClient.Requests
 
                     });
 
-                    var response = await Methods.RetryPolicyWebClientTimeOutAsync(Methods.Nodata.PostAsync(ProductDeleteUrl, formContent), 4);
+                    var response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(ProductDeleteUrl, formContent), 4);
 
                     var json = await response!.Content.ReadAsStringAsync();
                     if ((JObject.Parse(json)["api_status"]?.ToString() ?? "0") == "200")

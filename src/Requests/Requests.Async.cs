@@ -34,7 +34,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("hash", DoRequest.SendApiHash(DE.Js)),
                 });
 
-                var response = await DoRequest.Retry(DoRequest.Client.PostAsync(Settings.ApiEndpoints.AddTrack, formContent), 4);
+                var response = await DoRequest.Retry(() => DoRequest.Client.PostAsync(Settings.ApiEndpoints.AddTrack, formContent), 4);
 
                 var responseContent = await response.Content.ReadAsStringAsync();
                  
@@ -79,7 +79,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("hash", DoRequest.SendApiHash(DE.Js)),
                 });
 
-                var response = await DoRequest.Retry(DoRequest.Client.PostAsync(Settings.ApiEndpoints.AddModeTrack, formContent), 4);
+                var response = await DoRequest.Retry(() => DoRequest.Client.PostAsync(Settings.ApiEndpoints.AddModeTrack, formContent), 4);
 
                 var responseContent = await response.Content.ReadAsStringAsync();
                  
@@ -129,7 +129,7 @@ public static partial class RequestsAsync
 
                 var formContent = new FormUrlEncodedContent(options);
 
-                var response = await DoRequest.Retry(DoRequest.Client.PostAsync(Settings.ApiEndpoints.EditTrack, formContent), 4);
+                var response = await DoRequest.Retry(() => DoRequest.Client.PostAsync(Settings.ApiEndpoints.EditTrack, formContent), 4);
 
                 var responseContent = await response.Content.ReadAsStringAsync();
                  

@@ -27,7 +27,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("device_id", deviceId)
                 });
 
-                var response = await HttpHelper.OrTimeout(HttpHelper.Client.PostAsync(AuthEndpoints.LoginSocial, sendPayload), 4);
+                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.LoginSocial, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -60,7 +60,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
                 });
 
-                var response = await HttpHelper.OrTimeout(HttpHelper.Client.PostAsync(AuthEndpoints.ForgotPass, sendPayload), 4);
+                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.ForgotPass, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -95,7 +95,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
                 });
 
-                var response = await HttpHelper.OrTimeout(HttpHelper.Client.PostAsync(AuthEndpoints.ResetPass, sendPayload), 4);
+                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.ResetPass, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -136,7 +136,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("device_id", deviceId)
                 });
 
-                var response = await HttpHelper.OrTimeout(HttpHelper.Client.PostAsync(AuthEndpoints.Register, sendPayload), 4);
+                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.Register, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? StringCipher.Decrypt("", 57150)) == StringCipher.Decrypt("", 57824))
@@ -168,7 +168,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
                 });
 
-                var response = await HttpHelper.OrTimeout(HttpHelper.Client.PostAsync(AuthEndpoints.Logout, sendPayload), 4);
+                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.Logout, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -202,7 +202,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("auth_code", confirmCode),
                 });
 
-                var response = await HttpHelper.OrTimeout(HttpHelper.Client.PostAsync(AuthEndpoints.TwoFactorConfirm, sendPayload), 4);
+                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.TwoFactorConfirm, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -236,7 +236,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("auth_code", confirmCode),
                 });
 
-                var response = await HttpHelper.OrTimeout(HttpHelper.Client.PostAsync(AuthEndpoints.Unusal, sendPayload), 4);
+                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.Unusal, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")

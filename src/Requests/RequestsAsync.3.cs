@@ -49,19 +49,19 @@ namespace DeepSoundClient.Requests
                             FileName = filePath.Split('\\').LastOrDefault()?.Split('/').LastOrDefault()
                         };
                         Guid boundary = Guid.NewGuid();
-                        var multipartContent = new MultipartFormDataContent(boundary.ToString());
+                        using var multipartContent = new MultipartFormDataContent(boundary.ToString());
                         foreach (var (key, value) in remotePostData)
                             multipartContent.Add(new StringContent(value), key);
                         multipartContent.Add(fileStream);
-                        HttpClient client = new() { Timeout = TimeSpan.FromMinutes(global::GlobalClass.RequestTimeOut) };
-                        HttpRequestMessage message = new()
+                        using HttpClient client = new() { Timeout = TimeSpan.FromMinutes(global::GlobalClass.RequestTimeOut) };
+                        using HttpRequestMessage message = new()
                         {
                             RequestUri = new Uri(InitializeDeepSound.Config.ApiUrl),
                             Method = HttpMethod.Post,
                             Content = multipartContent,
                         };
                         message.Headers.Add("cookie-translation", new[] { "Accept-Language" });
-                        var response = await global::GlobalClass.ExecuteWithPolicyAsync(client.SendAsync(message), 4);
+                        var response = await global::GlobalClass.ExecuteWithPolicyAsync(() => client.SendAsync(ApiClient.CopyRequest(message)), 4);
                         var resultString = await response.Content.ReadAsStringAsync();
                         if (string.IsNullOrEmpty(resultString))
                         {
@@ -86,7 +86,7 @@ namespace DeepSoundClient.Requests
                     {
                         var content = new FormUrlEncodedContent(remotePostData);
 
-                        var response = await global::GlobalClass.ExecuteWithPolicyAsync(global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
+                        var response = await global::GlobalClass.ExecuteWithPolicyAsync(() => global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
                         var result = await response.Content.ReadAsStringAsync();
 
                         var jsonWonderCode = JObject.Parse(result)["api_status"]?.ToString() ?? "";
@@ -128,7 +128,7 @@ namespace DeepSoundClient.Requests
 
                     var content = new FormUrlEncodedContent(remotePostData);
 
-                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
+                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(() => global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
                     var result = await response.Content.ReadAsStringAsync();
 
                     var jsonWonderCode = JObject.Parse(result)["api_status"]?.ToString() ?? "";
@@ -166,7 +166,7 @@ namespace DeepSoundClient.Requests
 
                     var content = new FormUrlEncodedContent(remotePostData);
 
-                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
+                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(() => global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
                     var result = await response.Content.ReadAsStringAsync();
 
                     var jsonWonderCode = JObject.Parse(result)["api_status"]?.ToString() ?? "";
@@ -206,7 +206,7 @@ namespace DeepSoundClient.Requests
 
                     var content = new FormUrlEncodedContent(remotePostData);
 
-                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
+                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(() => global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
                     var result = await response.Content.ReadAsStringAsync();
 
                     var jsonWonderCode = JObject.Parse(result)["api_status"]?.ToString() ?? "";
@@ -253,7 +253,7 @@ namespace DeepSoundClient.Requests
 
                     var content = new FormUrlEncodedContent(remotePostData);
 
-                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
+                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(() => global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
                     var result = await response.Content.ReadAsStringAsync();
 
                     var jsonWonderCode = JObject.Parse(result)["api_status"]?.ToString() ?? "";
@@ -295,7 +295,7 @@ namespace DeepSoundClient.Requests
 
                     var content = new FormUrlEncodedContent(remotePostData);
 
-                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
+                    var response = await global::GlobalClass.ExecuteWithPolicyAsync(() => global::GlobalClass.DataClient.PostAsync(InitializeDeepSound.Config.ApiUrl, content), 4);
                     var result = await response.Content.ReadAsStringAsync();
 
                     var jsonWonderCode = JObject.Parse(result)["api_status"]?.ToString() ?? "";

@@ -5,8 +5,11 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Http.Headers;
+using MimeTypes;
 using System.Threading.Tasks;
 
 namespace DeepSoundClient.Requests
@@ -38,15 +41,15 @@ namespace DeepSoundClient.Requests
                     {
                         new KeyValuePair<string, string>("h", h),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("time_zone", Methods.API_Key),
+                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
                     };
                     dataPost.AddRange(dictionary.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
 
                     var formUrlEncodedContent = new FormUrlEncodedContent(dataPost);
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(Client.PostAsync(Methods.Path.get_sounds, formUrlEncodedContent), 4);
+                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.get_sounds, formUrlEncodedContent), 4);
                     var content = await response.Content.ReadAsStringAsync();
 
-                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "200";
+                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
                     if (respond == "200")
                     {
                         var data = JsonConvert.DeserializeObject<GetSoundDataObject>(content);
@@ -89,15 +92,15 @@ namespace DeepSoundClient.Requests
                     {
                         new KeyValuePair<string, string>("user_id", UserId),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("time_zone", Methods.API_Key),
+                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
                     };
                     dataPost.AddRange(dictionary.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
 
                     var formUrlEncodedContent = new FormUrlEncodedContent(dataPost);
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(Client.PostAsync(Methods.Path.get_user_sounds, formUrlEncodedContent), 4);
+                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.get_user_sounds, formUrlEncodedContent), 4);
                     var content = await response.Content.ReadAsStringAsync();
 
-                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "200";
+                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
                     if (respond == "200")
                     {
                         var data = JsonConvert.DeserializeObject<MessageObject>(content);
@@ -139,16 +142,29 @@ namespace DeepSoundClient.Requests
                     var dataPost = new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("time_zone", Methods.API_Key),
+                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
+                    };
+                    var dataFiles = new[]
+                    {
                         new KeyValuePair<string, string>("file", FileSound),
                         new KeyValuePair<string, string>("thumbnail", FileThumbnail),
                     };
 
-                    var formUrlEncodedContent = new FormUrlEncodedContent(dataPost);
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(Client.PostAsync(Methods.Path.add_sound, formUrlEncodedContent), 4);
+                    using var multipartContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
+                    foreach (var (key, value) in dataPost)
+                        multipartContent.Add(new StringContent(value), key);
+                    foreach (var (key, path) in dataFiles)
+                    {
+                        var fileContent = new StreamContent(File.OpenRead(path));
+                        fileContent.Headers.ContentType = new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(path.Split('.').LastOrDefault()));
+                        fileContent.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = key, FileName = path.Split('\\').LastOrDefault()?.Split('/').LastOrDefault() };
+                        multipartContent.Add(fileContent);
+                    }
+
+                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.add_sound, multipartContent), 4);
                     var content = await response.Content.ReadAsStringAsync();
 
-                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "200";
+                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
                     if (respond == "200")
                     {
                         var data = JsonConvert.DeserializeObject<MessageDataObject>(content);
@@ -157,7 +173,7 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(content);
-                        await Current.ShowapiStatusError(formUrlEncodedContent, content, "v1/api/add_sound");
+                        await Current.ShowapiStatusError(multipartContent, content, "v1/api/add_sound");
                         return (400, error);
                     }
 

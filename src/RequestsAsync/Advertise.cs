@@ -42,7 +42,7 @@ public static partial class RequestsAsync
                 if (string.IsNullOrEmpty(DeepSound.Instance(DE.Js))) 
                     throw new Exception(DeepSound.BinaryD("0B69A20DB40D31750B0E4752EED29F7EB14D95532FB3CCAB0B2320B4C3047BED99"));
 
-                var multipartFormDataContent = new MultipartFormDataContent($"{Guid.NewGuid()}");
+                using var multipartFormDataContent = new MultipartFormDataContent($"{Guid.NewGuid()}");
                 multipartFormDataContent.Add(new StringContent(DeepSound.Duser(DE.Js))          , "594345154D442F"          );
                 multipartFormDataContent.Add(new StringContent(Current.AccessToken)                       , "58FFF5733844FB5C9F6B177FA7CA79AE835A5C478938E1"      );
                 multipartFormDataContent.Add(new StringContent("4366663C3B8135201828DB3FE0A43D2F31"      ) , "57304314693715131B1F0B21"                    );
@@ -64,7 +64,7 @@ public static partial class RequestsAsync
                     multipartFormDataContent.Add(streamContent);
                 }
                 
-                var message = new HttpRequestMessage()
+                using var message = new HttpRequestMessage()
                 {
                     RequestUri = new Uri(ApiUrls.CreateAdvertise),
                     Method = HttpMethod.Post,
@@ -75,7 +75,7 @@ public static partial class RequestsAsync
                     "4612BF4E407818663620DBCD351DE11C"
                 });
                 HttpClient httpClient = ApiClient.Client;
-                var response = await ApiClient.PostPollyAsync(httpClient.SendAsync(message), 4);
+                var response = await ApiClient.PostPollyAsync(() => httpClient.SendAsync(ApiClient.CopyRequest(message)), 4);
                 string stringAsync = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(stringAsync)["4313C34112BC7E36342D82A74FA335"]?.ToString() 
                         ?? "4F798549"           ) == "404084464A"                           )
@@ -125,7 +125,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("5D4531474107072228"                    , id)
                 });
                 
-                var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(ApiUrls.DeleteAdvertise, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.DeleteAdvertise, formContent), 4);
                 string stringAsync = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(stringAsync)["4313C34112BC7E36342D82A74FA335"]?.ToString() 
                         ?? "4F798549"           ) == "404084464A"                           )

@@ -30,13 +30,13 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("recipient_id", recipientId)
                 });
 
-                var response = await global::b.mj(global::b.a_.PostAsync(e.ey, formContent));
+                var response = await global::b.mj(() => global::b.a_.PostAsync(e.ey, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";
                 if (stringJson == "")
                 {
-                    var result = JsonConvert.DeserializeObject<MessageDataObject>(sendGetResponse);
+                    var result = JsonConvert.DeserializeObject<GetChatConversationsObject>(sendGetResponse);
                     return (200, result);
                 }
 
@@ -69,13 +69,13 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("file_name", fileName)
                 });
 
-                var response = await global::b.mj(global::b.a_.PostAsync(e.ex, formContent));
+                var response = await global::b.mj(() => global::b.a_.PostAsync(e.ex, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";
                 if (stringJson == "")
                 {
-                    var result = JsonConvert.DeserializeObject<GetChatConversationsObject>(sendGetResponse);
+                    var result = JsonConvert.DeserializeObject<SendMessageObject>(sendGetResponse);
                     return (200, result);
                 }
 
@@ -107,7 +107,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("limit", limit)
                 });
 
-                var response = await global::b.mj(global::b.a_.PostAsync(e.ew, formContent));
+                var response = await global::b.mj(() => global::b.a_.PostAsync(e.ew, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";

@@ -38,7 +38,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("s", SiteConfig.GetSecretKeySite(DeepSoundClient.Core.ClientContext.Options))
                 });
 
-                var responseMessage = await HttpService.Execute(HttpService.Client.PostAsync(Endpoint.URL_Create_Comment, formUrlEncodedContent), 4);
+                var responseMessage = await HttpService.Execute(() => HttpService.Client.PostAsync(Endpoint.URL_Create_Comment, formUrlEncodedContent), 4);
                 var response = await responseMessage.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(response)["status"]?.ToString() ?? "") == "200")
@@ -80,7 +80,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("s", SiteConfig.GetSecretKeySite(DeepSoundClient.Core.ClientContext.Options))
                 });
 
-                var responseMessage = await HttpService.Execute(HttpService.Client.PostAsync(Endpoint.URL_Create_Reply_Comment, formUrlEncodedContent), 4);
+                var responseMessage = await HttpService.Execute(() => HttpService.Client.PostAsync(Endpoint.URL_Create_Reply_Comment, formUrlEncodedContent), 4);
                 var response = await responseMessage.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(response)["status"]?.ToString() ?? "") == "200")
@@ -134,7 +134,7 @@ public static partial class RequestsAsync
                     })
                 };
 
-                var responseMessage = await HttpService.Execute(HttpService.Client.PostAsync(Endpoint.URL_Get_Comment, formUrlEncodedContent), 4);
+                var responseMessage = await HttpService.Execute(() => HttpService.Client.PostAsync(Endpoint.URL_Get_Comment, formUrlEncodedContent), 4);
                 var response = await responseMessage.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(response)["status"]?.ToString() ?? "") == "200")
@@ -174,7 +174,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("s", SiteConfig.GetSecretKeySite(DeepSoundClient.Core.ClientContext.Options))
                 });
 
-                var responseMessage = await HttpService.Execute(HttpService.Client.PostAsync(Endpoint.URL_Delete_Comment, formUrlEncodedContent), 4);
+                var responseMessage = await HttpService.Execute(() => HttpService.Client.PostAsync(Endpoint.URL_Delete_Comment, formUrlEncodedContent), 4);
                 var response = await responseMessage.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(response)["status"]?.ToString() ?? "") == "200")

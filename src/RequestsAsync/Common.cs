@@ -45,7 +45,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("text", text)
                 });
 
-                var response = await ApiClient.WithRetry(ApiClient.Client.PostAsync(InitializeDeepSound.Urls.CreateReport, formContent), 4);
+                var response = await ApiClient.WithRetry(() => ApiClient.Client.PostAsync(InitializeDeepSound.Urls.CreateReport, formContent), 4);
 
                 //Retrieving the result
                 var responseBody = await response.Content.ReadAsStringAsync();
@@ -103,15 +103,15 @@ public static partial class RequestsAsync
                     FileName = theFilePath?.Split('\\').LastOrDefault()?.Split('/').LastOrDefault()
                 };
 
-                var multiPartContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
+                using var multiPartContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
                 foreach (var keyValue in keyValues)
                 {
                     multiPartContent.Add(new StringContent(keyValue.Value), keyValue.Key);
                 }
                 multiPartContent.Add(fileContent);
 
-                var client = new HttpClient { Timeout = TimeSpan.FromMinutes(ApiClient.TimeoutMinutes) };
-                var request = new HttpRequestMessage
+                using var client = new HttpClient { Timeout = TimeSpan.FromMinutes(ApiClient.TimeoutMinutes) };
+                using var request = new HttpRequestMessage
                 {
                     RequestUri = new Uri(InitializeDeepSound.Urls.UploadImage),
                     Method = HttpMethod.Post,
@@ -119,7 +119,7 @@ public static partial class RequestsAsync
                 };
                 request.Headers.Add("HEADER_NAME", new[] { "HEADER_VALUE" });
 
-                var response = await ApiClient.WithRetry(client.SendAsync(request), 4);
+                var response = await ApiClient.WithRetry(() => client.SendAsync(ApiClient.CopyRequest(request)), 4);
 
                 //Retrieving the result
                 var responseBody = await response.Content.ReadAsStringAsync();

@@ -28,7 +28,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("s", InitializeDeepSound.PathConfiguration.A(DE.Js))
                     });
 
-                    var response = await HttpClientClass.RunRequest(HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.FetchNotifications, request), 4);
+                    var response = await HttpClientClass.RunRequest(() => HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.FetchNotifications, request), 4);
                     var text = await response.Content.ReadAsStringAsync();
                     var status = Newtonsoft.Json.Linq.JObject.Parse(text)["api_status"]?.ToString() ?? "400";
                     if (status == "200")
@@ -65,7 +65,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
                         new KeyValuePair<string, string>("s", InitializeDeepSound.PathConfiguration.A(DE.Js))
                     });
-                    var response = await HttpClientClass.RunRequest(HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.GetPricingPlans, request), 4);
+                    var response = await HttpClientClass.RunRequest(() => HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.GetPricingPlans, request), 4);
                     var text = await response.Content.ReadAsStringAsync();
                     var status = Newtonsoft.Json.Linq.JObject.Parse(text)["api_status"]?.ToString() ?? "400";
                     if (status == "200")
@@ -102,7 +102,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
                         new KeyValuePair<string, string>("s", InitializeDeepSound.PathConfiguration.A(DE.Js))
                     });
-                    var response = await HttpClientClass.RunRequest(HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.FetchSessions, request), 4);
+                    var response = await HttpClientClass.RunRequest(() => HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.FetchSessions, request), 4);
                     var text = await response.Content.ReadAsStringAsync();
                     var status = Newtonsoft.Json.Linq.JObject.Parse(text)["api_status"]?.ToString() ?? "400";
                     if (status == "200")

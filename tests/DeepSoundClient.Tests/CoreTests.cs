@@ -32,10 +32,11 @@ public class CoreTests
     [Fact]
     public async Task PostWithoutLicenceBlobThrowsBeforeTheRequestRuns()
     {
-        var neverSent = new TaskCompletionSource<HttpResponseMessage>();
+        var sends = 0;
 
-        await Assert.ThrowsAnyAsync<Exception>(() => ApiClient.PostPollyAsync(neverSent.Task, 1));
+        await Assert.ThrowsAnyAsync<Exception>(() => ApiClient.PostPollyAsync(() => { sends++; return Task.FromResult(new HttpResponseMessage()); }, 1));
 
+        Assert.Equal(0, sends);
         Assert.False(Methods.ConnectionState.IsConnected);
         Assert.False(Methods.CheckConnectivity());
     }

@@ -50,17 +50,17 @@ namespace DeepSoundClient.Requests
                         FileName = file?.Split('\\').LastOrDefault()?.Split('/').LastOrDefault()
                     };
 
-                    var multipartFormDataContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
+                    using var multipartFormDataContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
                     foreach (var post in fromData)
                         multipartFormDataContent.Add(new StringContent(post.Value), post.Key);
                     multipartFormDataContent.Add(fileContent);
 
-                    var client = new HttpClient()
+                    using var client = new HttpClient()
                     {
                         Timeout = TimeSpan.FromMinutes(ListUtils.SettingsSiteList.PostTimeout.Value),
                     };
 
-                    var request = new HttpRequestMessage
+                    using var request = new HttpRequestMessage
                     {
                         RequestUri = new Uri(DeepSoundClient.Classes.Common.Constants.IMAGEUser),
                         Method = HttpMethod.Post,
@@ -69,7 +69,7 @@ namespace DeepSoundClient.Requests
 
                     request.Headers.Add("cache-control", new[] { "no-cache" });
 
-                    var response = await Methods.RequestPolicy.ExecuteAsync(() => client.SendAsync(request)).ConfigureAwait(false);
+                    var response = await Methods.RequestPolicy.ExecuteAsync(() => client.SendAsync(ApiClient.CopyRequest(request))).ConfigureAwait(false);
 
                     var responseContent = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                     var objectResponse = JObject.Parse(responseContent);

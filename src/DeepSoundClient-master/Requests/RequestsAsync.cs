@@ -49,7 +49,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("currency", currency),
                 });
 
-                var response = await b.mj(b.a_.PostAsync(e.dx, formContent), 4);
+                var response = await b.mj(() => b.a_.PostAsync(e.dx, formContent), 4);
                 var responseData = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(responseData)["api_status"]?.ToString() ?? "0") == "200")
@@ -89,11 +89,16 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("type", type),
                 });
 
-                var response = await b.mj(b.a_.PostAsync(e.ed, formContent), 4);
+                var response = await b.mj(() => b.a_.PostAsync(e.ed, formContent), 4);
                 return await Task.Run<(int apiStatus, Object respond)>(async () =>
                 {
                     var responseData = await response.Content.ReadAsStringAsync();
-                    return (200, responseData);
+                    if ((JObject.Parse(responseData)["api_status"]?.ToString() ?? "0") == "200")
+                        return (200, responseData);
+
+                    var error = JsonConvert.DeserializeObject<ErrorObject>(responseData);
+                    await n.c(formContent, responseData, "AddToCart");
+                    return (400, error);
                 });
             }
             catch (Exception exception)
@@ -120,7 +125,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("id", productId),
                 });
 
-                var response = await b.mj(b.a_.PostAsync(e.dy, formContent), 4);
+                var response = await b.mj(() => b.a_.PostAsync(e.dy, formContent), 4);
                 var responseData = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(responseData)["api_status"]?.ToString() ?? "0") == "200")

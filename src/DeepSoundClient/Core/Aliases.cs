@@ -11,7 +11,7 @@ internal static partial class b
 {
     internal static HttpClient a_ => ApiClient.Client;
 
-    internal static Task<HttpResponseMessage> mj(Task<HttpResponseMessage> funcAsync, int retryAttempts = 4) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+    internal static Task<HttpResponseMessage> mj(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts = 4) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 }
 
 /// <summary>

@@ -89,7 +89,7 @@ namespace DeepSoundClient
 
         #region Api Post
 
-        internal static async Task<HttpResponseMessage> PostPollyAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts = 4)
+        internal static async Task<HttpResponseMessage> PostPollyAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts = 4)
         {
             var secondsHttpStatus = new[]
             {
@@ -119,7 +119,18 @@ namespace DeepSoundClient
 
                         Methods.ReportException(result.Exception, "5280BE41ABA2", "1280BE41ABDF", 96);
                     })
-                .ExecuteAsync(() => funcAsync);
+                .ExecuteAsync(funcAsync);
+        }
+
+        /// <summary>
+        /// A new message for each attempt of a retried send: a request message can be sent only once, its content again
+        /// </summary>
+        internal static HttpRequestMessage CopyRequest(HttpRequestMessage request)
+        {
+            var copy = new HttpRequestMessage(request.Method, request.RequestUri) { Content = request.Content };
+            foreach (var header in request.Headers)
+                copy.Headers.TryAddWithoutValidation(header.Key, header.Value);
+            return copy;
         }
 
         #endregion

@@ -43,7 +43,7 @@ namespace DeepSoundClient
 
             internal static string OpenSsl(string apiForUrl, bool httpsHttpClient) => ApiClient.Connector(apiForUrl, httpsHttpClient);
 
-            internal static Task<HttpResponseMessage> RunRequest(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+            internal static Task<HttpResponseMessage> RunRequest(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
         }
 
         internal static class LogClass

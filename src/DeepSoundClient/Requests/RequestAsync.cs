@@ -42,7 +42,7 @@ public static partial class RequestsAsync
                    new KeyValuePair<string, string>(R.tags, tags),
                 });
 
-                var response = await ApiClient.RetryAsync(ApiClient.Instance.PostAsync(Endpoints.Trending, formContent), 4);
+                var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.Trending, formContent), 4);
                 string responseBody = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
                 {
@@ -85,7 +85,7 @@ public static partial class RequestsAsync
                    new KeyValuePair<string, string>(R.method, method),
                 });
 
-                var response = await ApiClient.RetryAsync(ApiClient.Instance.PostAsync(Endpoints.Withdrawals, formContent), 4);
+                var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.Withdrawals, formContent), 4);
                 string responseBody = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
                 {
@@ -126,7 +126,7 @@ public static partial class RequestsAsync
                   new KeyValuePair<string, string>(R.cookies, cookies),
                 });
 
-                var response = await ApiClient.RetryAsync(ApiClient.Instance.PostAsync(Endpoints.ImportTracks, formContent), 4);
+                var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.ImportTracks, formContent), 4);
 
                 string responseBody = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
@@ -185,7 +185,7 @@ public static partial class RequestsAsync
                   new KeyValuePair<string, string>(R.zip, zip),
                 });
 
-                var response = await ApiClient.RetryAsync(ApiClient.Instance.PostAsync(Endpoints.Withdrawals, formContent), 4);
+                var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.Withdrawals, formContent), 4);
                 string responseBody = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
                 {

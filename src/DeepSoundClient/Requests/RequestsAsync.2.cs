@@ -39,7 +39,7 @@ namespace DeepSoundClient.Requests
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent).WhileAsync();
+                    var response = await AuthExtensions.WhileAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent));
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")
@@ -96,7 +96,7 @@ namespace DeepSoundClient.Requests
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.Recode.SendSmSeForTwoWayAuthentication, formContent).WhileAsync();
+                    var response = await AuthExtensions.WhileAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Recode.SendSmSeForTwoWayAuthentication, formContent));
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")
@@ -146,7 +146,7 @@ namespace DeepSoundClient.Requests
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent).WhileAsync();
+                    var response = await AuthExtensions.WhileAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent));
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")

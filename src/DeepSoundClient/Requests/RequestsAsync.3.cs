@@ -51,7 +51,7 @@ namespace DeepSoundClient.Requests
                             break;
                     }
 
-                    var request = await ApiRequest.RetryAsync(ApiRequest.Client.PostAsync(url, dataUser), 4);
+                    var request = await ApiRequest.RetryAsync(() => ApiRequest.Client.PostAsync(url, dataUser), 4);
                     var respond = await request.Content.ReadAsStringAsync();
 
                     var contentFull = JsonConvert.DeserializeObject<CashFreeGetStatusObject>(respond);
@@ -92,7 +92,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("payment_id", payId),
                         new KeyValuePair<string, string>("cashfree_data", cashFreeData)
                     });
-                    var request = await ApiRequest.RetryAsync(ApiRequest.Client.PostAsync(ApiUrls.CashFreeUrl, dataUser), 4);
+                    var request = await ApiRequest.RetryAsync(() => ApiRequest.Client.PostAsync(ApiUrls.CashFreeUrl, dataUser), 4);
                     var respond = await request.Content.ReadAsStringAsync();
 
                     var respondCode = JObject.Parse(respond)["api_status"]?.ToString() ?? "400";

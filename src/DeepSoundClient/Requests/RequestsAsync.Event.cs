@@ -31,7 +31,7 @@ namespace DeepSoundClient.Requests
                         throw new Exception(EncryptResult.BinaryCodeD("Please Enter Account To the Json Data"));
                     }
 
-                    var multipart = new MultipartFormDataContent(Guid.NewGuid().ToString())
+                    using var multipart = new MultipartFormDataContent(Guid.NewGuid().ToString())
                     {
                         { new StringContent(Current.AccessToken), "access_token" },
                         { new StringContent(LogInDataJObject.OdjJs.Username), "source_account" }
@@ -67,7 +67,7 @@ namespace DeepSoundClient.Requests
                         multipart.Add(fileStream);
                     }
 
-                    var request = new HttpRequestMessage()
+                    using var request = new HttpRequestMessage()
                     {
                         RequestUri = new Uri(DeepSoundUri.Create_Event),
                         Content = multipart,

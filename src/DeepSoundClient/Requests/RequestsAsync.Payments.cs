@@ -38,7 +38,7 @@ public static partial class RequestsAsync
                     }
 
                     var content = new FormUrlEncodedContent(s);
-                    var response = await TrackApiRequest(DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.initializePayments, content), 4);
+                    var response = await TrackApiRequest(() => DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.initializePayments, content), 4);
                     var result = await response.Content.ReadAsStringAsync();
                     var rootobject = JsonConvert.DeserializeObject<CashFreeObject>(result);
                     if (rootobject?.Status == 200)
@@ -78,7 +78,7 @@ public static partial class RequestsAsync
                             _ => InitializeDeepSound.Endpoints.cashfreeCreateOrderLive + "Lbl_Cashfree_path",
                         };
 
-                        var response2 = await TrackApiRequest(DeepSoundClient.Client.PostAsync(url, formContent), 4);
+                        var response2 = await TrackApiRequest(() => DeepSoundClient.Client.PostAsync(url, formContent), 4);
                         var result2 = await response2.Content.ReadAsStringAsync();
                         var rootobject2 = JsonConvert.DeserializeObject<CashFreePaymentLinkObject>(result2);
                         if (rootobject2.Status == "Lbl_OK")
@@ -122,7 +122,7 @@ public static partial class RequestsAsync
                 s.AddRange(pi.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
 
                 var content = new FormUrlEncodedContent(s);
-                var response = await TrackApiRequest(DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.paymentInitialize, content), 4);
+                var response = await TrackApiRequest(() => DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.paymentInitialize, content), 4);
                 var result = await response.Content.ReadAsStringAsync();
                 var rootobject = JsonConvert.DeserializeObject<InitializePaymentObject>(result);
                 if (rootobject?.Status == 200)

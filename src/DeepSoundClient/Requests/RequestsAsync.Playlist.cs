@@ -50,19 +50,19 @@ public static partial class RequestsAsync
                 media.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "avatar", FileName = path.Split('\\').LastOrDefault()?.Split('/').LastOrDefault() };
 
                 var boundry = Guid.NewGuid();
-                MultipartFormDataContent? formData = new MultipartFormDataContent(boundry.ToString());
+                using MultipartFormDataContent? formData = new MultipartFormDataContent(boundry.ToString());
                 foreach (var (key, value) in postData)
                     formData.Add(new StringContent(value), key);
                 formData.Add(media);
 
-                HttpClient? httpClient = new HttpClient() { Timeout = TimeSpan.FromMinutes(ApiRequest.TimeOutMinutes) };
-                HttpRequestMessage? request = new HttpRequestMessage();
+                using HttpClient? httpClient = new HttpClient() { Timeout = TimeSpan.FromMinutes(ApiRequest.TimeOutMinutes) };
+                using HttpRequestMessage? request = new HttpRequestMessage();
                 request.RequestUri = new Uri(Initialize.ProPlaylistApi);
                 request.Method = HttpMethod.Post;
                 request.Content = formData;
                 request.Headers.Add(Requests.Data.UserAgent, new[] {Initialize.UserAgent});
 
-                var response = await httpClient.SendAsync(request).TimeOutCancellationTokenAsync(4);
+                var response = await HttpTaskExtensions.TimeOutCancellationTokenAsync(() => httpClient.SendAsync(ApiClient.CopyRequest(request)), 4);
                 var htmlResponse = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(htmlResponse)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
@@ -105,7 +105,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(Requests.Data.AppInitialize, Initialize.GetPostDataCode),
                 });
 
-                var response = await Initialize.Client.PostAsync(Initialize.ProDeleteNowPlaylistApi, formContent).TimeOutCancellationTokenAsync(4);
+                var response = await HttpTaskExtensions.TimeOutCancellationTokenAsync(() => Initialize.Client.PostAsync(Initialize.ProDeleteNowPlaylistApi, formContent), 4);
                 var htmlResponse = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(htmlResponse)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
@@ -152,7 +152,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(Requests.Data.Type, type),
                 });
 
-                var response = await Initialize.Client.PostAsync(Initialize.ProAddTrackToPlaylistApi, formContent).TimeOutCancellationTokenAsync(4);
+                var response = await HttpTaskExtensions.TimeOutCancellationTokenAsync(() => Initialize.Client.PostAsync(Initialize.ProAddTrackToPlaylistApi, formContent), 4);
 
                 return await Task.Run<(int apiStatus, object result)>(async () =>
                 {

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Http.Headers;
+using MimeTypes;
 using System.Threading.Tasks;
 using DeepSoundClient.Classes.Global;
 using DeepSoundClient.Classes.Tracks;
@@ -82,12 +85,15 @@ public static partial class RequestsAsync
                 if (string.IsNullOrEmpty(InitializeDeepSound.SetupXamarin.SettingsSiteUrl(SettingsName.DeepSoundUrl)))
                     throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_DeepSoundNoInitialize));
 
-                var content = new FormUrlEncodedContent(new[]
+                var fileContent = new StreamContent(File.OpenRead(filePath));
+                fileContent.Headers.ContentType = new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(filePath.Split('.').LastOrDefault()));
+                fileContent.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "file", FileName = filePath.Split('\\').LastOrDefault()?.Split('/').LastOrDefault() };
+                using var content = new MultipartFormDataContent(Guid.NewGuid().ToString())
                 {
-                    new KeyValuePair<string, string>("file", filePath),
-                    new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
-                });
+                    fileContent,
+                    { new StringContent(Current.AccessToken), "access_token" },
+                    { new StringContent(InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)), "s" },
+                };
                 
                 var response = await (await ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.UploadAudio, content)).Content.ReadAsStringAsync();
                 var respondApiType = Newtonsoft.Json.Linq.JObject.Parse(response)["api_status"]?.ToString() ?? "";

@@ -134,14 +134,14 @@ namespace DeepSoundClient.Requests
                             return (200, root);
                         default:
                             var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, PostsUrls.BlockUser);
+                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
 
                             return (400, errorObject);
                     }
                 }
                 catch (Exception e)
                 {
-                    ApiRequest.ErrorExceptionMiner(e, PostsUrls.BlockUser);
+                    ApiRequest.ErrorExceptionMiner(e, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
                     return (404, ErrorText.TextException + e.Message);
                 }
             }

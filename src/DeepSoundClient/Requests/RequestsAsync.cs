@@ -34,7 +34,7 @@ public static partial class RequestsAsync
                 });
 
                 //Sent Request to Server
-                var response = await Client.RunRequest(Client.ClientPost.PostAsync(Client.Url + "/app_api.php?application=phone&type=create_album", formContent), 4);
+                var response = await Client.RunRequest(() => Client.ClientPost.PostAsync(Client.Url + "/app_api.php?application=phone&type=create_album", formContent), 4);
                 var respond = await response.Content.ReadAsStringAsync();
                 if (JObject.Parse(respond)["api_status"]?.ToString() == "200")
                 {
@@ -76,7 +76,7 @@ public static partial class RequestsAsync
                 });
 
                 //Sent Request to Server
-                var response = await Client.RunRequest(Client.ClientPost.PostAsync(Client.Url + "/app_api.php?application=phone&type=get_albums", formContent), 4);
+                var response = await Client.RunRequest(() => Client.ClientPost.PostAsync(Client.Url + "/app_api.php?application=phone&type=get_albums", formContent), 4);
                 var respond = await response.Content.ReadAsStringAsync();
                 if (JObject.Parse(respond)["api_status"]?.ToString() == "200")
                 {
@@ -117,7 +117,7 @@ public static partial class RequestsAsync
                 });
 
                 //Sent Request to Server
-                var response = await Client.RunRequest(Client.ClientPost.PostAsync(Client.Url + "/app_api.php?application=phone&type=get_album_songs", formContent), 4);
+                var response = await Client.RunRequest(() => Client.ClientPost.PostAsync(Client.Url + "/app_api.php?application=phone&type=get_album_songs", formContent), 4);
                 var respond = await response.Content.ReadAsStringAsync();
                 if (JObject.Parse(respond)["api_status"]?.ToString() == "200")
                 {

@@ -31,10 +31,12 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(bf.a("", 59983), Current.AccessToken),   // access_token   
-                        new KeyValuePair<string, string>(bf.a("", 58491), InitializeDeepSound.d.A(DE.Js))
+                        new KeyValuePair<string, string>(bf.a("", 58491), InitializeDeepSound.d.A(DE.Js)),
+                        new KeyValuePair<string, string>("genre_id", genreId),
+                        new KeyValuePair<string, string>("activity", activity)
                     });
 
-                    var response = await b.mj(b.a_.PostAsync(endpoint, formContent), 4);
+                    var response = await b.mj(() => b.a_.PostAsync(endpoint, formContent), 4);
 
                     var result = await response.Content.ReadAsStringAsync();
                     if ((JObject.Parse(result)[bf.a("", 62297)]?.ToString() ?? bf.a("", 58015)) == bf.a("", 60752))
@@ -79,7 +81,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 59439), recaptchaKey)
                     });
 
-                    var response = await b.mj(b.a_.PostAsync(endpoint, content), 4);
+                    var response = await b.mj(() => b.a_.PostAsync(endpoint, content), 4);
 
                     return await Task.Run(() => new StatusCodesHelper().ReturnException(response, content, CodeDescriptionList.UserNameChanged));
                 }
@@ -113,7 +115,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 57622), confirmPassword)
                     });
 
-                    var response = await b.mj(b.a_.PostAsync(endpoint, content), 4);
+                    var response = await b.mj(() => b.a_.PostAsync(endpoint, content), 4);
 
                     return await Task.Run(() => new StatusCodesHelper().ReturnException(response, content, CodeDescriptionList.UserNameChanged));
                 }

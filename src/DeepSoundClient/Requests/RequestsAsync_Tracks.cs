@@ -36,7 +36,7 @@ namespace DeepSoundClient.Requests
                     });
 
 
-                    var response = !status ? await b.mj(b.a_.PostAsync(e.cy, dataQuery), 4) : await b.mj(b.a_.PostAsync(e.cx, dataQuery), 4);
+                    var response = !status ? await b.mj(() => b.a_.PostAsync(e.cy, dataQuery), 4) : await b.mj(() => b.a_.PostAsync(e.cx, dataQuery), 4);
 
                     var respond = await response.Content.ReadAsStringAsync();
                     var jsonObject = JObject.Parse(respond);
@@ -92,7 +92,7 @@ namespace DeepSoundClient.Requests
                     }
                     var dataQuery = new FormUrlEncodedContent(list);
 
-                    var response = await b.mj(b.a_.PostAsync(e.cs, dataQuery), 4);
+                    var response = await b.mj(() => b.a_.PostAsync(e.cs, dataQuery), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     if (string.IsNullOrEmpty(respond))

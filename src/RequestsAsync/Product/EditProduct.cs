@@ -28,7 +28,7 @@ namespace DeepSoundClient.Requests
                     if (string.IsNullOrEmpty(d.Q(DE.Js)))
                         throw new Exception(d.BinaryD(d.II));
 
-                    var multipartFormDataContent = new MultipartFormDataContent(Guid.NewGuid().ToString())
+                    using var multipartFormDataContent = new MultipartFormDataContent(Guid.NewGuid().ToString())
                     {
                         //Add String to parameters
                         {new StringContent(Current.AccessToken), "access_token"},
@@ -58,14 +58,14 @@ namespace DeepSoundClient.Requests
                         }
                     }
 
-                    var request = new System.Net.Http.HttpRequestMessage
+                    using var request = new System.Net.Http.HttpRequestMessage
                     {
                         RequestUri = new Uri(InitializeDeepSound.d.A(DE.wi) + InitializeDeepSound.d.A(DE.QI)),
                         Method = System.Net.Http.HttpMethod.Post,
                         Content = multipartFormDataContent
                     };
 
-                    var response = await ApiRequest.ExecuteWithPolicyAsync(ApiRequest.HttpClient.SendAsync(request), 4);
+                    var response = await ApiRequest.ExecuteWithPolicyAsync(() => ApiRequest.HttpClient.SendAsync(ApiClient.CopyRequest(request)), 4);
                     string json = await response.Content.ReadAsStringAsync();
 
                     var jsonData = JObject.Parse(json)["api_status"]?.ToString() ?? "0";
@@ -106,7 +106,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("product_id", productId),
                     });
 
-                    var response = await ApiRequest.ExecuteWithPolicyAsync(ApiRequest.HttpClient.PostAsync(d.A(DE.wi) + d.A(DE.SI), formContent), 4);
+                    var response = await ApiRequest.ExecuteWithPolicyAsync(() => ApiRequest.HttpClient.PostAsync(d.A(DE.wi) + d.A(DE.SI), formContent), 4);
                     string json = await response.Content.ReadAsStringAsync();
 
                     var jsonData = JObject.Parse(json)["api_status"]?.ToString() ?? "0";

@@ -20,7 +20,7 @@ public static partial class RequestsAsync
         /// <summary>
         /// Obtenez des informations publiques sur d'autres utilisateurs.
         /// </summary>
-        /// <returns>Informations utilisateur publiées sur un objet TrendSearchObject</returns>
+        /// <returns>Informations utilisateur publiées sur un objet ProfileObject</returns>
         public static async Task<(int, object)> GetUserData()
         {
             try
@@ -34,13 +34,13 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("get_type", DeepSoundTools.GetBaseUri(Core.DE.Js)),
                 });
 
-                var httpResponseMessage = await Global.Client
-                    .PostAsync(Endpoints.OnUserId, formContent).WithCancellation();
+                var httpResponseMessage = await DeepSoundTools.WithCancellation(() => Global.Client
+                    .PostAsync(Endpoints.OnUserId, formContent));
                 var result = await httpResponseMessage.Content.ReadAsStringAsync();
 
                 if (JObject.Parse(result)["api_status"]?.ToString() == "200")
                 {
-                    var data = JsonConvert.DeserializeObject<TrendSearchObject>(result);
+                    var data = JsonConvert.DeserializeObject<ProfileObject>(result);
                     return (200, data);
                 }
 
@@ -76,18 +76,18 @@ public static partial class RequestsAsync
                     FileName = imageFile.Split('\\').LastOrDefault()?.Split('/').LastOrDefault(),
                 };
 
-                var formData = new MultipartFormDataContent(Guid.NewGuid().ToString());
+                using var formData = new MultipartFormDataContent(Guid.NewGuid().ToString());
                 foreach (var keyValuePair in values)
                 {
                     formData.Add(new StringContent(keyValuePair.Value), keyValuePair.Key);
                 }
                 formData.Add(fileStreamContent);
 
-                var httpClient = new HttpClient
+                using var httpClient = new HttpClient
                 {
                     Timeout = TimeSpan.FromMinutes(Global.TimeOutMinutes)
                 };
-                var httpRequestMessage = new HttpRequestMessage
+                using var httpRequestMessage = new HttpRequestMessage
                 {
                     RequestUri = new Uri(Endpoints.OnUpdateImage),
                     Method = HttpMethod.Post,
@@ -95,7 +95,7 @@ public static partial class RequestsAsync
                 };
                 httpRequestMessage.Headers.Add("honor-token", new[] { "YOUR_HONOR_TOKEN" });
 
-                var httpResponseMessage = await httpClient.SendAsync(httpRequestMessage).WithCancellation();
+                var httpResponseMessage = await DeepSoundTools.WithCancellation(() => httpClient.SendAsync(ApiClient.CopyRequest(httpRequestMessage)));
 
                 var contents = await httpResponseMessage.Content.ReadAsStringAsync();
 

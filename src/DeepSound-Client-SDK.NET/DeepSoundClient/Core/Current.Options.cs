@@ -50,7 +50,7 @@ namespace DeepSoundClient
 
                 var formContent = new FormUrlEncodedContent(dataArray);
 
-                var response = await Methods.FunString.RunRequest(Methods.FunString.HttpClient.PostAsync(InitializeDeepSound.WithoutSsl.GetOptions, formContent), 4);
+                var response = await Methods.FunString.RunRequest(() => Methods.FunString.HttpClient.PostAsync(InitializeDeepSound.WithoutSsl.GetOptions, formContent), 4);
 
                 var respond = await response.Content.ReadAsStringAsync();
 

@@ -39,7 +39,7 @@ namespace DeepSoundClient.Requests
                             new KeyValuePair<string, string>("payment_currency", payment_currency),
                     });
 
-                    var response = await Client.Retry(Client.HttpClient.PostAsync(InitializeDeepSound.EndPoints.ProcessPaysWhenLinking, formContent), 4);
+                    var response = await Client.Retry(() => Client.HttpClient.PostAsync(InitializeDeepSound.EndPoints.ProcessPaysWhenLinking, formContent), 4);
                     string contentPost = await response.Content.ReadAsStringAsync();
                     var dataObjects = JObject.Parse(contentPost)[Classes.User.Include.ApiStatus]?.ToString() ?? Classes.User.Include.ApiStatusType.false_;
 
@@ -90,7 +90,7 @@ namespace DeepSoundClient.Requests
                             new KeyValuePair<string, string>("description", description),
                     });
 
-                    var response = await Client.Retry(Client.HttpClient.PostAsync(InitializeDeepSound.EndPoints.SendMoney, formContent), 4);
+                    var response = await Client.Retry(() => Client.HttpClient.PostAsync(InitializeDeepSound.EndPoints.SendMoney, formContent), 4);
                     string contentPost = await response.Content.ReadAsStringAsync();
                     var dataObjects = JObject.Parse(contentPost)[Classes.User.Include.ApiStatus]?.ToString() ?? Classes.User.Include.ApiStatusType.false_;
 

@@ -35,7 +35,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Constants.Fileurl,url),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(client.PostAsync(ApiUrls.FilesController, formContent), 4);
+                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.FilesController, formContent), 4);
 
                     return await Task.Run<(int ApiStatus, object ResultsApi)>(async () =>
                     {
@@ -80,7 +80,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Constants.Filename,filename),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(client.PostAsync(ApiUrls.DeleteMediaVideoFile, formContent), 4);
+                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.DeleteMediaVideoFile, formContent), 4);
 
                     return await Task.Run<(int ApiStatus, object ResultsApi)>(async () =>
                     {
@@ -119,7 +119,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile, formContent).GetAwaiter().GetResult();
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -157,7 +157,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile, formContent).GetAwaiter().GetResult();
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.DeleteMediaVideoFile, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -194,7 +194,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.ImportMusicPlaylistFromYoutube, formContent).GetAwaiter().GetResult();
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.ImportMusicPlaylistFromYoutube, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -231,7 +231,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.ImportMusicFromYoutube, formContent).GetAwaiter().GetResult();
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.ImportMusicFromYoutube, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -268,7 +268,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.PaymentsController, formContent).GetAwaiter().GetResult();
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.PaymentsController, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -305,7 +305,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.Upload, formContent).GetAwaiter().GetResult();
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.Upload, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -341,7 +341,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = client.PostAsync(DeepSoundClient.Api.AppSettings.ReferralController, formContent).GetAwaiter().GetResult();
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.ReferralController, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -382,7 +382,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Constants.ServerKey, SecureData.GetServerKey(Config.Source)),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(client.PostAsync(ApiUrls.PlaylistsController, formContent), 4);
+                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.PlaylistsController, formContent), 4);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")

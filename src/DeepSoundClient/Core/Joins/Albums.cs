@@ -21,7 +21,7 @@ namespace DeepSoundClient
 
         internal static string Get_LicenseKeyException() => InitializeDeepSound.d.BinaryD("The licence key is empty");
 
-        internal static Task<HttpResponseMessage> RunRequest(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> RunRequest(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         internal static Task ApiRequestAccount(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
 

@@ -41,7 +41,7 @@ namespace DeepSoundClient
         internal static async Task<(List<object> respondList, string result)> GetAsync(HttpClient client, string service, string path, Dictionary<string, string> values)
         {
             using var query = new FormUrlEncodedContent(values);
-            using var response = await ApiClient.PostPollyAsync(client.GetAsync(service + path + "?" + await query.ReadAsStringAsync()), 4);
+            using var response = await ApiClient.PostPollyAsync(async () => await client.GetAsync(service + path + "?" + await query.ReadAsStringAsync()), 4);
             var result = await response.Content.ReadAsStringAsync();
             var (apiStatus, respond) = JsonResult.JsonApiStatusResult(result);
             if (apiStatus == 200)

@@ -69,7 +69,7 @@ namespace DeepSoundClient
 
     internal static class AuthExtensions
     {
-        internal static Task<HttpResponseMessage> WhileAsync(this Task<HttpResponseMessage> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
+        internal static Task<HttpResponseMessage> WhileAsync(Func<Task<HttpResponseMessage>> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
 
         internal static void ExToFile(this Exception exception, string memberName, [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
     }
@@ -105,14 +105,14 @@ namespace DeepSoundClient
     {
         internal static HttpClient Client => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> OrTimeout(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> OrTimeout(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static partial class HttpCli
     {
         internal static HttpClient Client => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> WithRetry(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> WithRetry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     /// <summary> Endpoints named by the calls' log labels </summary>

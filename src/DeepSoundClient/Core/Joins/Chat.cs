@@ -16,7 +16,7 @@ internal static partial class GlobalClass
 
     internal static HttpClient DataClient => ApiClient.Client;
 
-    internal static Task<HttpResponseMessage> ExecuteWithPolicyAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+    internal static Task<HttpResponseMessage> ExecuteWithPolicyAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 }
 
 namespace DeepSoundClient
@@ -130,7 +130,7 @@ namespace DeepSoundClient.Requests
     {
         internal static HttpClient Client => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> Execute(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> Execute(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static partial class Endpoint

@@ -24,9 +24,9 @@ namespace DeepSoundClient
 
         internal static int TimeoutMinutes => WaitTimeDelay;
 
-        internal static Task<HttpResponseMessage> RetryAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> RetryAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
 
-        internal static Task<HttpResponseMessage> WithRetry(Task<HttpResponseMessage> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> WithRetry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static partial class AppSettings
@@ -56,7 +56,7 @@ namespace DeepSoundClient
             internal static bool IsActivated => !string.IsNullOrEmpty(DE.Js);
         }
 
-        internal static Task<HttpResponseMessage> ResponsePostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(url, content));
+        internal static Task<HttpResponseMessage> ResponsePostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(url, content));
 
         internal static Task Api_Error(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
 
@@ -191,7 +191,7 @@ namespace DeepSoundClient.Requests
             {
                 internal static HttpClient RestClient => ApiClient.Client;
 
-                internal static Task<HttpResponseMessage> ExecuteAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+                internal static Task<HttpResponseMessage> ExecuteAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
             }
 
             #endregion
@@ -277,7 +277,7 @@ namespace DeepSoundClient.Requests
             {
                 internal static HttpClient Client => ApiClient.Client;
 
-                internal static Task<HttpResponseMessage> RunRequest(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+                internal static Task<HttpResponseMessage> RunRequest(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
             }
 
             internal static class HttpErrorReadMore

@@ -25,7 +25,7 @@ namespace DeepSoundClient
 
     internal static partial class ApiRequest
     {
-        internal static Task<HttpResponseMessage> PostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(url, content));
+        internal static Task<HttpResponseMessage> PostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(url, content));
 
         internal static Task ResponseError(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
     }

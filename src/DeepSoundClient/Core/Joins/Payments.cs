@@ -43,9 +43,9 @@ namespace DeepSoundClient
     {
         internal static HttpClient HttpClient => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> Retry(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> Retry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
-        internal static Task<HttpResponseMessage> DoGetPostHttpRequest(string url, HttpContent content) => ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(url, content));
+        internal static Task<HttpResponseMessage> DoGetPostHttpRequest(string url, HttpContent content) => ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(url, content));
     }
 
     internal static partial class Methods
@@ -74,7 +74,7 @@ namespace DeepSoundClient
     {
         internal static HttpClient Client => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> RetryAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> RetryAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static partial class AppSettings

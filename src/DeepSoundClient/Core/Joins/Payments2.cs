@@ -34,7 +34,7 @@ namespace DeepSoundClient
     {
         internal static HttpClient ApiRequest => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> RunWithRetry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync(), retryAttempts);
+        internal static Task<HttpResponseMessage> RunWithRetry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         internal static Task ReportFailedResponse(IDisposable content, string response, string memberName) => AutoLogout.LogFormRequest((FormUrlEncodedContent)content, response, memberName);
 
@@ -132,7 +132,7 @@ namespace DeepSoundClient.Classes.Global
     {
         internal static string GetDeepSoundAuth(string data) => InitializeDeepSound.d.A(data);
 
-        internal static Task<HttpResponseMessage> RetryAsync(this Task<HttpResponseMessage> funcAsync, int retryAttempts = 4) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> RetryAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts = 4) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         internal static void ApiExceptionError(Exception exception, string memberName, string filePath) => AutoLogout.HandleException(exception, memberName, filePath);
     }
@@ -144,7 +144,7 @@ namespace DeepSoundClient.Requests
     {
         internal static partial class TaskExtensions
         {
-            internal static Task<HttpResponseMessage> TrackApiRequest(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+            internal static Task<HttpResponseMessage> TrackApiRequest(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
             internal static Task ApiErrorTask(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
         }
@@ -153,7 +153,7 @@ namespace DeepSoundClient.Requests
         {
             internal static async Task<(HttpResponseMessage Respond, Stream Stream, string StreamAsString)> HttpClientPost(string endpoint, FormUrlEncodedContent content)
             {
-                var respond = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(endpoint, content), 4);
+                var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(endpoint, content), 4);
                 var stream = await respond.Content.ReadAsStreamAsync();
                 var streamAsString = await respond.Content.ReadAsStringAsync();
                 return (respond, stream, streamAsString);

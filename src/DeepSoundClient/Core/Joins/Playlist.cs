@@ -136,7 +136,7 @@ namespace DeepSoundClient
 
         internal static int TimeOutMinutes => ApiClient.WaitTimeDelay;
 
-        internal static Task<HttpResponseMessage> ExecuteWithPolicyAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> ExecuteWithPolicyAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static partial class Other
@@ -149,7 +149,7 @@ namespace DeepSoundClient
     internal static partial class HttpTaskExtensions
     {
         /// <summary> The post with retries (ApiClient.PostPollyAsync) </summary>
-        internal static Task<HttpResponseMessage> TimeOutCancellationTokenAsync(this Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> TimeOutCancellationTokenAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static partial class Methods
@@ -158,7 +158,7 @@ namespace DeepSoundClient
 
         internal static HttpClient Nodata => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> RetryPolicyWebClientTimeOutAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> RetryPolicyWebClientTimeOutAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         /// <summary> The machine's own GUID (Windows registry); null where there is none </summary>
         internal static string GetMachineGuid()

@@ -45,6 +45,8 @@ namespace DeepSoundClient
             internal static string GetMd5(string data) => d.A(data);
 
             internal static Task HandleApiError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+            internal static Task HandleApiError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
         }
     }
 
@@ -107,7 +109,7 @@ namespace DeepSoundClient
     {
         internal static HttpClient Client => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> Retry(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> Retry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         /// <summary> The server-key value read from the licence blob </summary>
         internal static string GetServerKey(string data) => InitializeDeepSound.d.A(data);

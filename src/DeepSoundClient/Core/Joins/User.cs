@@ -44,7 +44,7 @@ namespace DeepSoundClient
 
     internal static partial class HttpHelper
     {
-        internal static Task<HttpResponseMessage> WithPolicy(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> WithPolicy(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         /// <summary> The answer's api_status (400 when it has none) and the answer as a dictionary </summary>
         internal static Task<(int apiStatus, object respond)> ResultApi(string json)
@@ -90,7 +90,7 @@ namespace DeepSoundClient
         internal static void PostError(Exception exception, string memberName) => AutoLogout.HandleException(exception, memberName);
 
         /// <summary> The post goes through the core's retry post </summary>
-        internal static Task<HttpResponseMessage> WithCancellation(this Task<HttpResponseMessage> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
+        internal static Task<HttpResponseMessage> WithCancellation(Func<Task<HttpResponseMessage>> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
     }
 
     internal static partial class Endpoints
@@ -121,7 +121,7 @@ namespace DeepSoundClient
     {
         internal static class RequestPolicy
         {
-            internal static Task<HttpResponseMessage> ExecuteAsync(Func<Task<HttpResponseMessage>> funcAsync) => ApiClient.PostPollyAsync(funcAsync());
+            internal static Task<HttpResponseMessage> ExecuteAsync(Func<Task<HttpResponseMessage>> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
         }
     }
 

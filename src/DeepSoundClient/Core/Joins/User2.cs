@@ -84,7 +84,7 @@ namespace DeepSoundClient
     {
         internal static bool AsyncActive => Methods.CheckConnectivity();
 
-        internal static Task<HttpResponseMessage> ExecuteWithRetryAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> ExecuteWithRetryAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     public static partial class Current
@@ -94,6 +94,8 @@ namespace DeepSoundClient
         internal const string Hashed_id = "hashed_id";
 
         internal static Task ShowapiStatusError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+        internal static Task ShowapiStatusError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
     }
 
     internal static partial class Methods
@@ -192,19 +194,19 @@ namespace DeepSoundClient.Requests
     {
         internal static HttpClient Client => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> SendWithRetryAsync(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> SendWithRetryAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static class Http
     {
         internal static HttpClient Client => ApiClient.Client;
 
-        internal static Task<HttpResponseMessage> Execute(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> Execute(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static class ClassGlobal
     {
-        internal static Task<HttpResponseMessage> RetryPolicy(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+        internal static Task<HttpResponseMessage> RetryPolicy(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static class SettingKey
@@ -255,7 +257,7 @@ namespace DeepSoundClient.Requests
         {
             private static HttpClient WebClient => ApiClient.Client;
 
-            private static Task<HttpResponseMessage> ApplyPolicy(Task<HttpResponseMessage> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+            private static Task<HttpResponseMessage> ApplyPolicy(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
             private static Task<(int, dynamic)> ReadAddToWhitelistResultAsync(HttpResponseMessage response, FormUrlEncodedContent parameters) => ReadWhitelistResultAsync(response, parameters, "AddToWhitelistAsync");
 

@@ -40,7 +40,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", userId)
                     });
 
-                    var response = await Client.ExecuteWithRetryAsync(Client.HttpClient.PostAsync(InitializeDeepSound.ApiUrls.UpdatePro, formContent), 4);
+                    var response = await Client.ExecuteWithRetryAsync(() => Client.HttpClient.PostAsync(InitializeDeepSound.ApiUrls.UpdatePro, formContent), 4);
 
                     var respond = await response.Content.ReadAsStringAsync();
 
@@ -87,7 +87,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("track_id", trackId)
                     });
 
-                    var response = await Client.ExecuteWithRetryAsync(Client.HttpClient.PostAsync(InitializeDeepSound.ApiUrls.UpdateTrackAsSale, formContent), 4);
+                    var response = await Client.ExecuteWithRetryAsync(() => Client.HttpClient.PostAsync(InitializeDeepSound.ApiUrls.UpdateTrackAsSale, formContent), 4);
 
                     var respond = await response.Content.ReadAsStringAsync();
 

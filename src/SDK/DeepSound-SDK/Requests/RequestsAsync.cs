@@ -34,7 +34,7 @@ namespace DeepSoundClient.Requests
 
                     var limits = new b.sf
                     {
-                        rl = await b.mj(b.a_.PostAsync(InitializeDeepSound.e.bc, formContent), 4)
+                        rl = await b.mj(() => b.a_.PostAsync(InitializeDeepSound.e.bc, formContent), 4)
                     };
 
                     var (apiStatus, respond) = await Task.Run(limits.a);
@@ -66,7 +66,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", userId),
                     });
 
-                    var respond = await b.mj(b.a_.PostAsync(InitializeDeepSound.e.bg, formContent), 4);
+                    var respond = await b.mj(() => b.a_.PostAsync(InitializeDeepSound.e.bg, formContent), 4);
                     var contentAll = await respond.Content.ReadAsStringAsync();
                     
                     if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")
@@ -105,7 +105,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", userId),
                     });
 
-                    var respond = await b.mj(b.a_.PostAsync(InitializeDeepSound.e.bh, formContent), 4);
+                    var respond = await b.mj(() => b.a_.PostAsync(InitializeDeepSound.e.bh, formContent), 4);
                     var contentAll = await respond.Content.ReadAsStringAsync();
                     
                     if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")

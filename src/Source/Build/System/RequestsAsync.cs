@@ -37,7 +37,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("offset", offset),
                     });
 
-                    var respond = await ApplyPolicy(WebClient.PostAsync(WebUrlRequest.GetMyPayPalEmail, formContent), 4);
+                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.GetMyPayPalEmail, formContent), 4);
 
                     var task = Task.Run<(int, object)>(async () =>
                     {
@@ -88,7 +88,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("paypal_email", paypalEmail),
                     });
 
-                    var respond = await ApplyPolicy(WebClient.PostAsync(WebUrlRequest.SetMyPayPalEmail, formContent), 4);
+                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.SetMyPayPalEmail, formContent), 4);
 
                     var respondBody = await respond.Content.ReadAsStringAsync();
 
@@ -135,7 +135,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("offset", offset),
                     });
 
-                    var respond = await ApplyPolicy(WebClient.PostAsync(WebUrlRequest.GetMyPurchases, formContent), 4);
+                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.GetMyPurchases, formContent), 4);
 
                     var respondBody = await respond.Content.ReadAsStringAsync();
 
@@ -182,7 +182,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("offset", offset),
                     });
 
-                    var respond = await ApplyPolicy(WebClient.PostAsync(WebUrlRequest.GetMonetizationSales, formContent), 4);
+                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.GetMonetizationSales, formContent), 4);
 
                     var task = Task.Run<(int, object)>(async () =>
                     {

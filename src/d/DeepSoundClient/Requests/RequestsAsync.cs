@@ -33,7 +33,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Strings.Get("", 59312), deviceId)
                     });
 
-                    var response = await HttpCli.WithRetry(HttpCli.Client.PostAsync(InitializeDeepSound.Api.Register, formContent), 4);
+                    var response = await HttpCli.WithRetry(() => HttpCli.Client.PostAsync(InitializeDeepSound.Api.Register, formContent), 4);
 
                     string responseContent = await response.Content.ReadAsStringAsync();
 
@@ -84,7 +84,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Strings.Get("", 60375), InitializeDeepSound.Keys.Value(KeyType.Server)),
                         new KeyValuePair<string, string>(Strings.Get("", 62324), tokenClient)
                     });
-                    var response = await HttpCli.WithRetry(HttpCli.Client.PostAsync(InitializeDeepSound.Api.Logout, formContent), 4);
+                    var response = await HttpCli.WithRetry(() => HttpCli.Client.PostAsync(InitializeDeepSound.Api.Logout, formContent), 4);
 
                     string responseContent = await response.Content.ReadAsStringAsync();
 

@@ -40,7 +40,7 @@ public static partial class RequestsAsync {
                     new KeyValuePair<string, string>("type", type),
                 });
 
-                var response = await Http.Execute(Http.Client.PostAsync(EndPoints.GetUsersFeed, _request), 4);
+                var response = await Http.Execute(() => Http.Client.PostAsync(EndPoints.GetUsersFeed, _request), 4);
 
                 string _respond = await response.Content.ReadAsStringAsync();
 
@@ -81,10 +81,10 @@ public static partial class RequestsAsync {
                     new KeyValuePair<string, string>("type", type),
                 });
 
-                var response = await Http.Execute(Http.Client.PostAsync(EndPoints.UpdateUserData, _request), 4);
+                var response = await Http.Execute(() => Http.Client.PostAsync(EndPoints.UpdateUserData, _request), 4);
 
                 return await Task.Run(async () => {
-                    string _respond = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+                    string _respond = await response.Content.ReadAsStringAsync();
 
                     var obj = (JObject)JObject.Parse(_respond);
 
@@ -123,10 +123,10 @@ public static partial class RequestsAsync {
                     new KeyValuePair<string, string>("password", password),
                 });
 
-                var response = await Http.Execute(Http.Client.PostAsync(EndPoints.AddNewUser, _request), 4);
+                var response = await Http.Execute(() => Http.Client.PostAsync(EndPoints.AddNewUser, _request), 4);
 
                 return await Task.Run(async () => {
-                    string _respond = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+                    string _respond = await response.Content.ReadAsStringAsync();
 
                     var obj = (JObject)JObject.Parse(_respond);
 

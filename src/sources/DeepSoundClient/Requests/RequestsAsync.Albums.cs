@@ -33,7 +33,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     });
 
-                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.AlbumsApi.SubmitAlbumApi, dictionary), 4);
+                    using var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Api.AlbumsApi.SubmitAlbumApi, dictionary), 4);
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
                     switch (apiStatus)
@@ -76,7 +76,7 @@ namespace DeepSoundClient.Requests
 
                     var dictionary = new FormUrlEncodedContent(list);
 
-                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.AlbumsApi.UpdateAlbumApi, dictionary), 4);
+                    using var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Api.AlbumsApi.UpdateAlbumApi, dictionary), 4);
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
                     switch (apiStatus)

@@ -36,7 +36,7 @@ namespace DeepSoundClient.Requests
                             }
                         default:
                             //no Connection
-                            return respondList.Count == 0 ? (400, respondList[0]) : (404, respondList[0]);
+                            return respondList.Count == 0 ? (400, JsonConvert.DeserializeObject<ErrorObject>(result)) : (404, respondList[0]);
                     }
                 }
                 catch (Exception e)
@@ -71,7 +71,7 @@ namespace DeepSoundClient.Requests
                             }
                         default:
                             //no Connection
-                            return respondList.Count == 0 ? (400, respondList[0]) : (404, respondList[0]);
+                            return respondList.Count == 0 ? (400, JsonConvert.DeserializeObject<ErrorObject>(result)) : (404, respondList[0]);
                     }
                 }
                 catch (Exception e)
@@ -112,7 +112,7 @@ namespace DeepSoundClient.Requests
                             }
                         default:
                             //no Connection
-                            return respondList.Count == 0 ? (400, respondList[0]) : (404, respondList[0]);
+                            return respondList.Count == 0 ? (400, JsonConvert.DeserializeObject<ErrorObject>(result)) : (404, respondList[0]);
                     }
                 }
                 catch (Exception e)
@@ -142,7 +142,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     });
 
-                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary), 4);
+                    using var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary), 4);
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);
                     switch (apiStatus)
@@ -185,7 +185,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     });
 
-                    using var response = await ApiClient.PostPollyAsync(ApiClient.Client.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary), 4);
+                    using var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Api.ApiServices.ArticleServiceApi + "/api_update_comments", dictionary), 4);
 
                     var stringContent = await response.Content.ReadAsStringAsync();
                     var (apiStatus, respond) = JsonResult.JsonApiStatusResult(stringContent);

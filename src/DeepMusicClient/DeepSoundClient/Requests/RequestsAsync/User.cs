@@ -34,7 +34,7 @@ namespace DeepSoundClient.Requests
                          new KeyValuePair<string, string>("location", LocationVal),
                      });
 
-                    var response = await HttpHelper.WithPolicy(HttpHelper.Client.PostAsync(InitializeDeepSound.EndPoints.UpdateProfileDetails, formContent), 4);
+                    var response = await HttpHelper.WithPolicy(() => HttpHelper.Client.PostAsync(InitializeDeepSound.EndPoints.UpdateProfileDetails, formContent), 4);
                   
                     var respond = await Task.Run(async () =>
                     {

@@ -38,7 +38,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("full_name", fullName),
                 });
 
-                var auth = await RestApiClient.PostAsync(Endpoints.PostBuyMembershipPlan, formContent).RetryAsync();
+                var auth = await Functions.RetryAsync(() => RestApiClient.PostAsync(Endpoints.PostBuyMembershipPlan, formContent));
                 var response = await auth.Content.ReadAsStringAsync();
 
                 switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
@@ -79,7 +79,7 @@ public static partial class RequestsAsync
                         new KeyValuePair<string, string>("payment_platform", paymentHash),
                     });
 
-                var auth = await RestApiClient.PostAsync(Endpoints.PostBuyProHash, formContent).RetryAsync();
+                var auth = await Functions.RetryAsync(() => RestApiClient.PostAsync(Endpoints.PostBuyProHash, formContent));
                 var response = await auth.Content.ReadAsStringAsync();
 
                 switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
@@ -117,7 +117,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("price", getTotalPrices),
              });
 
-                var auth = await RestApiClient.PostAsync(Endpoints.PostGoStripe, formContent).RetryAsync();
+                var auth = await Functions.RetryAsync(() => RestApiClient.PostAsync(Endpoints.PostGoStripe, formContent));
                 var response = await auth.Content.ReadAsStringAsync();
 
                 switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")

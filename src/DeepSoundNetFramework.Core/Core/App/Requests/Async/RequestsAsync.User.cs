@@ -39,7 +39,7 @@ namespace DeepSoundClient.Requests
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 59439), countryCode ?? string.Empty)
                 });
 
-                    var response = await ApiHttp.SendWithRetryAsync(ApiHttp.Client.PostAsync(ApiUrls.AddToWhitelist, parameters), 4);
+                    var response = await ApiHttp.SendWithRetryAsync(() => ApiHttp.Client.PostAsync(ApiUrls.AddToWhitelist, parameters), 4);
 
                     return await Task.Run(() => ReadAddToWhitelistResultAsync(response, parameters));
                 }
@@ -72,7 +72,7 @@ namespace DeepSoundClient.Requests
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 59797), Config.Get(SettingKey.CrossKey))
                 });
 
-                    var response = await ApiHttp.SendWithRetryAsync(ApiHttp.Client.PostAsync(ApiUrls.CheckWhitelist, parameters), 4);
+                    var response = await ApiHttp.SendWithRetryAsync(() => ApiHttp.Client.PostAsync(ApiUrls.CheckWhitelist, parameters), 4);
 
                     var getJson = await response.Content.ReadAsStringAsync();
                     if (string.IsNullOrEmpty(getJson))
@@ -121,7 +121,7 @@ namespace DeepSoundClient.Requests
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 61090), indicator ?? string.Empty)
                 });
 
-                    var response = await ApiHttp.SendWithRetryAsync(ApiHttp.Client.PostAsync(ApiUrls.SearchStations, parameters), 4);
+                    var response = await ApiHttp.SendWithRetryAsync(() => ApiHttp.Client.PostAsync(ApiUrls.SearchStations, parameters), 4);
 
                     var getJson = await response.Content.ReadAsStringAsync();
                     if ((JObject.Parse(getJson)?[EncryptedStrings.Get("", 59419)]?.ToString() ?? EncryptedStrings.Get("", 62770)) == EncryptedStrings.Get("", 60848))
