@@ -173,7 +173,7 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(content);
-                        await Current.ShowapiStatusError(multipartContent, content, "v1/api/add_sound");
+                        await AutoLogout.LogMultipartRequest(multipartContent, content, "v1/api/add_sound");
                         return (400, error);
                     }
 

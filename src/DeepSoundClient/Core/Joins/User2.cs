@@ -94,8 +94,6 @@ namespace DeepSoundClient
         internal const string Hashed_id = "hashed_id";
 
         internal static Task ShowapiStatusError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static Task ShowapiStatusError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
     }
 
     internal static partial class Methods
