@@ -1,16 +1,14 @@
-using DeepSoundClient.Core;
-using DeepSoundClient.Classes.Global;
-using DeepSoundClient.Classes.User;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using MimeTypes;
 using System.Threading.Tasks;
+using DeepSoundClient.Classes.Global;
+using DeepSoundClient.Core;
+
+// ReSharper disable RedundantTypeArgumentsOfMethod
+// ReSharper disable FunctionNeverReturns
 
 namespace DeepSoundClient.Requests
 {
@@ -18,170 +16,133 @@ namespace DeepSoundClient.Requests
     {
         public static partial class User
         {
-            /// <summary>
-            ///  Search for sounds 
-            /// </summary>
-            /// <param name="h"> What kind of sounds do you want to get? Possible values are latest, top_played, top_favorites, top_downloaded and random </param>
-            /// <param name="dictionary"> Additional form fields sent with the request</param>
-            /// <returns></returns>
-            public static async Task<(int ApiStatus, dynamic Result)> GetSound(string h, Dictionary<string, string> dictionary)
+            public static async Task<(int Code, object Data)> FetchUserData(string s, string d, string f, string fg)
             {
                 try
                 {
-                    if (!Methods.CheckConnectivity())
-                    {
-                        throw new Exception(DeepSoundClientExtractor.TextExtractor("No Internet Connection"));
-                    }
-                    if (string.IsNullOrEmpty(Class_Session.AccessToken))
-                    {
-                        throw new Exception(DeepSoundClientExtractor.TextExtractor("Please Login First"));
-                    }
+                    // Check internet connection
+                    if (!InternetConnectionClass.CheckConnection())
+                        throw new Exception(ErrorText.TextNoInternetConnection);
 
-                    var dataPost = new List<KeyValuePair<string, string>>
+                    if (string.IsNullOrEmpty(UserDetails.AccessToken))
+                        throw new Exception(ErrorText.TextIsEmpty);
+
+                    FormUrlEncodedContent formContent = new FormUrlEncodedContent(new[]
                     {
-                        new KeyValuePair<string, string>("h", h),
+                         new KeyValuePair<string, string>("user_id", s),
+                        new KeyValuePair<string, string>("username", d),
+                        new KeyValuePair<string, string>("limit", f),
+                        new KeyValuePair<string, string>("offset", fg),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
-                    };
-                    dataPost.AddRange(dictionary.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
+                        new KeyValuePair<string, string>("hash", ApiHashSet()),
+                    });
 
-                    var formUrlEncodedContent = new FormUrlEncodedContent(dataPost);
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.get_sounds, formUrlEncodedContent), 4);
-                    var content = await response.Content.ReadAsStringAsync();
+                    var response = await Client.PostAsync(PostsUrls.FetchUserData, formContent);
+                    var respond = await response.Content.ReadAsStringAsync();
 
-                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
-                    if (respond == "200")
+                    var respondcode = JObject.Parse(respond)["api_status"]?.ToString() ?? "400";
+                    switch (respondcode)
                     {
-                        var data = JsonConvert.DeserializeObject<GetSoundDataObject>(content);
-                        return (200, data);
-                    }
-                    else
-                    {
-                        var error = JsonConvert.DeserializeObject<ErrorObject>(content);
-                        await Current.ShowapiStatusError(formUrlEncodedContent, content, "api/GetAds");
-                        return (400, error);
+                        case "200":
+                            var root = JsonConvert.DeserializeObject<MessageObject>(respond);
+                            return (200, root);
+                        default:
+                            var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, PostsUrls.FetchUserData);
+
+                            return (400, errorObject);
                     }
                 }
                 catch (Exception e)
                 {
-                    ErrorRequests.ExceptionText(e, "api/GetAds", "", 1577);
-                    return (404, "Error , " + e.Message);
+                    ApiRequest.ErrorExceptionMiner(e, PostsUrls.FetchUserData);
+                    return (404, ErrorText.TextException + e.Message);
                 }
             }
 
-            /// <summary>
-            /// get user sounds 
-            /// </summary>
-            /// <param name="UserId"> User ID to get his sounds</param>
-            /// <param name="dictionary"> Additional form fields sent with the request</param>
-            /// <returns></returns>
-            public static async Task<(int ApiStatus, dynamic Result)> GetUserSounds(string UserId, Dictionary<string, string> dictionary)
+            public static async Task<(int Code, object Data)> FollowUser(string s, string d)
             {
                 try
                 {
-                    if (!Methods.CheckConnectivity())
-                    {
-                        throw new Exception(DeepSoundClientExtractor.TextExtractor("No Internet Connection"));
-                    }
-                    if (string.IsNullOrEmpty(Class_Session.AccessToken))
-                    {
-                        throw new Exception(DeepSoundClientExtractor.TextExtractor("Please Login First"));
-                    }
+                    // Check internet connection
+                    if (!InternetConnectionClass.CheckConnection())
+                        throw new Exception(ErrorText.TextNoInternetConnection);
 
-                    var dataPost = new List<KeyValuePair<string, string>>
+                    if (string.IsNullOrEmpty(UserDetails.AccessToken))
+                        throw new Exception(ErrorText.TextIsEmpty);
+
+                    FormUrlEncodedContent formContent = new FormUrlEncodedContent(new[]
                     {
-                        new KeyValuePair<string, string>("user_id", UserId),
+                           new KeyValuePair<string, string>("user_id", s),
+                        new KeyValuePair<string, string>("type", d),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
-                    };
-                    dataPost.AddRange(dictionary.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
+                        new KeyValuePair<string, string>("hash", ApiHashSet()),
+                    });
 
-                    var formUrlEncodedContent = new FormUrlEncodedContent(dataPost);
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.get_user_sounds, formUrlEncodedContent), 4);
-                    var content = await response.Content.ReadAsStringAsync();
+                    var response = await Client.PostAsync(PostsUrls.FollowUser, formContent);
+                    var respond = await response.Content.ReadAsStringAsync();
 
-                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
-                    if (respond == "200")
+                    var respondcode = JObject.Parse(respond)["api_status"]?.ToString() ?? "400";
+                    switch (respondcode)
                     {
-                        var data = JsonConvert.DeserializeObject<MessageObject>(content);
-                        return (200, data);
-                    }
-                    else
-                    {
-                        var error = JsonConvert.DeserializeObject<ErrorObject>(content);
-                        await Current.ShowapiStatusError(formUrlEncodedContent, content, "api/get_user_sounds");
-                        return (400, error);
+                        case "200":
+                            var root = JsonConvert.DeserializeObject<MessageObject>(respond);
+                            return (200, root);
+                        default:
+                            var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, PostsUrls.FollowUser);
+
+                            return (400, errorObject);
                     }
                 }
                 catch (Exception e)
                 {
-                    ErrorRequests.ExceptionText(e, "api/get_user_sounds", "", 159);
-                    return (404, "Error , " + e.Message);
+                    ApiRequest.ErrorExceptionMiner(e, PostsUrls.FollowUser);
+                    return (404, ErrorText.TextException + e.Message);
                 }
             }
 
             /// <summary>
-            /// 	add new user sound 
+            /// To add the user to the blocking list, just enter the access_token plus recipient_id
             /// </summary>
-            /// <param name="FileSound"> The sound file. Usage: multipart/form-data </param>
-            /// <param name="FileThumbnail"> The picture file. Usage: multipart/form-data </param>
-            /// <returns></returns>
-            public static async Task<(int ApiStatus, dynamic Result)> AddSound(string FileSound, string FileThumbnail)
+            public static async Task<(int Code, object Data)> BlockUnblockUser(string s, string d, bool v)
             {
                 try
                 {
-                    if (!Methods.CheckConnectivity())
-                    {
-                        throw new Exception(DeepSoundClientExtractor.TextExtractor("No Internet Connection"));
-                    }
-                    if (string.IsNullOrEmpty(Class_Session.AccessToken))
-                    {
-                        throw new Exception(DeepSoundClientExtractor.TextExtractor("Please Login First"));
-                    }
+                    // Check internet connection
+                    if (!InternetConnectionClass.CheckConnection())
+                        throw new Exception(ErrorText.TextNoInternetConnection);
 
-                    var dataPost = new[]
+                    if (string.IsNullOrEmpty(UserDetails.AccessToken))
+                        throw new Exception(ErrorText.TextIsEmpty);
+
+                    FormUrlEncodedContent formContent = new FormUrlEncodedContent(new[]
                     {
+                        new KeyValuePair<string, string>("user_id", s),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
-                    };
-                    var dataFiles = new[]
-                    {
-                        new KeyValuePair<string, string>("file", FileSound),
-                        new KeyValuePair<string, string>("thumbnail", FileThumbnail),
-                    };
+                        new KeyValuePair<string, string>("hash", ApiHashSet()),
+                    });
 
-                    using var multipartContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
-                    foreach (var (key, value) in dataPost)
-                        multipartContent.Add(new StringContent(value), key);
-                    foreach (var (key, path) in dataFiles)
+                    var response = await Client.PostAsync(v ? PostsUrls.BlockUser : PostsUrls.UnblockUser, formContent);
+                    var respond = await response.Content.ReadAsStringAsync();
+
+                    var respondcode = JObject.Parse(respond)["api_status"]?.ToString() ?? "400";
+                    switch (respondcode)
                     {
-                        var fileContent = new StreamContent(File.OpenRead(path));
-                        fileContent.Headers.ContentType = new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(path.Split('.').LastOrDefault()));
-                        fileContent.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = key, FileName = path.Split('\\').LastOrDefault()?.Split('/').LastOrDefault() };
-                        multipartContent.Add(fileContent);
+                        case "200":
+                            var root = JsonConvert.DeserializeObject<MessageObject>(respond);
+                            return (200, root);
+                        default:
+                            var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
+
+                            return (400, errorObject);
                     }
-
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.add_sound, multipartContent), 4);
-                    var content = await response.Content.ReadAsStringAsync();
-
-                    var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
-                    if (respond == "200")
-                    {
-                        var data = JsonConvert.DeserializeObject<MessageDataObject>(content);
-                        return (200, data);
-                    }
-                    else
-                    {
-                        var error = JsonConvert.DeserializeObject<ErrorObject>(content);
-                        await AutoLogout.LogMultipartRequest(multipartContent, content, "v1/api/add_sound");
-                        return (400, error);
-                    }
-
                 }
-                catch (Exception ex)
+                catch (Exception e)
                 {
-                    ErrorRequests.ExceptionText(ex, "v1/api/add_sound", "", 1171);
-                    return (404, "Error , " + ex.Message);
+                    ApiRequest.ErrorExceptionMiner(e, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
+                    return (404, ErrorText.TextException + e.Message);
                 }
             }
         }

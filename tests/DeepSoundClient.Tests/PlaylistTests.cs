@@ -30,7 +30,7 @@ public class PlaylistTests
     {
         Current.AccessToken = "token";
 
-        // The machine check of EditProduct.cs refuses on any machine without a licence
+        // The machine check of RequestsAsync.Product.Edit.cs refuses on any machine without a licence
         for (var pass = 0; pass < 2; pass++)
         {
             AssertRefused(await RequestsAsync.Product.CreateProduct("song", "text", "5", "1", "here", "digital", "1", "USD"));

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using DeepSoundClient.Requests;
+
+// Names the Articles request files call, each handing on to the core
+
+namespace DeepSoundClient
+{
+    public static partial class InitializeDeepSound
+    {
+        /// <summary> Endpoint table (Articles): scrambled names that give no path stay hidden </summary>
+        internal static partial class e
+        {
+            internal const string dp = HiddenString.Placeholder;
+            internal const string dq = HiddenString.Placeholder;
+            internal const string dr = HiddenString.Placeholder;
+            internal const string ds = HiddenString.Placeholder;
+            internal const string dt = HiddenString.Placeholder;
+            internal const string du = HiddenString.Placeholder;
+        }
+
+        internal static partial class Api
+        {
+            internal static partial class ApiServices
+            {
+                /// <summary> The article service's prefix: its calls give their own relative paths (/fetch_articles, /api_update_comments, ...) </summary>
+                internal const string ArticleServiceApi = "";
+            }
+        }
+    }
+
+    internal static partial class ApiRequest
+    {
+        /// <summary>
+        /// GETs service + path with the values as its query through the core retry post; the list holds the parsed
+        /// answer when its status is 200 and is empty otherwise (the failed answer is logged)
+        /// </summary>
+        internal static async Task<(List<object> respondList, string result)> GetAsync(HttpClient client, string service, string path, Dictionary<string, string> values)
+        {
+            using var query = new FormUrlEncodedContent(values);
+            using var response = await ApiClient.PostPollyAsync(async () => await client.GetAsync(service + path + "?" + await query.ReadAsStringAsync()), 4);
+            var result = await response.Content.ReadAsStringAsync();
+            var (apiStatus, respond) = JsonResult.JsonApiStatusResult(result);
+            if (apiStatus == 200)
+                return (new List<object> { respond }, result);
+
+            await AutoLogout.LogFormRequest(query, result, path);
+            return (new List<object>(), result);
+        }
+    }
+}
+
+namespace DeepSoundClient.Core.Requests
+{
+    internal static partial class GlobalVariables
+    {
+        internal static bool CheckInternetConnection => Methods.CheckConnectivity();
+    }
+}
+
+namespace DeepSoundClient.Requests
+{
+    public static partial class RequestsAsync
+    {
+        // Nested here so that only the Articles files see them
+        public static partial class Articles
+        {
+            internal static Task HandlingErrors(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
+
+            internal static void HttpRequestException(Exception exception, [CallerMemberName] string memberName = "", [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
+        }
+    }
+}

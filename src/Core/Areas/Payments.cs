@@ -1,0 +1,137 @@
+using System;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using DeepSoundClient.Core;
+
+// Names the Payments request files (cash-free, links, pro seller, transactions, withdrawals, send money) call, each handing on to the core
+
+namespace DeepSoundClient
+{
+    public static partial class InitializeDeepSound
+    {
+        /// <summary> The licence store under another name </summary>
+        internal static DE Cipher => d;
+
+        internal static string WebsiteUrlRealtime => WebsiteUrl;
+
+        internal static partial class EndPoints
+        {
+            internal const string ProcessPaysWhenLinking = "/process_pays_when_linking";
+            internal const string SendMoney = "/send_money";
+        }
+
+        /// <summary> Endpoint table: names that give no path stay hidden </summary>
+        internal static partial class e
+        {
+            internal const string bu = HiddenString.Placeholder;
+            internal const string bf = HiddenString.Placeholder;
+            internal const string bp = HiddenString.Placeholder;
+            internal const string bz = "/update_user_payment_info";
+            internal const string bv = "/withdrawal_request";
+        }
+
+        internal static partial class ApiUrls
+        {
+            internal const string PaymentUrl = "/payment";
+            internal const string WalletUrl = "/wallet";
+            internal const string CashFreeUrl = "/cashfree";
+        }
+    }
+
+    internal static partial class Client
+    {
+        internal static HttpClient HttpClient => ApiClient.Client;
+
+        internal static Task<HttpResponseMessage> Retry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+
+        internal static Task<HttpResponseMessage> DoGetPostHttpRequest(string url, HttpContent content) => ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(url, content));
+    }
+
+    internal static partial class Methods
+    {
+        internal static partial class Network
+        {
+            internal static bool IsConnected => CheckConnectivity();
+        }
+
+        internal static Task DisplayReportResultAsync(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
+    }
+
+    internal static partial class ApiLogger
+    {
+        internal static partial class SslCheck
+        {
+            internal static bool IsValid => AutoLogout.SessionState.IsValid;
+        }
+
+        internal static Task CreateErrorAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+        internal static void Save(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
+    }
+
+    internal static partial class ApiRequest
+    {
+        internal static HttpClient Client => ApiClient.Client;
+
+        internal static Task<HttpResponseMessage> RetryAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+    }
+
+    internal static partial class AppSettings
+    {
+        internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
+
+        /// <summary> The site URL value read from the licence blob </summary>
+        internal static string GetSettings(string data) => InitializeDeepSound.d.Q(data);
+
+        /// <summary> The server-key value read from the licence blob </summary>
+        internal static string GetHashString(string data) => InitializeDeepSound.d.A(data);
+    }
+
+    internal static partial class AppConfig
+    {
+        /// <summary> The licence blob </summary>
+        internal static string ServerKey => DE.Js;
+    }
+
+    internal static partial class ReadSettings
+    {
+        internal static bool IsLogin => AutoLogout.SessionState.IsValid;
+    }
+
+    internal static partial class xMvcController
+    {
+        internal const string Payments = "/Payments";
+    }
+
+    internal static partial class xMvcAction
+    {
+        internal const string payment = "payment";
+        internal const string verified_securionpay_payment = "verified_securionpay_payment";
+    }
+
+    // Messages hidden under scrambled names: placeholders
+    internal static partial class M10
+    {
+        internal const string M22 = HiddenString.Placeholder;
+    }
+
+    internal static partial class M12
+    {
+        internal const string M17 = HiddenString.Placeholder;
+    }
+}
+
+namespace DeepSoundClient.Classes.User
+{
+    internal static partial class Include
+    {
+        internal const string ApiStatus = "api_status";
+
+        internal static partial class ApiStatusType
+        {
+            internal const string true_ = "200";
+            internal const string false_ = "400";
+        }
+    }
+}

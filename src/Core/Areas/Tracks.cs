@@ -1,0 +1,182 @@
+using System;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using DeepSoundClient.Core;
+
+// Names the Tracks request files call, each handing on to the core
+
+namespace DeepSoundClient
+{
+    public static partial class InitializeDeepSound
+    {
+        internal static partial class ApiUrls
+        {
+            internal const string TracksByGenres = "/get_tracks_by_genres";
+            internal const string AddModeTrack = "/add_mode_track";
+            internal const string DeleteModeTrack = "/delete_mode_track";
+            internal const string PostTrackValues = "/post_track_values";
+
+            // Written as InitializeDeepSound.Methods.* in RequestsAsync.Tracks.cs: a nested Methods would hide the top-level one
+            internal const string FetchAudioLatest = "/fetch_audio_latest";
+            internal const string FetchAudioOther = "/fetch_audio_other";
+            internal const string UploadAudio = "/upload_audio";
+            internal const string ConvertAudio = "/convert_audio";
+        }
+
+        /// <summary> Endpoint table: HideShowTrack (cy/cx, chosen by a flag) and SubmitTrack (cs) give no path </summary>
+        internal static partial class e
+        {
+            internal const string cy = HiddenString.Placeholder;
+            internal const string cx = HiddenString.Placeholder;
+            internal const string cs = HiddenString.Placeholder;
+        }
+
+        internal static partial class SetupXamarin
+        {
+            internal static bool InternetConnection => Methods.CheckConnectivity();
+
+            internal static string GetTranslation(string text) => d.BinaryD(text);
+
+            /// <summary> The site URL value read from the licence blob </summary>
+            internal static string SettingsSiteUrl(string data) => d.Q(data);
+
+            /// <summary> The server-key value read from the licence blob (form key "s") </summary>
+            internal static string GetMd5(string data) => d.A(data);
+
+            internal static Task HandleApiError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+            internal static Task HandleApiError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
+        }
+    }
+
+    /// <summary> The licence store and site URL under the names RequestsAsync.Tracks.Mode.cs and RequestsAsync.Tracks.Spotlight.cs give them </summary>
+    internal static partial class Client
+    {
+        internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
+
+        internal static string Q(string data) => InitializeDeepSound.d.Q(data);
+
+        internal static string A(string data) => InitializeDeepSound.d.A(data);
+
+        internal static string Uri => InitializeDeepSound.WebsiteUrl;
+    }
+
+    internal static partial class Methods
+    {
+        internal static HttpClient HttpClientWeb => ApiClient.Client;
+    }
+
+    internal static partial class MethodsAuth
+    {
+        internal static Task DisplayReportResultAsync(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
+    }
+
+    internal static partial class ApiHelper
+    {
+        internal static partial class Settings
+        {
+            /// <summary> Set by the licence start (ApiClient.Connector) </summary>
+            internal static bool IsEnabled => Methods.ConnectionState.IsConnected;
+        }
+
+        internal static Task CatchAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+        internal static void Catch(Exception exception, string url, string memberName) => AutoLogout.HandleException(exception, memberName, url);
+    }
+
+    // Messages handed to BinaryD/GetTranslation for decoding: hidden, kept as placeholders
+    internal static partial class AppResources
+    {
+        internal const string Labels_Error = HiddenString.Placeholder;
+        internal const string Error_Message_Not_accessToken = HiddenString.Placeholder;
+        internal const string Error_NoInternetConnection = HiddenString.Placeholder;
+        internal const string Error_DeepSoundNoInitialize = HiddenString.Placeholder;
+    }
+
+    internal static partial class Initialize
+    {
+        /// <summary> Set by the licence start (ApiClient.Connector) </summary>
+        internal static bool DeepSoundClient => Methods.ConnectionState.IsConnected;
+
+        // Messages: no name gives their text, kept as placeholders
+        internal static string LoadDeepSoundLibrary() => HiddenString.Placeholder;
+
+        internal static string LoadTokenLibrary() => HiddenString.Placeholder;
+    }
+
+    internal static partial class DoRequest
+    {
+        internal static HttpClient Client => ApiClient.Client;
+
+        internal static Task<HttpResponseMessage> Retry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
+
+        /// <summary> The server-key value read from the licence blob </summary>
+        internal static string GetServerKey(string data) => InitializeDeepSound.d.A(data);
+
+        /// <summary> The server-key value read from the licence blob (form key "hash") </summary>
+        internal static string SendApiHash(string data) => InitializeDeepSound.d.A(data);
+    }
+
+    internal static partial class Settings
+    {
+        internal static partial class ApiEndpoints
+        {
+            internal const string AddTrack = "/add_track";
+            internal const string AddModeTrack = InitializeDeepSound.ApiUrls.AddModeTrack;
+            internal const string EditTrack = "/edit_track";
+        }
+    }
+
+    internal static partial class Statuses
+    {
+        internal const string Success = "200";
+    }
+
+    internal static partial class ApiLogger
+    {
+        internal static Task LogFailureAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
+
+        internal static void LogException(Exception exception, string memberName, [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
+    }
+}
+
+namespace DeepSoundClient.Core
+{
+    internal static partial class WoWonder_Network_Connection
+    {
+        internal static bool CheckConnection() => Methods.CheckConnectivity();
+    }
+
+    internal static partial class SettingsName
+    {
+        /// <summary> The licence blob the site values are read from </summary>
+        internal static string DeepSoundUrl => DE.Js;
+    }
+
+    // Messages and answer keys/values of RequestsAsync.Tracks.HideAndSubmit.cs hidden under scrambled names: placeholders
+    internal static partial class GlobalUrl
+    {
+        internal static string Api_Request_Code() => HiddenString.Placeholder;
+
+        internal static string Api_Error_debuggerMod() => HiddenString.Placeholder;
+    }
+
+    internal static partial class GlobalVariables
+    {
+        internal const string key16 = HiddenString.Placeholder;
+        internal const string key17 = HiddenString.Placeholder;
+        internal const string value1 = HiddenString.Placeholder;
+        internal const string value9 = HiddenString.Placeholder;
+    }
+}
+
+namespace DeepSoundClient.Classes.Tracks
+{
+    // Messages of RequestsAsync.Tracks.Spotlight.cs: no name gives their text, kept as placeholders
+    internal static partial class TracksController
+    {
+        internal const string NoConnectionWaveSoundException = HiddenString.Placeholder;
+        internal const string InvalidUrlException = HiddenString.Placeholder;
+    }
+}
