@@ -50,7 +50,7 @@ public static partial class RequestsAsync
                 }
 
                 var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                await c(formContent, respond, "AddAdvertiseAsync");
+                await AutoLogout.LogFormRequest(formContent, respond, "AddAdvertiseAsync");
 
                 return (400, respondObjects);
             }
@@ -90,7 +90,7 @@ public static partial class RequestsAsync
                 }
 
                 var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                await c(formContent, respond, "GetAdvertiseListAsync");
+                await AutoLogout.LogFormRequest(formContent, respond, "GetAdvertiseListAsync");
 
                 return (400, respondObjects);
             }

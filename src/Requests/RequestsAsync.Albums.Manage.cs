@@ -46,7 +46,7 @@ public static partial class RequestsAsync
                 }
 
                 var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                await c(formContent, respond, "SubmitAlbumAsync");
+                await AutoLogout.LogFormRequest(formContent, respond, "SubmitAlbumAsync");
 
                 return (400, respondObjects);
             }
@@ -86,7 +86,7 @@ public static partial class RequestsAsync
                 }
 
                 var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                await c(formContent, respond, "DeleteAlbumAsync");
+                await AutoLogout.LogFormRequest(formContent, respond, "DeleteAlbumAsync");
 
                 return (400, respondObjects);
             }
@@ -125,7 +125,7 @@ public static partial class RequestsAsync
                 }
 
                 var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                await c(formContent, respond, "GetAlbumSongsAsync");
+                await AutoLogout.LogFormRequest(formContent, respond, "GetAlbumSongsAsync");
 
                 return (400, respondObjects);
             }
@@ -165,7 +165,7 @@ public static partial class RequestsAsync
                 }
 
                 var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                await c(formContent, respond, "GetAlbumAsync");
+                await AutoLogout.LogFormRequest(formContent, respond, "GetAlbumAsync");
 
                 return (400, respondObjects);
             }
@@ -206,7 +206,7 @@ public static partial class RequestsAsync
                 }
 
                 var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                await c(formContent, respond, "UpdateAlbumSongsAsync");
+                await AutoLogout.LogFormRequest(formContent, respond, "UpdateAlbumSongsAsync");
 
                 return (400, respondObjects);
             }

@@ -26,7 +26,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!n.lj.a)
+                    if (!AutoLogout.SessionState.IsValid)
                         throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 61130)));
 
                     if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
@@ -41,7 +41,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 57626), text)
                     });
 
-                    var response = await global::b.mj(() => global::b.a_.PostAsync(InitializeDeepSound.e.ds, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.ds, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
                     var getApiStatus = JObject.Parse(responseContent)[bf.a("", 59700)]?.ToString() ?? bf.a("", 59762);
 
@@ -53,12 +53,12 @@ namespace DeepSoundClient.Requests
 
                     var errorObj = Newtonsoft.Json.JsonConvert.DeserializeObject<ErrorObject>(responseContent);
 
-                    await n.c(formContent, responseContent, bf.a("", 59666));
+                    await AutoLogout.LogFormRequest(formContent, responseContent, bf.a("", 59666));
                     return (400, errorObj);
                 }
                 catch (Exception e)
                 {
-                    n.a(e, bf.a("", 59666), bf.a("", 59261), 172);
+                    AutoLogout.HandleException(e, bf.a("", 59666), bf.a("", 59261), 172);
                     return (404, bf.a("", 58036) + e.Message);
                 }
             }
@@ -71,7 +71,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!n.lj.a)
+                    if (!AutoLogout.SessionState.IsValid)
                         throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 61925)));
 
                     if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
@@ -85,7 +85,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 63492), InitializeDeepSound.d.A(DE.Js))
                     });
 
-                    var response = await global::b.mj(() => global::b.a_.PostAsync(InitializeDeepSound.e.du, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.du, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
                     var getApiStatus = JObject.Parse(responseContent)[bf.a("", 58871)]?.ToString() ?? bf.a("", 60812);
 
@@ -97,12 +97,12 @@ namespace DeepSoundClient.Requests
 
                     var errorObj = Newtonsoft.Json.JsonConvert.DeserializeObject<ErrorObject>(responseContent);
 
-                    await n.c(formContent, responseContent, bf.a("", 60940));
+                    await AutoLogout.LogFormRequest(formContent, responseContent, bf.a("", 60940));
                     return (400, errorObj);
                 }
                 catch (Exception e)
                 {
-                    n.a(e, bf.a("", 60940), bf.a("", 60312), 252);
+                    AutoLogout.HandleException(e, bf.a("", 60940), bf.a("", 60312), 252);
                     return (404, bf.a("", 62303) + e.Message);
                 }
             }
@@ -116,7 +116,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!n.lj.a)
+                    if (!AutoLogout.SessionState.IsValid)
                         throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 62257)));
 
                     if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
@@ -131,7 +131,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 62330), offset)
                     });
 
-                    var response = await global::b.mj(() => global::b.a_.PostAsync(InitializeDeepSound.e.dp, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.dp, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
                     var getApiStatus = JObject.Parse(responseContent)[bf.a("", 63418)]?.ToString() ?? bf.a("", 57615);
 
@@ -143,12 +143,12 @@ namespace DeepSoundClient.Requests
 
                     var errorObj = Newtonsoft.Json.JsonConvert.DeserializeObject<ErrorObject>(responseContent);
 
-                    await n.c(formContent, responseContent, bf.a("", 60167));
+                    await AutoLogout.LogFormRequest(formContent, responseContent, bf.a("", 60167));
                     return (400, errorObj);
                 }
                 catch (Exception e)
                 {
-                    n.a(e, bf.a("", 60167), bf.a("", 61886), 52);
+                    AutoLogout.HandleException(e, bf.a("", 60167), bf.a("", 61886), 52);
                     return (404, bf.a("", 62511) + e.Message);
                 }
             }

@@ -19,7 +19,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a) throw new Exception(d.BinaryD("DS1.11.1.dll 0 227 836 756"));
+                if (!AutoLogout.SessionState.IsValid) throw new Exception(d.BinaryD("DS1.11.1.dll 0 227 836 756"));
 
                 if (string.IsNullOrEmpty(d.Q(DE.Js))) throw new Exception(d.BinaryD(""));
 
@@ -30,7 +30,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("recipient_id", recipientId)
                 });
 
-                var response = await global::b.mj(() => global::b.a_.PostAsync(e.ey, formContent));
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ey, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";
@@ -41,12 +41,12 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(sendGetResponse);
-                await n.c(formContent, sendGetResponse);
+                await AutoLogout.LogFormRequest(formContent, sendGetResponse);
                 return (400, error);
             }
             catch (Exception e)
             {
-                n.a(e);
+                AutoLogout.HandleException(e);
                 return (404, "" + e.Message);
             }
         }
@@ -55,7 +55,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a) throw new Exception(d.BinaryD(""));
+                if (!AutoLogout.SessionState.IsValid) throw new Exception(d.BinaryD(""));
 
                 if (string.IsNullOrEmpty(d.Q(DE.Js))) throw new Exception(d.BinaryD(""));
 
@@ -69,7 +69,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("file_name", fileName)
                 });
 
-                var response = await global::b.mj(() => global::b.a_.PostAsync(e.ex, formContent));
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ex, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";
@@ -80,12 +80,12 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(sendGetResponse);
-                await n.c(formContent, sendGetResponse);
+                await AutoLogout.LogFormRequest(formContent, sendGetResponse);
                 return (400, error);
             }
             catch (Exception e)
             {
-                n.a(e);
+                AutoLogout.HandleException(e);
                 return (404, "" + e.Message);
             }
         }
@@ -94,7 +94,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a) throw new Exception(d.BinaryD("DS1.11.1.dll 0 227 836 756"));
+                if (!AutoLogout.SessionState.IsValid) throw new Exception(d.BinaryD("DS1.11.1.dll 0 227 836 756"));
 
                 if (string.IsNullOrEmpty(d.Q(DE.Js))) throw new Exception(d.BinaryD("DS1.11.1.dll  1  125 21    6   28"));
 
@@ -107,7 +107,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("limit", limit)
                 });
 
-                var response = await global::b.mj(() => global::b.a_.PostAsync(e.ew, formContent));
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ew, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";
@@ -118,12 +118,12 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(sendGetResponse);
-                await n.c(formContent, sendGetResponse);
+                await AutoLogout.LogFormRequest(formContent, sendGetResponse);
                 return (400, error);
             }
             catch (Exception e)
             {
-                n.a(e);
+                AutoLogout.HandleException(e);
                 return (404, "DS1.11.1.dll 1" + e.Message);
             }
         }

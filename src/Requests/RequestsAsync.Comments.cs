@@ -18,7 +18,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("添加注释:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -32,8 +32,8 @@ public static partial class RequestsAsync
                 });
 
                 HttpResponseMessage response = state
-                    ? await b.mj(() => b.a_.PostAsync(e.cg, formContent), 4)
-                    : await b.mj(() => b.a_.PostAsync(e.ch, formContent), 4);
+                    ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cg, formContent), 4)
+                    : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ch, formContent), 4);
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var add_commentItem = JObject.Parse(responseMessage)["success"]?.ToString() ?? "failed";
                 if (add_commentItem == "success")
@@ -44,12 +44,12 @@ public static partial class RequestsAsync
 
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "添加注释:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "添加注释:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "添加注释:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "添加注释:ClassUtils/InitializeDeepSoundClient",
                     "添加注释:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -61,7 +61,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("添加回复注释:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -76,8 +76,8 @@ public static partial class RequestsAsync
                 });
 
                 HttpResponseMessage response = state
-                    ? await b.mj(() => b.a_.PostAsync(e.ci, formContent), 4)
-                    : await b.mj(() => b.a_.PostAsync(e.cj, formContent), 4);
+                    ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ci, formContent), 4)
+                    : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cj, formContent), 4);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var add_comment_reply_Item = JObject.Parse(responseMessage)["success"]?.ToString() ?? "failed";
@@ -89,12 +89,12 @@ public static partial class RequestsAsync
 
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "添加回复注释:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "添加回复注释:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "添加回复注释:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "添加回复注释:ClassUtils/InitializeDeepSoundClient",
                     "添加回复注释:ClassUtils/InitializeDeepSoundClient", 250);
                 return (404, "Failed request, try again later :" + exception.Message);
             }

@@ -19,7 +19,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("ContactAsync:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -43,12 +43,12 @@ public static partial class RequestsAsync
                     return (200, test);
                 }
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "ContactAsync:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "ContactAsync:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "ContactAsync:ClassUtils/InitializeDeepSoundClient", "ContactAsync:ClassUtils/InitializeDeepSoundClient", 250);
+                AutoLogout.HandleException(exception, "ContactAsync:ClassUtils/InitializeDeepSoundClient", "ContactAsync:ClassUtils/InitializeDeepSoundClient", 250);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
         }
@@ -57,7 +57,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("获取通知:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -81,12 +81,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "获取通知:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "获取通知:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "获取通知:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "获取通知:ClassUtils/InitializeDeepSoundClient",
                     "获取通知:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -96,7 +96,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("获取未读通知:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -121,12 +121,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "获取未读通知:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "获取未读通知:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "获取未读通知:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "获取未读通知:ClassUtils/InitializeDeepSoundClient",
                     "获取未读通知:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -136,7 +136,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("获取价格:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -159,12 +159,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "获取价格:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "获取价格:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "获取价格:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "获取价格:ClassUtils/InitializeDeepSoundClient",
                     "获取价格:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -174,7 +174,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("GetDiscoverAsync:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -197,12 +197,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "GetDiscoverAsync:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "GetDiscoverAsync:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "GetDiscoverAsync:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "GetDiscoverAsync:ClassUtils/InitializeDeepSoundClient",
                     "GetDiscoverAsync:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -214,7 +214,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("搜索:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -249,12 +249,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "搜索:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "搜索:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "搜索:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "搜索:ClassUtils/InitializeDeepSoundClient",
                     "搜索:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -264,7 +264,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("TopSellerAsync:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -288,12 +288,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "TopSellerAsync:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "TopSellerAsync:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "TopSellerAsync:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "TopSellerAsync:ClassUtils/InitializeDeepSoundClient",
                     "TopSellerAsync:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -303,7 +303,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("获取热门歌曲:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -329,12 +329,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "获取热门歌曲:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "获取热门歌曲:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "获取热门歌曲:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "获取热门歌曲:ClassUtils/InitializeDeepSoundClient",
                     "获取热门歌曲:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -344,7 +344,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("GetTrendingAsync:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -371,12 +371,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "GetTrendingAsync:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "GetTrendingAsync:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "GetTrendingAsync:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "GetTrendingAsync:ClassUtils/InitializeDeepSoundClient",
                     "GetTrendingAsync:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }
@@ -386,7 +386,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(d.BinaryD("获取最新发布:ClassUtils/InitializeDeepSoundClient"));
                 if (string.IsNullOrEmpty(d.Q(DE.Js)))
                     throw new Exception(d.BinaryD(
@@ -412,12 +412,12 @@ public static partial class RequestsAsync
                 }
 
                 var testError = JsonConvert.DeserializeObject<ErrorObject>(responseMessage);
-                await n.c(formContent, responseMessage, "获取最新发布:ClassUtils/InitializeDeepSoundClient");
+                await AutoLogout.LogFormRequest(formContent, responseMessage, "获取最新发布:ClassUtils/InitializeDeepSoundClient");
                 return (400, testError);
             }
             catch (Exception exception)
             {
-                n.a(exception, "获取最新发布:ClassUtils/InitializeDeepSoundClient",
+                AutoLogout.HandleException(exception, "获取最新发布:ClassUtils/InitializeDeepSoundClient",
                     "获取最新发布:ClassUtils/InitializeDeepSoundClient", 200);
                 return (404, "Failed request, try again later :" + exception.Message);
             }

@@ -20,7 +20,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                 {
                     throw new Exception(d.BinaryD(bf.a("UGFzc3dvcmRPcmRlckFzY1NldFNhbWVFbWFpbA==", 60039)));
                 }
@@ -39,12 +39,12 @@ public static partial class RequestsAsync
                 DeleteTransactionData.AddRange(data.Select(item => new KeyValuePair<string, string>(item.Key, item.Value)));
 
                 FormUrlEncodedContent formContent = new(DeleteTransactionData);
-                var createTransactionRequest = await b.mj(() => b.a_.PostAsync(e.bu, formContent), 4);
+                var createTransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.bu, formContent), 4);
                 var responseString = await createTransactionRequest.Content.ReadAsStringAsync();
                 var ResponseData = JsonConvert.DeserializeObject<MessageObject>(responseString);
                 if (ResponseData?.Status == 200)
                 {
-                    if (!n.lj.a)
+                    if (!AutoLogout.SessionState.IsValid)
                     {
                         throw new Exception(d.BinaryD(bf.a("UGFzc3dvcmRPcmRlckFzY1NldFNhbWVFbWFpbA==", 60039)));
                     }
@@ -53,12 +53,12 @@ public static partial class RequestsAsync
                 }
 
                 var ErrorMessage = JsonConvert.DeserializeObject<ErrorObject>(responseString)!;
-                await n.c(formContent, responseString);
+                await AutoLogout.LogFormRequest(formContent, responseString);
                 return (400, ErrorMessage);
             }
             catch (Exception exception)
             {
-                n.a(exception);
+                AutoLogout.HandleException(exception);
                 return (404, bf.a("UGFzc3dvcmRPcmRlckFzY1NldE5vdE1hdGNo", 63467) + exception.Message);
             }
         }
@@ -67,7 +67,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                 {
                     throw new Exception(d.BinaryD(bf.a("UGFzc3dvcmRPcmRlckFzY1NldFNhbWVFbWFpbA==", 61334)));
                 }
@@ -85,7 +85,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("TWV0aG9k", 59975), method),
                     new KeyValuePair<string, string>(bf.a("QWN0aW9u", 60513), action)
                 });
-                var GetEventsRequest = await b.mj(() => b.a_.PostAsync(e.bf, formContent), 4);
+                var GetEventsRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.bf, formContent), 4);
                 var responseString = await GetEventsRequest.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseString)[bf.a("U3RhdHVz", 58424)]?.ToString() ?? bf.a("RXJyb3I=", 59016)) == bf.a("U3VjY2Vzcw==", 59143))
                 {
@@ -94,12 +94,12 @@ public static partial class RequestsAsync
                 }
 
                 var ErrorMessage = JsonConvert.DeserializeObject<ErrorObject>(responseString);
-                await n.c(formContent, responseString);
+                await AutoLogout.LogFormRequest(formContent, responseString);
                 return (400, ErrorMessage);
             }
             catch (Exception exception)
             {
-                n.a(exception);
+                AutoLogout.HandleException(exception);
                 return (404, bf.a("UGFzc3dvcmRQeU9yZGVyQXNjU2V0TWF0Y2hDaGFuZ2Vz", 61164) + exception.Message);
             }
         }
@@ -108,7 +108,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!n.lj.a)
+                if (!AutoLogout.SessionState.IsValid)
                 {
                     throw new Exception(d.BinaryD(bf.a("", 61874)));
                 }
@@ -125,7 +125,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("", 63593), request),
                     new KeyValuePair<string, string>(bf.a("", 62188), value)
                 });
-                var TransactionRequest = await b.mj(() => b.a_.PostAsync(e.bp, formContent), 4);
+                var TransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.bp, formContent), 4);
                 var responseString = await TransactionRequest.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseString)[bf.a("", 59144)]?.ToString() ?? bf.a("", 60496)) == bf.a("", 58538))
                 {
@@ -134,12 +134,12 @@ public static partial class RequestsAsync
                 }
 
                 var ErrorMessage = JsonConvert.DeserializeObject<ErrorObject>(responseString);
-                await n.c(formContent, responseString);
+                await AutoLogout.LogFormRequest(formContent, responseString);
                 return (400, ErrorMessage);
             }
             catch (Exception exception)
             {
-                n.a(exception);
+                AutoLogout.HandleException(exception);
                 return (404, bf.a("", 63265) + exception.Message);
             }
         }

@@ -19,7 +19,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!global::n.lj.a) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("Authenticating...", 0xE64E)));
+                if (!AutoLogout.SessionState.IsValid) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("Authenticating...", 0xE64E)));
                 if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DeepSoundClient.Core.DE.Js))) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("No valid deep sound data is provided", 0xE538)));
                 
                 var formItems = new FormUrlEncodedContent(new KeyValuePair<string, string>[] {
@@ -29,7 +29,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("paypal", 0xF0D0), paypal),
                     new KeyValuePair<string, string>(bf.a("bank", 0xF871), bank),
                 });
-                var respond = await global::b.mj(() => global::b.a_.PostAsync(InitializeDeepSound.e.bz, formItems), 4);
+                var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bz, formItems), 4);
                 var result = await respond.Content.ReadAsStringAsync();
                 var jsonAdsNode = JObject.Parse(result)?[bf.a("message", 0xE781)]?.ToString() ?? bf.a("error", 0xE947);
                 if (jsonAdsNode == bf.a("success", 0xE5C7))
@@ -39,12 +39,12 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(result);
-                await global::n.c(formItems, result, bf.a(nameof(Payments) + "/" + nameof(UpdateUserPaymentInfoAsync), 0xF137));
+                await AutoLogout.LogFormRequest(formItems, result, bf.a(nameof(Payments) + "/" + nameof(UpdateUserPaymentInfoAsync), 0xF137));
                 return (400, error);
             }
             catch (Exception e)
             {
-                global::n.a(e, bf.a(nameof(Payments) + "/" + nameof(UpdateUserPaymentInfoAsync), 0xF137), bf.a("RequestsAsync", 0xF119), 0x3B8);
+                AutoLogout.HandleException(e, bf.a(nameof(Payments) + "/" + nameof(UpdateUserPaymentInfoAsync), 0xF137), bf.a("RequestsAsync", 0xF119), 0x3B8);
                 return (404, bf.a("Error: ", 0xE421) + e.Message);
             }
         }
@@ -53,7 +53,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!global::n.lj.a) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("Authenticating...", 0xE950)));
+                if (!AutoLogout.SessionState.IsValid) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("Authenticating...", 0xE950)));
                 if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DeepSoundClient.Core.DE.Js))) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("No valid deep sound data is provided", 0xF7C9)));
 
                 var formItems = new List<KeyValuePair<string, string>>
@@ -65,23 +65,23 @@ public static partial class RequestsAsync
                 formItems.AddRange(addWaysObject.Select(c => new KeyValuePair<string, string>(c.Key, c.Value)));
                 var formItemsUrl = new FormUrlEncodedContent(formItems);
                 
-                var respond = await global::b.mj(() => global::b.a_.PostAsync(InitializeDeepSound.e.bv, formItemsUrl), 4);
+                var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bv, formItemsUrl), 4);
                 var result = await respond.Content.ReadAsStringAsync();
 
                 var data = JsonConvert.DeserializeObject<MessageObject>(result);
                 if (data?.Status == 200)
                 {
-                    if (!global::n.lj.a) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("Authenticating...", 0xE950)));
+                    if (!AutoLogout.SessionState.IsValid) throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("Authenticating...", 0xE950)));
                     return (200, data);
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(result);
-                await global::n.c(formItemsUrl, result, bf.a(nameof(Payments) + "/" + nameof(WithdrawalRequestAsync), 0xEFDC));
+                await AutoLogout.LogFormRequest(formItemsUrl, result, bf.a(nameof(Payments) + "/" + nameof(WithdrawalRequestAsync), 0xEFDC));
                 return (400, error);
             }
             catch (Exception e)
             {
-                global::n.a(e, bf.a(nameof(Payments) + "/" + nameof(WithdrawalRequestAsync), 0xEFDC), bf.a("RequestsAsync", 0xF649), 0x263);
+                AutoLogout.HandleException(e, bf.a(nameof(Payments) + "/" + nameof(WithdrawalRequestAsync), 0xEFDC), bf.a("RequestsAsync", 0xF649), 0x263);
                 return (404, bf.a("Error: ", 0xEA87) + e.Message);
             }
         }

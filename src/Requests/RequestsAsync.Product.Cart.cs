@@ -49,7 +49,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("currency", currency),
                 });
 
-                var response = await b.mj(() => b.a_.PostAsync(e.dx, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.dx, formContent), 4);
                 var responseData = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(responseData)["api_status"]?.ToString() ?? "0") == "200")
@@ -60,13 +60,13 @@ public static partial class RequestsAsync
                 else
                 {
                     var error = JsonConvert.DeserializeObject<ErrorObject>(responseData);
-                    await n.c(formContent, responseData, "CreateProduct");
+                    await AutoLogout.LogFormRequest(formContent, responseData, "CreateProduct");
                     return (400, error);
                 }
             }
             catch (Exception exception)
             {
-                n.a(exception, "CreateProduct", "RequestsAsync.cs", 209);
+                AutoLogout.HandleException(exception, "CreateProduct", "RequestsAsync.cs", 209);
                 return (404, "Error " + exception.Message);
             }
         }
@@ -89,7 +89,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("type", type),
                 });
 
-                var response = await b.mj(() => b.a_.PostAsync(e.ed, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ed, formContent), 4);
                 return await Task.Run<(int apiStatus, Object respond)>(async () =>
                 {
                     var responseData = await response.Content.ReadAsStringAsync();
@@ -97,13 +97,13 @@ public static partial class RequestsAsync
                         return (200, responseData);
 
                     var error = JsonConvert.DeserializeObject<ErrorObject>(responseData);
-                    await n.c(formContent, responseData, "AddToCart");
+                    await AutoLogout.LogFormRequest(formContent, responseData, "AddToCart");
                     return (400, error);
                 });
             }
             catch (Exception exception)
             {
-                n.a(exception, "AddToCart", "RequestsAsync.cs", 434);
+                AutoLogout.HandleException(exception, "AddToCart", "RequestsAsync.cs", 434);
                 return (404, "Error " + exception.Message);
             }
         }
@@ -125,7 +125,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("id", productId),
                 });
 
-                var response = await b.mj(() => b.a_.PostAsync(e.dy, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.dy, formContent), 4);
                 var responseData = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(responseData)["api_status"]?.ToString() ?? "0") == "200")
@@ -136,14 +136,14 @@ public static partial class RequestsAsync
                 else
                 {
                     var error = JsonConvert.DeserializeObject<ErrorObject>(responseData);
-                    await n.c(formContent, responseData, "HideProduct");
+                    await AutoLogout.LogFormRequest(formContent, responseData, "HideProduct");
                     return (400, error);
                 }
 
             }
             catch (Exception exception)
             {
-                n.a(exception, "HideProduct", "RequestsAsync.cs", 253);
+                AutoLogout.HandleException(exception, "HideProduct", "RequestsAsync.cs", 253);
                 return (404, "Error " + exception.Message);
             }
         }

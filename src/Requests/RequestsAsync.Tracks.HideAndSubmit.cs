@@ -22,7 +22,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!n.lj.a)
+                    if (!AutoLogout.SessionState.IsValid)
                         throw new Exception(d.BinaryD(Api_Request_Code()));
 
                     if (string.IsNullOrEmpty(d.Q(DE.Js)))
@@ -36,7 +36,7 @@ namespace DeepSoundClient.Requests
                     });
 
 
-                    var response = !status ? await b.mj(() => b.a_.PostAsync(e.cy, dataQuery), 4) : await b.mj(() => b.a_.PostAsync(e.cx, dataQuery), 4);
+                    var response = !status ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cy, dataQuery), 4) : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cx, dataQuery), 4);
 
                     var respond = await response.Content.ReadAsStringAsync();
                     var jsonObject = JObject.Parse(respond);
@@ -48,13 +48,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var errors = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await n.c(dataQuery, respond, "HideShowTrack");
+                        await AutoLogout.LogFormRequest(dataQuery, respond, "HideShowTrack");
                         return (400, errors);
                     }
                 }
                 catch (Exception e)
                 {
-                    n.a(e, "HideShowTrack", "Requests_Tracks", 570);
+                    AutoLogout.HandleException(e, "HideShowTrack", "Requests_Tracks", 570);
                     return (404, "HideShowTrack" + e.Message);
                 }
             }
@@ -63,7 +63,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!n.lj.a)
+                    if (!AutoLogout.SessionState.IsValid)
                         throw new Exception(d.BinaryD(Api_Request_Code()));
 
                     if (string.IsNullOrEmpty(d.Q(DE.Js)))
@@ -92,7 +92,7 @@ namespace DeepSoundClient.Requests
                     }
                     var dataQuery = new FormUrlEncodedContent(list);
 
-                    var response = await b.mj(() => b.a_.PostAsync(e.cs, dataQuery), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cs, dataQuery), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     if (string.IsNullOrEmpty(respond))
@@ -107,13 +107,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var errors = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await n.c(dataQuery, respond, "SubmitTrack");
+                        await AutoLogout.LogFormRequest(dataQuery, respond, "SubmitTrack");
                         return (400, errors);
                     }
                 }
                 catch (Exception e)
                 {
-                    n.a(e, "SubmitTrack", "Requests_Tracks", 256);
+                    AutoLogout.HandleException(e, "SubmitTrack", "Requests_Tracks", 256);
                     return (404, "SubmitTrack" + e.Message);
                 }
             }

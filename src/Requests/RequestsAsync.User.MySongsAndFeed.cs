@@ -34,7 +34,7 @@ namespace DeepSoundClient.Requests
 
                     var limits = new b.sf
                     {
-                        rl = await b.mj(() => b.a_.PostAsync(InitializeDeepSound.e.bc, formContent), 4)
+                        rl = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bc, formContent), 4)
                     };
 
                     var (apiStatus, respond) = await Task.Run(limits.a);
@@ -42,7 +42,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    n.a(e, "GetMySongs", "RequestsAsync");
+                    AutoLogout.HandleException(e, "GetMySongs", "RequestsAsync");
                     return (404, "Error: " + e.Message);
                 }
             }
@@ -66,7 +66,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", userId),
                     });
 
-                    var respond = await b.mj(() => b.a_.PostAsync(InitializeDeepSound.e.bg, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bg, formContent), 4);
                     var contentAll = await respond.Content.ReadAsStringAsync();
                     
                     if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")
@@ -76,12 +76,12 @@ namespace DeepSoundClient.Requests
                     }
                     
                     var errorResult = JsonConvert.DeserializeObject<ErrorObject>(contentAll);
-                    await n.c(formContent, contentAll, "GetFeed");
+                    await AutoLogout.LogFormRequest(formContent, contentAll, "GetFeed");
                     return (400, errorResult);
                 }
                 catch (Exception e)
                 {
-                    n.a(e, "GetFeed", "RequestsAsync");
+                    AutoLogout.HandleException(e, "GetFeed", "RequestsAsync");
                     return (404, "Error: " + e.Message);
                 }
             }
@@ -105,7 +105,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", userId),
                     });
 
-                    var respond = await b.mj(() => b.a_.PostAsync(InitializeDeepSound.e.bh, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bh, formContent), 4);
                     var contentAll = await respond.Content.ReadAsStringAsync();
                     
                     if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")
@@ -115,12 +115,12 @@ namespace DeepSoundClient.Requests
                     }
                     
                     var errorResult = JsonConvert.DeserializeObject<ErrorObject>(contentAll);
-                    await n.c(formContent, contentAll, "GetAlbums");
+                    await AutoLogout.LogFormRequest(formContent, contentAll, "GetAlbums");
                     return (400, errorResult);
                 }
                 catch (Exception e)
                 {
-                    n.a(e, "GetAlbums", "RequestsAsync");
+                    AutoLogout.HandleException(e, "GetAlbums", "RequestsAsync");
                     return (404, "Error: " + e.Message);
                 }
             }

@@ -22,7 +22,7 @@ namespace DeepSoundClient.Requests
 
                     #region CHECK ERRORS
 
-                    if (!n.lj.a) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 60003))); }
+                    if (!AutoLogout.SessionState.IsValid) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 60003))); }
                     if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 63282))); }
 
                     #endregion CHECK ERRORS
@@ -36,7 +36,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("activity", activity)
                     });
 
-                    var response = await b.mj(() => b.a_.PostAsync(endpoint, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(endpoint, formContent), 4);
 
                     var result = await response.Content.ReadAsStringAsync();
                     if ((JObject.Parse(result)[bf.a("", 62297)]?.ToString() ?? bf.a("", 58015)) == bf.a("", 60752))
@@ -48,13 +48,13 @@ namespace DeepSoundClient.Requests
 
                     // Response Error Object
                     var errors = JsonConvert.DeserializeObject<ErrorObject>(result);
-                    await n.c(formContent, result, bf.a("", 62048));
+                    await AutoLogout.LogFormRequest(formContent, result, bf.a("", 62048));
 
                     return (400, errors);
                 }
                 catch (Exception e)
                 {
-                    n.a(e, bf.a("", 62048), bf.a("", 62401), 546);
+                    AutoLogout.HandleException(e, bf.a("", 62048), bf.a("", 62401), 546);
                     return (404, bf.a("", 60920) + e.Message);
                 }
             }
@@ -67,7 +67,7 @@ namespace DeepSoundClient.Requests
 
                     #region CHECK ERRORS
 
-                    if (!n.lj.a) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 58518))); }
+                    if (!AutoLogout.SessionState.IsValid) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 58518))); }
                     if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 59947))); }
 
                     #endregion CHECK ERRORS
@@ -81,13 +81,13 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 59439), recaptchaKey)
                     });
 
-                    var response = await b.mj(() => b.a_.PostAsync(endpoint, content), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(endpoint, content), 4);
 
                     return await Task.Run(() => new StatusCodesHelper().ReturnException(response, content, CodeDescriptionList.UserNameChanged));
                 }
                 catch (Exception e)
                 {
-                    n.a(e, bf.a("", 61994), bf.a("", 59621), 829);
+                    AutoLogout.HandleException(e, bf.a("", 61994), bf.a("", 59621), 829);
                     return (404, bf.a("", 62522) + e.Message);
                 }
             }
@@ -100,7 +100,7 @@ namespace DeepSoundClient.Requests
 
                     #region CHECK ERRORS
 
-                    if (!n.lj.a) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 62544))); }
+                    if (!AutoLogout.SessionState.IsValid) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 62544))); }
                     if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 57557))); }
 
                     #endregion CHECK ERRORS
@@ -115,13 +115,13 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 57622), confirmPassword)
                     });
 
-                    var response = await b.mj(() => b.a_.PostAsync(endpoint, content), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(endpoint, content), 4);
 
                     return await Task.Run(() => new StatusCodesHelper().ReturnException(response, content, CodeDescriptionList.UserNameChanged));
                 }
                 catch (Exception e)
                 {
-                    n.a(e, bf.a("", 62011), bf.a("", 61726), 657);
+                    AutoLogout.HandleException(e, bf.a("", 62011), bf.a("", 61726), 657);
                     return (404, bf.a("", 58918) + e.Message);
                 }
             }

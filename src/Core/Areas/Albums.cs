@@ -65,8 +65,6 @@ namespace DeepSoundClient.Requests
     {
         /// <summary> The session flag of AutoLogout </summary>
         internal static bool IsLogged => AutoLogout.SessionState.IsValid;
-
-        internal static Task c(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
     }
 
     internal static partial class ApplicationSettings
