@@ -154,7 +154,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("offset", offset)
                 }!);
 
-                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.GetAlbumS, formContent);
+                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.GetAlbums, formContent);
                 var respond = await response.Content.ReadAsStringAsync();
 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";

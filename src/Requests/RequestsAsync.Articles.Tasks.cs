@@ -41,7 +41,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 57626), text)
                     });
 
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.ds, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.CreateArticleComment, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
                     var getApiStatus = JObject.Parse(responseContent)[bf.a("", 59700)]?.ToString() ?? bf.a("", 59762);
 
@@ -85,7 +85,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 63492), InitializeDeepSound.d.A(DE.Js))
                     });
 
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.du, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.DeleteArticleComment, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
                     var getApiStatus = JObject.Parse(responseContent)[bf.a("", 58871)]?.ToString() ?? bf.a("", 60812);
 
@@ -131,7 +131,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 62330), offset)
                     });
 
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.dp, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetArticles, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
                     var getApiStatus = JObject.Parse(responseContent)[bf.a("", 63418)]?.ToString() ?? bf.a("", 57615);
 

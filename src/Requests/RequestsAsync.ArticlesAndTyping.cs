@@ -37,7 +37,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create a variable to store the API request
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.dr, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetArticleComments, formContent), 4);
 
                     string respond = await response.Content.ReadAsStringAsync();
 
@@ -83,7 +83,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create a variable to store the API request
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.dq, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetArticleById, formContent), 4);
 
                     string respond = await response.Content.ReadAsStringAsync();
 
@@ -132,7 +132,7 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(sca);
 
                     // Create a variable to store the API request
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.dt, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.SetTypingStatus, formContent), 4);
 
                     string respond = await response.Content.ReadAsStringAsync();
 

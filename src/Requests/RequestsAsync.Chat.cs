@@ -30,7 +30,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("recipient_id", recipientId)
                 });
 
-                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ey, formContent));
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.GetChatConversations, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";
@@ -69,7 +69,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("file_name", fileName)
                 });
 
-                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ex, formContent));
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.SendMessageFile, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";
@@ -107,7 +107,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("limit", limit)
                 });
 
-                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ew, formContent));
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.GetConversationList, formContent));
                 var sendGetResponse = await response.Content.ReadAsStringAsync();
 
                 var stringJson = JObject.Parse(sendGetResponse)[""]?.ToString() ?? "";

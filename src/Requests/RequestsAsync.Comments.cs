@@ -32,8 +32,8 @@ public static partial class RequestsAsync
                 });
 
                 HttpResponseMessage response = state
-                    ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cg, formContent), 4)
-                    : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ch, formContent), 4);
+                    ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.AddCommentStateOn, formContent), 4)
+                    : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.AddCommentStateOff, formContent), 4);
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var add_commentItem = JObject.Parse(responseMessage)["success"]?.ToString() ?? "failed";
                 if (add_commentItem == "success")
@@ -76,8 +76,8 @@ public static partial class RequestsAsync
                 });
 
                 HttpResponseMessage response = state
-                    ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ci, formContent), 4)
-                    : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cj, formContent), 4);
+                    ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.AddReplyCommentStateOn, formContent), 4)
+                    : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.AddReplyCommentStateOff, formContent), 4);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var add_comment_reply_Item = JObject.Parse(responseMessage)["success"]?.ToString() ?? "failed";

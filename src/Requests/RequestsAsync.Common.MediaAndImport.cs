@@ -35,7 +35,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Constants.Fileurl,url),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.FilesController, formContent), 4);
+                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.DeleteFile, formContent), 4);
 
                     return await Task.Run<(int ApiStatus, object ResultsApi)>(async () =>
                     {
@@ -382,7 +382,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Constants.ServerKey, SecureData.GetServerKey(Config.Source)),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.PlaylistsController, formContent), 4);
+                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.GetNewMusic, formContent), 4);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")

@@ -34,7 +34,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.GetContact, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.GetContact, formContent);
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var contactItem = JObject.Parse(responseMessage)["success"]?.ToString() ?? "failed";
                 if (contactItem == "success")
@@ -69,7 +69,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.GetNotifications, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.GetNotifications, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var notificationsItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -109,7 +109,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.GetCountNotifications, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.GetCountNotifications, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var notificationsItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -147,7 +147,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.GetPrices, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.GetPrices, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var pricesItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -185,7 +185,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.GetDiscover, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.GetDiscover, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var discoverItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -237,7 +237,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.GetSearch, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.GetSearch, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var searchItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -276,7 +276,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.TopSeller, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.TopSeller, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var topSellerItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -317,7 +317,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.TopSongs, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.TopSongs, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var songsItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -359,7 +359,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.TopTrending, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.TopTrending, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var trendingItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";
@@ -400,7 +400,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("app_api_key", d.A(DE.Js))
                 });
 
-                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.b.GetNewReleases, formContent);
+                using HttpResponseMessage response = await ApiRequest.ResponsePostAsync(InitializeDeepSound.ApiUrls.GetNewReleases, formContent);
                 
                 string responseMessage = await response.Content.ReadAsStringAsync();
                 var releasesItem = JObject.Parse(responseMessage)["status"]?.ToString() ?? "400";

@@ -39,7 +39,7 @@ public static partial class RequestsAsync
                 DeleteTransactionData.AddRange(data.Select(item => new KeyValuePair<string, string>(item.Key, item.Value)));
 
                 FormUrlEncodedContent formContent = new(DeleteTransactionData);
-                var createTransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.bu, formContent), 4);
+                var createTransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.DeleteTransaction, formContent), 4);
                 var responseString = await createTransactionRequest.Content.ReadAsStringAsync();
                 var ResponseData = JsonConvert.DeserializeObject<MessageObject>(responseString);
                 if (ResponseData?.Status == 200)
@@ -85,7 +85,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("TWV0aG9k", 59975), method),
                     new KeyValuePair<string, string>(bf.a("QWN0aW9u", 60513), action)
                 });
-                var GetEventsRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.bf, formContent), 4);
+                var GetEventsRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.DeleteTransactionAction, formContent), 4);
                 var responseString = await GetEventsRequest.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseString)[bf.a("U3RhdHVz", 58424)]?.ToString() ?? bf.a("RXJyb3I=", 59016)) == bf.a("U3VjY2Vzcw==", 59143))
                 {
@@ -125,7 +125,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("", 63593), request),
                     new KeyValuePair<string, string>(bf.a("", 62188), value)
                 });
-                var TransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.bp, formContent), 4);
+                var TransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.RequestTransaction, formContent), 4);
                 var responseString = await TransactionRequest.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseString)[bf.a("", 59144)]?.ToString() ?? bf.a("", 60496)) == bf.a("", 58538))
                 {

@@ -29,7 +29,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("paypal", 0xF0D0), paypal),
                     new KeyValuePair<string, string>(bf.a("bank", 0xF871), bank),
                 });
-                var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bz, formItems), 4);
+                var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.UpdateUserPaymentInfo, formItems), 4);
                 var result = await respond.Content.ReadAsStringAsync();
                 var jsonAdsNode = JObject.Parse(result)?[bf.a("message", 0xE781)]?.ToString() ?? bf.a("error", 0xE947);
                 if (jsonAdsNode == bf.a("success", 0xE5C7))
@@ -65,7 +65,7 @@ public static partial class RequestsAsync
                 formItems.AddRange(addWaysObject.Select(c => new KeyValuePair<string, string>(c.Key, c.Value)));
                 var formItemsUrl = new FormUrlEncodedContent(formItems);
                 
-                var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bv, formItemsUrl), 4);
+                var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.WithdrawalRequest, formItemsUrl), 4);
                 var result = await respond.Content.ReadAsStringAsync();
 
                 var data = JsonConvert.DeserializeObject<MessageObject>(result);

@@ -49,7 +49,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("currency", currency),
                 });
 
-                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.dx, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.CreateProduct, formContent), 4);
                 var responseData = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(responseData)["api_status"]?.ToString() ?? "0") == "200")
@@ -89,7 +89,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("type", type),
                 });
 
-                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.ed, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.AddToCart, formContent), 4);
                 return await Task.Run<(int apiStatus, Object respond)>(async () =>
                 {
                     var responseData = await response.Content.ReadAsStringAsync();
@@ -125,7 +125,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("id", productId),
                 });
 
-                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.dy, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.HideProduct, formContent), 4);
                 var responseData = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(responseData)["api_status"]?.ToString() ?? "0") == "200")

@@ -36,7 +36,7 @@ namespace DeepSoundClient.Requests
                     });
 
 
-                    var response = !status ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cy, dataQuery), 4) : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cx, dataQuery), 4);
+                    var response = !status ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.HideShowTrackStatusOff, dataQuery), 4) : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.HideShowTrackStatusOn, dataQuery), 4);
 
                     var respond = await response.Content.ReadAsStringAsync();
                     var jsonObject = JObject.Parse(respond);
@@ -92,7 +92,7 @@ namespace DeepSoundClient.Requests
                     }
                     var dataQuery = new FormUrlEncodedContent(list);
 
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(e.cs, dataQuery), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.SubmitTrack, dataQuery), 4);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     if (string.IsNullOrEmpty(respond))

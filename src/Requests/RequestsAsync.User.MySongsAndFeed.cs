@@ -34,7 +34,7 @@ namespace DeepSoundClient.Requests
 
                     var limits = new b.sf
                     {
-                        rl = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bc, formContent), 4)
+                        rl = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetMySongs, formContent), 4)
                     };
 
                     var (apiStatus, respond) = await Task.Run(limits.a);
@@ -66,7 +66,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", userId),
                     });
 
-                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bg, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetFeed, formContent), 4);
                     var contentAll = await respond.Content.ReadAsStringAsync();
                     
                     if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")
@@ -105,7 +105,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("user_id", userId),
                     });
 
-                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.e.bh, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetAlbums, formContent), 4);
                     var contentAll = await respond.Content.ReadAsStringAsync();
                     
                     if ((JObject.Parse(contentAll)["api_status"]?.ToString() ?? "") == "200")

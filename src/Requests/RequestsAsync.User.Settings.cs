@@ -18,7 +18,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var endpoint = InitializeDeepSound.e.aq;
+                    var endpoint = InitializeDeepSound.ApiUrls.SelectedGenresFollowing;
 
                     #region CHECK ERRORS
 
@@ -63,7 +63,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var endpoint = InitializeDeepSound.e.ax;
+                    var endpoint = InitializeDeepSound.ApiUrls.UpdateInfo;
 
                     #region CHECK ERRORS
 
@@ -96,7 +96,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var endpoint = InitializeDeepSound.e.at;
+                    var endpoint = InitializeDeepSound.ApiUrls.UpdateUsername;
 
                     #region CHECK ERRORS
 

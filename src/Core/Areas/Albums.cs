@@ -78,7 +78,7 @@ namespace DeepSoundClient.Requests
         internal const string SubmitAlbum = "/submit_album";
         internal const string DeleteAlbums = "/delete_albums";
         internal const string GetAlbumSongs = "/get_album_songs";
-        internal const string GetAlbumS = "/get_albums";
+        internal const string GetAlbums = "/get_albums";
         internal const string UpdateAlbumSongs = "/update_album_songs";
     }
 

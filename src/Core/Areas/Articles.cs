@@ -11,15 +11,16 @@ namespace DeepSoundClient
 {
     public static partial class InitializeDeepSound
     {
-        /// <summary> Endpoint table (Articles): scrambled names that give no path stay hidden </summary>
-        internal static partial class e
+        /// <summary> Endpoint paths, named by the calls that use them </summary>
+        internal static partial class ApiUrls
         {
-            internal const string dp = HiddenString.Placeholder;
-            internal const string dq = HiddenString.Placeholder;
-            internal const string dr = HiddenString.Placeholder;
-            internal const string ds = HiddenString.Placeholder;
-            internal const string dt = HiddenString.Placeholder;
-            internal const string du = HiddenString.Placeholder;
+            // Paths the code hides: placeholders
+            internal const string GetArticles = HiddenString.Placeholder;
+            internal const string GetArticleById = HiddenString.Placeholder;
+            internal const string GetArticleComments = HiddenString.Placeholder;
+            internal const string CreateArticleComment = HiddenString.Placeholder;
+            internal const string SetTypingStatus = HiddenString.Placeholder;
+            internal const string DeleteArticleComment = HiddenString.Placeholder;
         }
 
         internal static partial class Api

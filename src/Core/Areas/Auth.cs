@@ -43,7 +43,7 @@ namespace DeepSoundClient
     internal static partial class Methods
     {
         internal const string LoginUrl = InitializeDeepSound.Recode.Login;
-        internal const string GetConversationListUrl = InitializeDeepSound.e.ew;
+        internal const string GetConversationListUrl = InitializeDeepSound.ApiUrls.GetConversationList;
         internal const string GetConversationUrl = "/get_conversation";
         internal const string DeleteChatUrl = "/delete_chat";
         internal const string MDeleteMessageUrl = "/m_delete_message";

@@ -23,20 +23,17 @@ namespace DeepSoundClient
 {
     public static partial class InitializeDeepSound
     {
-        /// <summary>
-        /// Endpoint table (Chat and Comments)
-        /// </summary>
-        internal static partial class e
+        internal static partial class ApiUrls
         {
-            internal const string ew = "/get_conversation_list";
-            internal const string ex = "/send_message_file";
-            internal const string ey = "/get_chat_conversations";
+            internal const string GetConversationList = "/get_conversation_list";
+            internal const string SendMessageFile = "/send_message_file";
+            internal const string GetChatConversations = "/get_chat_conversations";
 
-            // AddCommentAsync and AddReplyCommentAsync each switch between two endpoints on a flag that no name explains: nameless
-            internal const string cg = HiddenString.Placeholder;
-            internal const string ch = HiddenString.Placeholder;
-            internal const string ci = HiddenString.Placeholder;
-            internal const string cj = HiddenString.Placeholder;
+            // AddCommentAsync and AddReplyCommentAsync each switch between two endpoints on their state flag; the paths are hidden: placeholders
+            internal const string AddCommentStateOn = HiddenString.Placeholder;
+            internal const string AddCommentStateOff = HiddenString.Placeholder;
+            internal const string AddReplyCommentStateOn = HiddenString.Placeholder;
+            internal const string AddReplyCommentStateOff = HiddenString.Placeholder;
         }
 
         /// <summary>

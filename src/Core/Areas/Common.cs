@@ -91,9 +91,20 @@ namespace DeepSoundClient
 
         internal static partial class ApiUrls
         {
-            internal const string FilesController = "/delete_file";
+            internal const string DeleteFile = "/delete_file";
             internal const string DeleteMediaVideoFile = "/delete_media_video_file";
-            internal const string PlaylistsController = "/get_new_music";
+            internal const string GetNewMusic = "/get_new_music";
+
+            internal const string GetContact = "/get_contact";
+            internal const string GetNotifications = "/get_notifications";
+            internal const string GetCountNotifications = "/get_count_notifications";
+            internal const string GetPrices = "/get_prices";
+            internal const string GetDiscover = "/get_discover";
+            internal const string GetSearch = "/get_search";
+            internal const string TopSeller = "/top_seller";
+            internal const string TopSongs = "/top_songs";
+            internal const string TopTrending = "/top_trending";
+            internal const string GetNewReleases = "/get_new_releases";
         }
 
         internal static class Urls
@@ -109,20 +120,6 @@ namespace DeepSoundClient
             internal const string FetchNotifications = "/fetch_notifications";
             internal const string GetPricingPlans = "/get_pricing_plans";
             internal const string FetchSessions = "/fetch_sessions";
-        }
-
-        internal static partial class b
-        {
-            internal const string GetContact = "/get_contact";
-            internal const string GetNotifications = "/get_notifications";
-            internal const string GetCountNotifications = "/get_count_notifications";
-            internal const string GetPrices = "/get_prices";
-            internal const string GetDiscover = "/get_discover";
-            internal const string GetSearch = "/get_search";
-            internal const string TopSeller = "/top_seller";
-            internal const string TopSongs = "/top_songs";
-            internal const string TopTrending = "/top_trending";
-            internal const string GetNewReleases = "/get_new_releases";
         }
     }
 }

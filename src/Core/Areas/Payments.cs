@@ -21,18 +21,16 @@ namespace DeepSoundClient
             internal const string SendMoney = "/send_money";
         }
 
-        /// <summary> Endpoint table: names that give no path stay hidden </summary>
-        internal static partial class e
-        {
-            internal const string bu = HiddenString.Placeholder;
-            internal const string bf = HiddenString.Placeholder;
-            internal const string bp = HiddenString.Placeholder;
-            internal const string bz = "/update_user_payment_info";
-            internal const string bv = "/withdrawal_request";
-        }
-
         internal static partial class ApiUrls
         {
+            internal const string UpdateUserPaymentInfo = "/update_user_payment_info";
+            internal const string WithdrawalRequest = "/withdrawal_request";
+
+            // Paths the code hides: placeholders
+            internal const string DeleteTransaction = HiddenString.Placeholder;
+            internal const string DeleteTransactionAction = HiddenString.Placeholder;
+            internal const string RequestTransaction = HiddenString.Placeholder;
+
             internal const string PaymentUrl = "/payment";
             internal const string WalletUrl = "/wallet";
             internal const string CashFreeUrl = "/cashfree";

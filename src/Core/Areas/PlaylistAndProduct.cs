@@ -11,16 +11,12 @@ namespace DeepSoundClient
 {
     public static partial class InitializeDeepSound
     {
-        /// <summary> Endpoint table: names that give no path stay hidden </summary>
-        internal static partial class e
-        {
-            internal const string dx = "/create_product";
-            internal const string ed = "/add_to_cart";
-            internal const string dy = "/hide_product";
-        }
-
         internal static partial class ApiUrls
         {
+            internal const string CreateProduct = "/create_product";
+            internal const string AddToCart = "/add_to_cart";
+            internal const string HideProduct = "/hide_product";
+
             internal const string PostCommentsUrl = "/post_comments";
             internal const string GetCommentsUrl = "/get_comments";
             internal const string ProductListUrl = "/product_list";

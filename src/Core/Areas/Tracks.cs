@@ -17,19 +17,15 @@ namespace DeepSoundClient
             internal const string DeleteModeTrack = "/delete_mode_track";
             internal const string PostTrackValues = "/post_track_values";
 
-            // Written as InitializeDeepSound.Methods.* in RequestsAsync.Tracks.cs: a nested Methods would hide the top-level one
             internal const string FetchAudioLatest = "/fetch_audio_latest";
             internal const string FetchAudioOther = "/fetch_audio_other";
             internal const string UploadAudio = "/upload_audio";
             internal const string ConvertAudio = "/convert_audio";
-        }
 
-        /// <summary> Endpoint table: HideShowTrack (cy/cx, chosen by a flag) and SubmitTrack (cs) give no path </summary>
-        internal static partial class e
-        {
-            internal const string cy = HiddenString.Placeholder;
-            internal const string cx = HiddenString.Placeholder;
-            internal const string cs = HiddenString.Placeholder;
+            // Paths the code hides: placeholders
+            internal const string HideShowTrackStatusOff = HiddenString.Placeholder;
+            internal const string HideShowTrackStatusOn = HiddenString.Placeholder;
+            internal const string SubmitTrack = HiddenString.Placeholder;
         }
 
         internal static partial class SetupXamarin

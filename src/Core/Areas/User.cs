@@ -21,12 +21,11 @@ namespace DeepSoundClient
             internal const string UpdateProfileDetails = "/update_profile_details";
         }
 
-        /// <summary> Endpoint table: the paths of RequestsAsync.User.Settings.cs, named by their methods </summary>
-        internal static partial class e
+        internal static partial class ApiUrls
         {
-            internal const string aq = "/selected_genres_following";
-            internal const string ax = "/update_info";
-            internal const string at = "/update_username";
+            internal const string SelectedGenresFollowing = "/selected_genres_following";
+            internal const string UpdateInfo = "/update_info";
+            internal const string UpdateUsername = "/update_username";
         }
     }
 

@@ -49,6 +49,10 @@ namespace DeepSoundClient
             internal const string AddToWhitelist = "/add_to_whitelist";
             internal const string CheckWhitelist = "/check_whitelist";
             internal const string SearchStations = "/search_stations";
+
+            internal const string GetMySongs = "/get_my_songs";
+            internal const string GetFeed = "/get_feed";
+            internal const string GetAlbums = Requests.EndPoints.GetAlbums;
         }
 
         internal static partial class Config
@@ -60,14 +64,6 @@ namespace DeepSoundClient
 
             /// <summary> The server-key value read from the licence blob </summary>
             internal static string Get(string data) => d.A(data);
-        }
-
-        /// <summary> Endpoint table: the paths the calling methods' names give </summary>
-        internal static partial class e
-        {
-            internal const string bc = "/get_my_songs";
-            internal const string bg = "/get_feed";
-            internal const string bh = Requests.EndPoints.GetAlbumS;
         }
 
         /// <summary> WoWonder API paths, after the WoWonder site URL </summary>
