@@ -36,8 +36,8 @@ static class AesHmacDecryptor
         {
             throw new ArgumentException("Cleartext must not be null or empty", nameof(clearText));
         }
-        var encrypted = Decrypt(Convert.FromBase64String(clearText), key, hmacKey, payloadIndex);
-        return encrypted == null ? null : Encoding.UTF8.GetString(encrypted);
+        var decrypted = Decrypt(Convert.FromBase64String(clearText), key, hmacKey, payloadIndex);
+        return decrypted == null ? null : Encoding.UTF8.GetString(decrypted);
     }
 
     internal static string DecryptWithPassword(string encryptedBase64, string passphrase, int payloadIndex = 0)

@@ -14,12 +14,10 @@ internal class CryptoHelper
     {
         try
         {
-            byte[] ivSource = Encoding.UTF8.GetBytes(bf.a("", 59928)); 
-            byte[] cipherSource = Convert.FromBase64String(cipherText);
-            byte[] iv; byte[] cipherBytes;
+            byte[] iv = Encoding.UTF8.GetBytes(bf.a("", 59928)); 
+            byte[] cipherBytes = Convert.FromBase64String(cipherText);
             byte[] salt = Encoding.UTF8.GetBytes(passPhrase);
-            byte[] key = new Rfc2898DeriveBytes(passPhrase, salt, this.iterations, HashAlgorithmName.SHA1).GetBytes(32);
-            iv = ivSource; cipherBytes = cipherSource;
+            byte[] key = new Rfc2898DeriveBytes(passPhrase, salt, this.iterations, HashAlgorithmName.SHA1).GetBytes(KeySize / 8);
 
             using (var aes = Aes.Create())
             {

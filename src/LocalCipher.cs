@@ -3,24 +3,24 @@ using System.Collections.Generic;
 
 internal static class LocalCipher
 {
-    internal static string DecryptString(string Base64Data)
+    internal static string DecryptString(string base64Data)
     {
-        byte[] data = Convert.FromBase64String(Base64Data);
+        byte[] data = Convert.FromBase64String(base64Data);
         return System.Text.Encoding.UTF8.GetString(Decipher().CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
     }
 
     internal static System.Security.Cryptography.Aes Decipher()
     {
         byte[] keyArray = new byte[16];
-        byte[] butr = System.Text.Encoding.UTF8.GetBytes("JalneTra2327");
-        Array.Copy(butr, keyArray, Math.Min(keyArray.Length, butr.Length));
-        System.Security.Cryptography.Aes Aes = System.Security.Cryptography.Aes.Create();
-        Aes.Mode = System.Security.Cryptography.CipherMode.CBC;
-        Aes.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-        Aes.KeySize = 128;
-        Aes.Key = keyArray;
-        Aes.IV = keyArray;
-        return Aes;
+        byte[] passwordBytes = System.Text.Encoding.UTF8.GetBytes("JalneTra2327");
+        Array.Copy(passwordBytes, keyArray, Math.Min(keyArray.Length, passwordBytes.Length));
+        System.Security.Cryptography.Aes aes = System.Security.Cryptography.Aes.Create();
+        aes.Mode = System.Security.Cryptography.CipherMode.CBC;
+        aes.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+        aes.KeySize = 128;
+        aes.Key = keyArray;
+        aes.IV = keyArray;
+        return aes;
     }
 
     internal static bool IsAllowed(string value) {

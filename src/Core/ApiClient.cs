@@ -91,7 +91,7 @@ namespace DeepSoundClient
 
         internal static async Task<HttpResponseMessage> PostPollyAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts = 4)
         {
-            var secondsHttpStatus = new[]
+            var retryStatusCodes = new[]
             {
                 HttpStatusCode.RequestTimeout,
                 HttpStatusCode.InternalServerError,
@@ -111,7 +111,7 @@ namespace DeepSoundClient
                 .Handle<HttpRequestException>()
                 .Or<OperationCanceledException>()
                 .Or<Exception>()
-                .OrResult<HttpResponseMessage>(r => secondsHttpStatus.Contains(r.StatusCode))
+                .OrResult<HttpResponseMessage>(r => retryStatusCodes.Contains(r.StatusCode))
                 .RetryAsync(retryAttempts,
                     onRetry: (result, retryCount, context) =>
                     {

@@ -50,12 +50,12 @@ internal class AutoLogout
     {
         try
         {
-            if (InitializeDeepSound.g)
+            if (InitializeDeepSound.ReportMode)
             {
                 Trace.WriteLine(bf.a("", 58377));
                 Trace.WriteLine(bf.a("", 59696) + memberName);
-                String resultResponseResult = await content.ReadAsStringAsync();
-                Trace.WriteLine(bf.a("", 58504) + resultResponseResult);
+                String requestBody = await content.ReadAsStringAsync();
+                Trace.WriteLine(bf.a("", 58504) + requestBody);
                 Trace.WriteLine(bf.a("", 63374) + response);
                 Trace.WriteLine(bf.a("", 62003));
             }
@@ -70,12 +70,12 @@ internal class AutoLogout
     {
         try
         {
-            if (InitializeDeepSound.g)
+            if (InitializeDeepSound.ReportMode)
             {
                 Trace.WriteLine(bf.a("", 58799));
                 Trace.WriteLine(bf.a("", 59550) + memberName);
-                String resultResponseResult = await content.ReadAsStringAsync();
-                Trace.WriteLine(bf.a("", 62956) + resultResponseResult);
+                String requestBody = await content.ReadAsStringAsync();
+                Trace.WriteLine(bf.a("", 62956) + requestBody);
                 Trace.WriteLine(bf.a("", 62638) + response);
                 Trace.WriteLine(bf.a("", 57767));
             }

@@ -1,6 +1,3 @@
-using System.Net.Http;
-using System.Threading.Tasks;
-
 namespace DeepSoundClient
 {
     internal static partial class Client
@@ -34,8 +31,6 @@ namespace DeepSoundClient
             internal const string Error_WebsiteUrl = HiddenString.Placeholder;
             internal const string Error_AccessURL = HiddenString.Placeholder;
             internal const string Error_AccessToken = HiddenString.Placeholder;
-
-            internal static Task ErrorObject(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace DeepSoundClient
                 {
                     var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
 
-                    await Client.WoWonder_Core.ErrorObject(formContent, respond, MethodBase.GetCurrentMethod()?.Name);
+                    await AutoLogout.LogFormRequest(formContent, respond, MethodBase.GetCurrentMethod()?.Name);
 
                     return (400, errorObject);
                 }

@@ -15,7 +15,6 @@ namespace DeepSoundClient
         /// <summary> The one licence store (DE) instance, also read as Crypto </summary>
         internal static DE d => Detector;
         internal static DE Crypto => Detector;
-        internal static bool g => ReportMode;
 
 
         /// <summary>

@@ -21,13 +21,13 @@ public static partial class RequestsAsync
                 if (!IsLogged)
                     throw new Exception(ApplicationSettings.ErrorNotLoginInto);
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.Instance.AppSettings!.Password))
+                if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                     throw new Exception(ApplicationSettings.ErrorTokenKey);
 
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken!),
-                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.Instance.AppSettings.Password  ),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey  ),
                     new KeyValuePair<string, string>("name", name),
                     
                     new KeyValuePair<string, string>("country", country),
@@ -39,7 +39,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("start_date", startDate),
                 }!);
 
-                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.AddAdvertise, formContent);
+                var response = await Client.PostAsync(InitializeDeepSound.WebsiteUrl + EndPoints.AddAdvertise, formContent);
                 var respond = await response.Content.ReadAsStringAsync();
                 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";
@@ -49,10 +49,10 @@ public static partial class RequestsAsync
                     return (200, respondObject);
                 }
 
-                var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                 await AutoLogout.LogFormRequest(formContent, respond, "AddAdvertiseAsync");
 
-                return (400, respondObjects);
+                return (400, errorObject);
             }
             catch (Exception exception)
             {
@@ -68,18 +68,18 @@ public static partial class RequestsAsync
                 if (!IsLogged)
                     throw new Exception(ApplicationSettings.ErrorNotLoginInto);
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.Instance.AppSettings!.Password))
+                if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                     throw new Exception(ApplicationSettings.ErrorTokenKey);
 
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken!),
-                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.Instance.AppSettings.Password  ),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey  ),
                     new KeyValuePair<string, string>("type", type),
                     new KeyValuePair<string, string>("offset", offset),
                 }!);
 
-                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.GetAdvertise , formContent);
+                var response = await Client.PostAsync(InitializeDeepSound.WebsiteUrl + EndPoints.GetAdvertise , formContent);
                 var respond = await response.Content.ReadAsStringAsync();
 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";
@@ -89,10 +89,10 @@ public static partial class RequestsAsync
                     return (200, respondObject);
                 }
 
-                var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                 await AutoLogout.LogFormRequest(formContent, respond, "GetAdvertiseListAsync");
 
-                return (400, respondObjects);
+                return (400, errorObject);
             }
             catch (Exception exception)
             {

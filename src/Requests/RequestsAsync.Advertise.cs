@@ -39,11 +39,11 @@ public static partial class RequestsAsync
                 if (!Client.IsAuthenticated) 
                     throw new Exception(DeepSound.BinaryD("4400C54114C96031243E3F869AA33268325117BC90981229A772BEF28934C523F3F221493D"));
 
-                if (string.IsNullOrEmpty(DeepSound.Instance(DE.Js))) 
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) 
                     throw new Exception(DeepSound.BinaryD("0B69A20DB40D31750B0E4752EED29F7EB14D95532FB3CCAB0B2320B4C3047BED99"));
 
                 using var multipartFormDataContent = new MultipartFormDataContent($"{Guid.NewGuid()}");
-                multipartFormDataContent.Add(new StringContent(DeepSound.Duser(DE.Js))          , "594345154D442F"          );
+                multipartFormDataContent.Add(new StringContent(InitializeDeepSound.d.A(DE.Js))          , "594345154D442F"          );
                 multipartFormDataContent.Add(new StringContent(Current.AccessToken)                       , "58FFF5733844FB5C9F6B177FA7CA79AE835A5C478938E1"      );
                 multipartFormDataContent.Add(new StringContent("4366663C3B8135201828DB3FE0A43D2F31"      ) , "57304314693715131B1F0B21"                    );
                 
@@ -70,7 +70,7 @@ public static partial class RequestsAsync
                     Method = HttpMethod.Post,
                     Content = multipartFormDataContent
                 };
-                message.Headers.Add("67344E09"                      , (IEnumerable<string>) new string[1]
+                message.Headers.Add("67344E09"                      , new[]
                 {
                     "4612BF4E407818663620DBCD351DE11C"
                 });
@@ -81,21 +81,21 @@ public static partial class RequestsAsync
                         ?? "4F798549"           ) == "404084464A"                           )
                 {
                     var json = JsonConvert.DeserializeObject<Classes.Advertise.CreateAdvertiseObject>(stringAsync);
-                    return new ValueTuple<int, object>( 200, json);
+                    return (200, json);
                 }
                 else
                 {
                     var error = JsonConvert.DeserializeObject<ErrorObject>(stringAsync);
                     await DE.OnApiErrorAsync(multipartFormDataContent, stringAsync, "57304314693715131B1F0B21");
 
-                    return new ValueTuple<int, object>( 400, error);
+                    return (400, error);
                 }
 
             }
-            catch (Exception me)
+            catch (Exception exception)
             {
-                DE.Error(me, "57304314693715131B1F0B21", "56314F4B415E", 136);
-                return new ValueTuple<int, object>( 404,"453C87517A74522437326D8943BBF9" + me.Message);
+                DE.Error(exception, "57304314693715131B1F0B21", "56314F4B415E", 136);
+                return (404, "453C87517A74522437326D8943BBF9" + exception.Message);
             }
         }
 
@@ -114,14 +114,14 @@ public static partial class RequestsAsync
                 if (!Client.IsAuthenticated) 
                     throw new Exception(DeepSound.BinaryD("56314F181DD1922F0C302FCB8B2128011F2EC8BBF8C946A029F4E5962F9DA652115F7DA4CC8C5A4DE4AB5501FF64B46603E7273347ABEFF4BAA59"));
                 
-                if (string.IsNullOrEmpty(DeepSound.Instance(DE.Js))) 
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) 
                     throw new Exception(DeepSound.BinaryD("4400C54114C96031243E3F869AA332688D8C85C066B079A805E6761FF2040E26E"));
                 
 
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("5625695009CBFD474862CB6892"                  , Current.AccessToken),
-                    new KeyValuePair<string, string>("5F42334143115929332C"                , DeepSound.Duser(DE.Js)),
+                    new KeyValuePair<string, string>("5F42334143115929332C"                , InitializeDeepSound.d.A(DE.Js)),
                     new KeyValuePair<string, string>("5D4531474107072228"                    , id)
                 });
                 
@@ -131,21 +131,21 @@ public static partial class RequestsAsync
                         ?? "4F798549"           ) == "404084464A"                           )
                 {
                     var result = JsonConvert.DeserializeObject<MessageObject>(stringAsync);
-                    return new ValueTuple<int, object>( 200, result);
+                    return (200, result);
                 }
                 else
                 {
                     var error = JsonConvert.DeserializeObject<ErrorObject>(stringAsync);
                     await DE.OnApiErrorAsync(formContent, stringAsync, "5D442C5360400B0503331E1D79C464340D37AA88E9");
 
-                    return new ValueTuple<int, object>( 400, error);
+                    return (400, error);
                 }
 
             }
-            catch (Exception me)
+            catch (Exception exception)
             {
-                DE.Error(me, "5D442C5360400B0503331E1D79C464340D37AA88E9", "55645756273F5797F41BADC862", 236);
-                return new ValueTuple<int, object>( 404,"453C87517A74160F330A72A34ABCE929" + me.Message);
+                DE.Error(exception, "5D442C5360400B0503331E1D79C464340D37AA88E9", "55645756273F5797F41BADC862", 236);
+                return (404, "453C87517A74160F330A72A34ABCE929" + exception.Message);
             }
         }
         #endregion

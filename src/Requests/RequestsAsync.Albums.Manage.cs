@@ -19,7 +19,7 @@ public static partial class RequestsAsync
             if (!IsLogged)
                 return (404, ApplicationSettings.ErrorNotLoginInto);
 
-            if (string.IsNullOrEmpty(InitializeDeepSound.Instance.AppSettings!.Password))
+            if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                 return (404, ApplicationSettings.ErrorTokenKey);
               
             try
@@ -27,7 +27,7 @@ public static partial class RequestsAsync
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken!),
-                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.Instance.AppSettings.Password  ),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey  ),
                     new KeyValuePair<string, string>("title", title ),
                     new KeyValuePair<string, string>("description", description),
                     new KeyValuePair<string, string>("song_thumbnail", songThumbnail),
@@ -35,7 +35,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("song_price", songPrice),
                 }!);
 
-               var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.SubmitAlbum, formContent);
+               var response = await Client.PostAsync(InitializeDeepSound.WebsiteUrl + EndPoints.SubmitAlbum, formContent);
                var respond = await response.Content.ReadAsStringAsync();
 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";
@@ -45,10 +45,10 @@ public static partial class RequestsAsync
                     return (200, respondObject);
                 }
 
-                var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                 await AutoLogout.LogFormRequest(formContent, respond, "SubmitAlbumAsync");
 
-                return (400, respondObjects);
+                return (400, errorObject);
             }
             catch (Exception exception)
             {
@@ -62,7 +62,7 @@ public static partial class RequestsAsync
             if (!IsLogged)
                 return (404, ApplicationSettings.ErrorNotLoginInto);
 
-            if (string.IsNullOrEmpty(InitializeDeepSound.Instance.AppSettings!.Password))
+            if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                 return (404, ApplicationSettings.ErrorTokenKey);
               
             try
@@ -70,12 +70,12 @@ public static partial class RequestsAsync
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken!),
-                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.Instance.AppSettings.Password  ),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey  ),
                     new KeyValuePair<string, string>("id",  id),
                     new KeyValuePair<string, string>("type",  type),
                 }!); 
 
-                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.DeleteAlbums, formContent);
+                var response = await Client.PostAsync(InitializeDeepSound.WebsiteUrl + EndPoints.DeleteAlbums, formContent);
                 var respond = await response.Content.ReadAsStringAsync();
 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";
@@ -85,10 +85,10 @@ public static partial class RequestsAsync
                     return (200, respondObject);
                 }
 
-                var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                 await AutoLogout.LogFormRequest(formContent, respond, "DeleteAlbumAsync");
 
-                return (400, respondObjects);
+                return (400, errorObject);
             }
             catch (Exception exception)
             {
@@ -102,7 +102,7 @@ public static partial class RequestsAsync
             if (!IsLogged)
                 return (404, ApplicationSettings.ErrorNotLoginInto);
 
-            if (string.IsNullOrEmpty(InitializeDeepSound.Instance.AppSettings!.Password))
+            if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                 return (404, ApplicationSettings.ErrorTokenKey);
 
             try
@@ -110,11 +110,11 @@ public static partial class RequestsAsync
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken!),
-                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.Instance.AppSettings.Password  ),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey  ),
                     new KeyValuePair<string, string>("id", albumId),
                 }!);
 
-                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.GetAlbumSongs, formContent);
+                var response = await Client.PostAsync(InitializeDeepSound.WebsiteUrl + EndPoints.GetAlbumSongs, formContent);
                 var respond = await response.Content.ReadAsStringAsync();
 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";
@@ -124,10 +124,10 @@ public static partial class RequestsAsync
                     return (200, respondObject);
                 }
 
-                var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                 await AutoLogout.LogFormRequest(formContent, respond, "GetAlbumSongsAsync");
 
-                return (400, respondObjects);
+                return (400, errorObject);
             }
             catch (Exception exception)
             {
@@ -141,7 +141,7 @@ public static partial class RequestsAsync
             if (!IsLogged)
                 return (404, ApplicationSettings.ErrorNotLoginInto);
 
-            if (string.IsNullOrEmpty(InitializeDeepSound.Instance.AppSettings!.Password))
+            if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                 return (404, ApplicationSettings.ErrorTokenKey);
 
             try
@@ -149,12 +149,12 @@ public static partial class RequestsAsync
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken!),
-                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.Instance.AppSettings.Password  ),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey  ),
                     new KeyValuePair<string, string>("limit", limit),
                     new KeyValuePair<string, string>("offset", offset)
                 }!);
 
-                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.GetAlbums, formContent);
+                var response = await Client.PostAsync(InitializeDeepSound.WebsiteUrl + EndPoints.GetAlbums, formContent);
                 var respond = await response.Content.ReadAsStringAsync();
 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";
@@ -164,10 +164,10 @@ public static partial class RequestsAsync
                     return (200, respondObject);
                 }
 
-                var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                 await AutoLogout.LogFormRequest(formContent, respond, "GetAlbumAsync");
 
-                return (400, respondObjects);
+                return (400, errorObject);
             }
             catch (Exception exception)
             {
@@ -181,7 +181,7 @@ public static partial class RequestsAsync
             if (!IsLogged)
                 return (404, ApplicationSettings.ErrorNotLoginInto);
 
-            if (string.IsNullOrEmpty(InitializeDeepSound.Instance.AppSettings!.Password))
+            if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                 return (404, ApplicationSettings.ErrorTokenKey);
              
             try
@@ -189,13 +189,13 @@ public static partial class RequestsAsync
                 var list = new List<KeyValuePair<string, string>>
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken!),
-                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.Instance.AppSettings!.Password ),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey ),
                 };
 
                 foreach (var item in settings) list.Add(new KeyValuePair<string, string>(item.Key, item.Value));
                 var formContent = new FormUrlEncodedContent(list);
 
-                var response = await Client.PostAsync(InitializeDeepSound.Instance.WebsiteUrl + EndPoints.UpdateAlbumSongs, formContent);
+                var response = await Client.PostAsync(InitializeDeepSound.WebsiteUrl + EndPoints.UpdateAlbumSongs, formContent);
                 var respond = await response.Content.ReadAsStringAsync();
 
                 var error = JObject.Parse(respond)["api_text"]?.ToString() ?? "error";
@@ -205,10 +205,10 @@ public static partial class RequestsAsync
                     return (200, respondObject);
                 }
 
-                var respondObjects = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                 await AutoLogout.LogFormRequest(formContent, respond, "UpdateAlbumSongsAsync");
 
-                return (400, respondObjects);
+                return (400, errorObject);
             }
             catch (Exception exception)
             {

@@ -72,7 +72,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("app_api_key", InitializeDeepSound.ServerKey),
                     };
 
-                    list.AddRange(requestData.Select(item => new KeyValuePair<string, string>(item.Key, item.Value))); //add data 
+                    list.AddRange(requestData); //add data 
 
                     var dictionary = new FormUrlEncodedContent(list);
 

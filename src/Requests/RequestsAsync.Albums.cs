@@ -45,14 +45,14 @@ public static partial class RequestsAsync
                 else
                 {
                     // Convert json string to Object
-                    var blocked = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                    await Client.ApiRequestAccount(formContent, respond, "create_album");
-                    return (400, blocked);
+                    var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                    await AutoLogout.LogFormRequest(formContent, respond, "create_album");
+                    return (400, error);
                 }
             }
             catch (Exception exception)
             {
-                Client.ExcInt(exception, "create_album", "RequestsAsync.cs", 111);
+                AutoLogout.HandleException(exception, "create_album", "RequestsAsync.cs", 111);
                 return (404, "Try Again - " + exception.Message);
             }
         }
@@ -87,14 +87,14 @@ public static partial class RequestsAsync
                 else
                 {
                     // Convert json string to Object
-                    var blocked = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                    await Client.ApiRequestAccount(formContent, respond, "get_albums");
-                    return (400, blocked);
+                    var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                    await AutoLogout.LogFormRequest(formContent, respond, "get_albums");
+                    return (400, error);
                 }
             }
             catch (Exception exception)
             {
-                Client.ExcInt(exception, "get_albums", "RequestsAsync.cs", 201);
+                AutoLogout.HandleException(exception, "get_albums", "RequestsAsync.cs", 201);
                 return (404, "Try Again - " + exception.Message);
             }
         }
@@ -128,14 +128,14 @@ public static partial class RequestsAsync
                 else
                 {
                     // Convert json string to Object
-                    var blocked = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                    await Client.ApiRequestAccount(formContent, respond, "get_album_songs");
-                    return (400, blocked);
+                    var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                    await AutoLogout.LogFormRequest(formContent, respond, "get_album_songs");
+                    return (400, error);
                 }
             }
             catch (Exception exception)
             {
-                Client.ExcInt(exception, "get_album_songs", "RequestsAsync.cs", 155);
+                AutoLogout.HandleException(exception, "get_album_songs", "RequestsAsync.cs", 155);
                 return (404, "Try Again - " + exception.Message);
             }
         }

@@ -43,9 +43,9 @@ namespace DeepSoundClient.Requests
 
                     var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.CreateArticleComment, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
-                    var getApiStatus = JObject.Parse(responseContent)[bf.a("", 59700)]?.ToString() ?? bf.a("", 59762);
+                    var apiStatus = JObject.Parse(responseContent)[bf.a("", 59700)]?.ToString() ?? bf.a("", 59762);
 
-                    if (getApiStatus == bf.a("", 58464))
+                    if (apiStatus == bf.a("", 58464))
                     {
                         var okObj = Newtonsoft.Json.JsonConvert.DeserializeObject<CreateCommentsArticlesObject>(responseContent);
                         return (200, okObj);
@@ -87,9 +87,9 @@ namespace DeepSoundClient.Requests
 
                     var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.DeleteArticleComment, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
-                    var getApiStatus = JObject.Parse(responseContent)[bf.a("", 58871)]?.ToString() ?? bf.a("", 60812);
+                    var apiStatus = JObject.Parse(responseContent)[bf.a("", 58871)]?.ToString() ?? bf.a("", 60812);
 
-                    if (getApiStatus == bf.a("", 61867))
+                    if (apiStatus == bf.a("", 61867))
                     {
                         var okObj = Newtonsoft.Json.JsonConvert.DeserializeObject<MessageDataObject>(responseContent);
                         return (200, okObj);
@@ -133,9 +133,9 @@ namespace DeepSoundClient.Requests
 
                     var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetArticles, formContent), 4);
                     var responseContent = await response.Content.ReadAsStringAsync();
-                    var getApiStatus = JObject.Parse(responseContent)[bf.a("", 63418)]?.ToString() ?? bf.a("", 57615);
+                    var apiStatus = JObject.Parse(responseContent)[bf.a("", 63418)]?.ToString() ?? bf.a("", 57615);
 
-                    if (getApiStatus == bf.a("", 62158))
+                    if (apiStatus == bf.a("", 62158))
                     {
                         var okObj = Newtonsoft.Json.JsonConvert.DeserializeObject<GetArticlesObject>(responseContent);
                         return (200, okObj);

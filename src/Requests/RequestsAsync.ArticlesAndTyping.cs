@@ -56,7 +56,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    HttpRequestException(e);
+                    AutoLogout.HandleException(e);
                     return (404, "Error " + e.Message);
                 }
             }
@@ -102,7 +102,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    HttpRequestException(e);
+                    AutoLogout.HandleException(e);
                     return (404, "Error " + e.Message);
                 }
             }
@@ -121,15 +121,14 @@ namespace DeepSoundClient.Requests
                         throw new Exception(InitializeDeepSound.d.BinaryD("UGxlYXNlIGVudGVyIHRoZSBhY2Nlc3NfdG9rZW4="));
                     }
 
-                    var sca =new[]
+                    var formContent = new FormUrlEncodedContent(new[]
                                         {
                         new KeyValuePair<string, string>("id", id),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
                         new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
 
                         new KeyValuePair<string, string>("remove", set_remove ? "1" : "0"),
-                    };
-                    var formContent = new FormUrlEncodedContent(sca);
+                    });
 
                     // Create a variable to store the API request
                     var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.SetTypingStatus, formContent), 4);
@@ -151,13 +150,10 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    HttpRequestException(e);
+                    AutoLogout.HandleException(e);
                     return (404, "Error " + e.Message);
                 }
             }
-        }
-        public static partial class Auth
-        {
         }
     }
 }

@@ -24,7 +24,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!InitializeDeepSound.CheckerClient)
+                    if (!Methods.ConnectionState.IsConnected)
                         throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [0]"));
 
                     if (string.IsNullOrEmpty(Core.DE.Js))
@@ -39,7 +39,7 @@ namespace DeepSoundClient.Requests
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await AuthExtensions.WhileAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent));
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.EndPoints.Login, formContent));
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")
@@ -59,22 +59,22 @@ namespace DeepSoundClient.Requests
                         }
                         catch (Exception exception)
                         {
-                            exception.ExToFile(nameof(Login));
+                            AutoLogout.HandleException(exception, nameof(Login));
 
-                            var ss = JsonConvert.DeserializeObject<LoginObject>(responseString);
-                            return (200, ss);
+                            var loginObject = JsonConvert.DeserializeObject<LoginObject>(responseString);
+                            return (200, loginObject);
                         }
                     }
                     else
                     {
                         var dataObject = JsonConvert.DeserializeObject<ErrorObject>(responseString);
-                        await DeepSoundTools.LogServer(LogContent(formFields), responseString, nameof(Login));
+                        await AutoLogout.LogFormRequest(LogContent(formFields), responseString, nameof(Login));
                         return (400, dataObject);
                     }
                 }
                 catch (Exception e1)
                 {
-                    e1.ExToFile(nameof(Login));
+                    AutoLogout.HandleException(e1, nameof(Login));
                     return (404, "Error: " + e1.Message);
                 }
             }
@@ -83,7 +83,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!InitializeDeepSound.CheckerClient)
+                    if (!Methods.ConnectionState.IsConnected)
                         throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [0]"));
 
                     if (string.IsNullOrEmpty(Core.DE.Js))
@@ -96,7 +96,7 @@ namespace DeepSoundClient.Requests
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await AuthExtensions.WhileAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Recode.SendSmSeForTwoWayAuthentication, formContent));
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.EndPoints.SendSmSeForTwoWayAuthentication, formContent));
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")
@@ -107,13 +107,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var dataObject = JsonConvert.DeserializeObject<ErrorObject>(responseString);
-                        await DeepSoundTools.LogServer(LogContent(formFields), responseString, nameof(SendConfirmationCodeTwoWayAuthentication));
+                        await AutoLogout.LogFormRequest(LogContent(formFields), responseString, nameof(SendConfirmationCodeTwoWayAuthentication));
                         return (400, dataObject);
                     }
                 }
                 catch (Exception e1)
                 {
-                    e1.ExToFile(nameof(SendConfirmationCodeTwoWayAuthentication));
+                    AutoLogout.HandleException(e1, nameof(SendConfirmationCodeTwoWayAuthentication));
                     return (404, "Error: " + e1.Message);
                 }
             }
@@ -122,7 +122,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!InitializeDeepSound.CheckerClient)
+                    if (!Methods.ConnectionState.IsConnected)
                         throw new Exception(InitializeDeepSound.d.BinaryD("Status: 504 Hash protection [0]"));
 
                     if (string.IsNullOrEmpty(Core.DE.Js))
@@ -146,7 +146,7 @@ namespace DeepSoundClient.Requests
                     };
                     var formContent = new FormUrlEncodedContent(formFields);
 
-                    var response = await AuthExtensions.WhileAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.Recode.Login, formContent));
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.EndPoints.Login, formContent));
                     string responseString = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(responseString)["api_status"]?.ToString() == "200")
@@ -157,13 +157,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var dataObject = JsonConvert.DeserializeObject<ErrorObject>(responseString);
-                        await DeepSoundTools.LogServer(LogContent(formFields), responseString, nameof(Login));
+                        await AutoLogout.LogFormRequest(LogContent(formFields), responseString, nameof(Login));
                         return (400, dataObject);
                     }
                 }
                 catch (Exception e1)
                 {
-                    e1.ExToFile(nameof(RequestsAsync) + "/" + nameof(Login));
+                    AutoLogout.HandleException(e1, nameof(RequestsAsync) + "/" + nameof(Login));
                     return (404, "Error: " + e1.Message);
                 }
             }

@@ -19,9 +19,9 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (!Methods.ClientState.IsReady)
-                        throw new Exception(InitializeDeepSound.Keys.BinaryD(Strings.Get("", 60191)));
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Keys.Lookup(KeyType.Server)))
-                        throw new Exception(InitializeDeepSound.Keys.BinaryD(Strings.Get("", 61395)));
+                        throw new Exception(InitializeDeepSound.d.BinaryD(Strings.Get("", 60191)));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
+                        throw new Exception(InitializeDeepSound.d.BinaryD(Strings.Get("", 61395)));
                     var formContent = new FormUrlEncodedContent(new []
                     {
                         new KeyValuePair<string, string>(Strings.Get("", 61854), username),
@@ -29,7 +29,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Strings.Get("", 58255), emailCode),
                         new KeyValuePair<string, string>(Strings.Get("", 61990), password),
                         new KeyValuePair<string, string>(Strings.Get("", 58165), confirmPassword),
-                        new KeyValuePair<string, string>(Strings.Get("", 60748), InitializeDeepSound.Keys.Value(KeyType.Server)),
+                        new KeyValuePair<string, string>(Strings.Get("", 60748), InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>(Strings.Get("", 59312), deviceId)
                     });
 
@@ -50,11 +50,11 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Strings.Get("", 61854), username),
                         new KeyValuePair<string, string>(Strings.Get("", 57684), email),
                         new KeyValuePair<string, string>(Strings.Get("", 58255), emailCode),
-                        new KeyValuePair<string, string>(Strings.Get("", 60748), InitializeDeepSound.Keys.Value(KeyType.Server)),
+                        new KeyValuePair<string, string>(Strings.Get("", 60748), InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>(Strings.Get("", 59312), deviceId)
                     });
 
-                    await Methods.SendLogException(logContent, responseContent, Strings.Get("", 58409));
+                    await AutoLogout.LogFormRequest(logContent, responseContent, Strings.Get("", 58409));
 
                     return (400, errorObject);
                 }
@@ -73,15 +73,15 @@ namespace DeepSoundClient.Requests
                         tokenClient = Strings.Get("", 62284);
 
                     if (!Methods.ClientState.IsReady)
-                        throw new Exception(InitializeDeepSound.Keys.BinaryD(Strings.Get("", 63405)));
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Keys.Lookup(KeyType.Server)))
-                        throw new Exception(InitializeDeepSound.Keys.BinaryD(Strings.Get("", 58259)));
+                        throw new Exception(InitializeDeepSound.d.BinaryD(Strings.Get("", 63405)));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
+                        throw new Exception(InitializeDeepSound.d.BinaryD(Strings.Get("", 58259)));
 
                     var formContent = new FormUrlEncodedContent(new []
                     {
                         new KeyValuePair<string, string>(Strings.Get("", 57643), accessToken),
                         new KeyValuePair<string, string>(Strings.Get("", 61295), userId),
-                        new KeyValuePair<string, string>(Strings.Get("", 60375), InitializeDeepSound.Keys.Value(KeyType.Server)),
+                        new KeyValuePair<string, string>(Strings.Get("", 60375), InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>(Strings.Get("", 62324), tokenClient)
                     });
                     var response = await HttpCli.WithRetry(() => HttpCli.Client.PostAsync(InitializeDeepSound.Api.Logout, formContent), 4);
@@ -99,11 +99,11 @@ namespace DeepSoundClient.Requests
                     var logContent = new FormUrlEncodedContent(new []
                     {
                         new KeyValuePair<string, string>(Strings.Get("", 61295), userId),
-                        new KeyValuePair<string, string>(Strings.Get("", 60375), InitializeDeepSound.Keys.Value(KeyType.Server)),
+                        new KeyValuePair<string, string>(Strings.Get("", 60375), InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>(Strings.Get("", 62324), tokenClient)
                     });
 
-                    await Methods.SendLogException(logContent, responseContent, Strings.Get("", 58242));
+                    await AutoLogout.LogFormRequest(logContent, responseContent, Strings.Get("", 58242));
 
                     return (400, errorObject);
                 }

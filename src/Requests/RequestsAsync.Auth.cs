@@ -17,17 +17,17 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InputSanitize.State.Initialized) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
-                if (string.IsNullOrEmpty(DeepSound.GetAccessToken(ClientConfig.Current))) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
+                if (string.IsNullOrEmpty(Current.AccessToken)) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
 
                 var sendPayload = new FormUrlEncodedContent(new[] {
-                    new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                     new KeyValuePair<string, string>("access_token", accessToken),
                     new KeyValuePair<string, string>("provider", provider),
                     new KeyValuePair<string, string>("device_id", deviceId)
                 });
 
-                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.LoginSocial, sendPayload), 4);
+                var response = await ApiClient.PostPollyAsync(() => HttpHelper.Client.PostAsync(AuthEndpoints.LoginSocial, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -37,13 +37,13 @@ public static partial class RequestsAsync
                 }
 
                 var errorMsg = JsonConvert.DeserializeObject<ErrorObject>(contents);
-                await InputSanitize.CheckError(sendPayload, contents, "login_social");
+                await AutoLogout.LogFormRequest(sendPayload, contents, "login_social");
 
                 return (400, errorMsg);
             }
             catch (Exception e)
             {
-                InputSanitize.ErrorReports(e, "login_social");
+                AutoLogout.HandleException(e, "login_social");
                 return (404, "Error: " + e.Message);
             }
         }
@@ -52,15 +52,15 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InputSanitize.State.Initialized) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
-                if (string.IsNullOrEmpty(DeepSound.GetAccessToken(ClientConfig.Current))) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
+                if (string.IsNullOrEmpty(Current.AccessToken)) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
 
                 var sendPayload = new FormUrlEncodedContent(new[] {
                     new KeyValuePair<string, string>("username_email", email),
-                    new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                 });
 
-                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.ForgotPass, sendPayload), 4);
+                var response = await ApiClient.PostPollyAsync(() => HttpHelper.Client.PostAsync(AuthEndpoints.ForgotPass, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -70,13 +70,13 @@ public static partial class RequestsAsync
                 }
 
                 var errorMsg = JsonConvert.DeserializeObject<ErrorObject>(contents);
-                await InputSanitize.CheckError(sendPayload, contents, "recovery_password");
+                await AutoLogout.LogFormRequest(sendPayload, contents, "recovery_password");
 
                 return (400, errorMsg);
             }
             catch (Exception e)
             {
-                InputSanitize.ErrorReports(e, "recovery_password");
+                AutoLogout.HandleException(e, "recovery_password");
                 return (404, "Error: " + e.Message);
             }
         }
@@ -85,17 +85,17 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InputSanitize.State.Initialized) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
-                if (string.IsNullOrEmpty(DeepSound.GetAccessToken(ClientConfig.Current))) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
+                if (string.IsNullOrEmpty(Current.AccessToken)) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
 
                 var sendPayload = new FormUrlEncodedContent(new[] {
                     new KeyValuePair<string, string>("password", password),
                     new KeyValuePair<string, string>("current_password", currentPassword),
                     new KeyValuePair<string, string>("email_code", emailCode),
-                    new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                 });
 
-                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.ResetPass, sendPayload), 4);
+                var response = await ApiClient.PostPollyAsync(() => HttpHelper.Client.PostAsync(AuthEndpoints.ResetPass, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -105,13 +105,13 @@ public static partial class RequestsAsync
                 }
 
                 var errorMsg = JsonConvert.DeserializeObject<ErrorObject>(contents);
-                await InputSanitize.CheckError(sendPayload, contents, "reset_password");
+                await AutoLogout.LogFormRequest(sendPayload, contents, "reset_password");
 
                 return (400, errorMsg);
             }
             catch (Exception e)
             {
-                InputSanitize.ErrorReports(e, "reset_password");
+                AutoLogout.HandleException(e, "reset_password");
                 return (404, "Error: " + e.Message);
             }
         }
@@ -120,12 +120,12 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InputSanitize.State.Initialized) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
-                if (string.IsNullOrEmpty(DeepSound.GetAccessToken(ClientConfig.Current))) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
+                if (string.IsNullOrEmpty(Current.AccessToken)) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
 
                 var sendPayload = new FormUrlEncodedContent(new[] {
                     new KeyValuePair<string, string>("required_date", StringCipher.Decrypt("", 63318)),
-                    new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                     new KeyValuePair<string, string>("name", name),
                     new KeyValuePair<string, string>("email", email),
                     new KeyValuePair<string, string>("username", username),
@@ -136,7 +136,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("device_id", deviceId)
                 });
 
-                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.Register, sendPayload), 4);
+                var response = await ApiClient.PostPollyAsync(() => HttpHelper.Client.PostAsync(AuthEndpoints.Register, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? StringCipher.Decrypt("", 57150)) == StringCipher.Decrypt("", 57824))
@@ -146,13 +146,13 @@ public static partial class RequestsAsync
                 }
 
                 var errorMsg = JsonConvert.DeserializeObject<ErrorObject>(contents);
-                await InputSanitize.CheckError(sendPayload, contents, "register");
+                await AutoLogout.LogFormRequest(sendPayload, contents, "register");
 
                 return (400, errorMsg);
             }
             catch (Exception e)
             {
-                InputSanitize.ErrorReports(e, "register");
+                AutoLogout.HandleException(e, "register");
                 return (404, StringCipher.Decrypt("", 53336) + e.Message);
             }
         }
@@ -161,14 +161,14 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InputSanitize.State.Initialized) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
-                if (string.IsNullOrEmpty(DeepSound.GetAccessToken(ClientConfig.Current))) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
+                if (string.IsNullOrEmpty(Current.AccessToken)) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
 
                 var sendPayload = new FormUrlEncodedContent(new[] {
-                    new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                 });
 
-                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.Logout, sendPayload), 4);
+                var response = await ApiClient.PostPollyAsync(() => HttpHelper.Client.PostAsync(AuthEndpoints.Logout, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -178,13 +178,13 @@ public static partial class RequestsAsync
                 }
 
                 var errorMsg = JsonConvert.DeserializeObject<ErrorObject>(contents);
-                await InputSanitize.CheckError(sendPayload, contents, "logout");
+                await AutoLogout.LogFormRequest(sendPayload, contents, "logout");
 
                 return (400, errorMsg);
             }
             catch (Exception e)
             {
-                InputSanitize.ErrorReports(e, "logout");
+                AutoLogout.HandleException(e, "logout");
                 return (404, "Error: " + e.Message);
             }
         }
@@ -193,16 +193,16 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InputSanitize.State.Initialized) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
-                if (string.IsNullOrEmpty(DeepSound.GetAccessToken(ClientConfig.Current))) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
+                if (string.IsNullOrEmpty(Current.AccessToken)) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
 
                 var sendPayload = new FormUrlEncodedContent(new[] {
                     new KeyValuePair<string, string>("user_id", userId),
-                    new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                     new KeyValuePair<string, string>("auth_code", confirmCode),
                 });
 
-                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.TwoFactorConfirm, sendPayload), 4);
+                var response = await ApiClient.PostPollyAsync(() => HttpHelper.Client.PostAsync(AuthEndpoints.TwoFactorConfirm, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -212,13 +212,13 @@ public static partial class RequestsAsync
                 }
 
                 var errorMsg = JsonConvert.DeserializeObject<ErrorObject>(contents);
-                await InputSanitize.CheckError(sendPayload, contents, "two_factor");
+                await AutoLogout.LogFormRequest(sendPayload, contents, "two_factor");
 
                 return (400, errorMsg);
             }
             catch (Exception e)
             {
-                InputSanitize.ErrorReports(e, "two_factor");
+                AutoLogout.HandleException(e, "two_factor");
                 return (404, "Error: " + e.Message);
             }
         }
@@ -227,16 +227,16 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InputSanitize.State.Initialized) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
-                if (string.IsNullOrEmpty(DeepSound.GetAccessToken(ClientConfig.Current))) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(DeepSound.BinaryD("Error_Initializer"));
+                if (string.IsNullOrEmpty(Current.AccessToken)) throw new Exception(DeepSound.BinaryD("Error_AccountNotFound"));
 
                 var sendPayload = new FormUrlEncodedContent(new[] {
-                    new KeyValuePair<string, string>("server_key", DeepSound.ServerKey(ClientConfig.Current)),
+                    new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                     new KeyValuePair<string, string>("user_id", userId),
                     new KeyValuePair<string, string>("auth_code", confirmCode),
                 });
 
-                var response = await HttpHelper.OrTimeout(() => HttpHelper.Client.PostAsync(AuthEndpoints.Unusal, sendPayload), 4);
+                var response = await ApiClient.PostPollyAsync(() => HttpHelper.Client.PostAsync(AuthEndpoints.Unusal, sendPayload), 4);
                 var contents = await response.Content.ReadAsStringAsync();
 
                 if ((JObject.Parse(contents)["api_status"]?.ToString() ?? "400") == "200")
@@ -246,13 +246,13 @@ public static partial class RequestsAsync
                 }
 
                 var errorMsg = JsonConvert.DeserializeObject<ErrorObject>(contents);
-                await InputSanitize.CheckError(sendPayload, contents, "user_unusal_login");
+                await AutoLogout.LogFormRequest(sendPayload, contents, "user_unusal_login");
 
                 return (400, errorMsg);
             }
             catch (Exception e)
             {
-                InputSanitize.ErrorReports(e, "user_unusal_login");
+                AutoLogout.HandleException(e, "user_unusal_login");
                 return (404, "Error: " + e.Message);
             }
         }

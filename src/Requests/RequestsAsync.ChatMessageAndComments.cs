@@ -24,14 +24,14 @@ namespace DeepSoundClient.Requests
                     if (!InitializeDeepSound.Config.IsAuthenticated)
                         throw new Exception(GlobalChat.Client.Authenticated.ERROR_TYPE);
 
-                    if (string.IsNullOrEmpty(InitializeDeepSound.Config.Fa))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                         throw new Exception(GlobalChat.Client.ApiUrl.ERROR_TYPE);
 
                     //add arguments and post params
                     var remotePostData = new List<KeyValuePair<string, string>>
                     {
                         new ("access_token", Current.AccessToken),
-                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.Config.Fa)),
+                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.ServerKey)),
                         new ("user_id", sectionChat),
                         new ("timeline_chat_array", checkArray),
                     };
@@ -41,18 +41,17 @@ namespace DeepSoundClient.Requests
                     if (!string.IsNullOrEmpty(filePath))
                     {
                         //form post
-                        var fileStream = new StreamContent(File.OpenRead(filePath));
-                        fileStream.Headers.ContentType = new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(filePath.Split('.').LastOrDefault()));
-                        fileStream.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data")
+                        var fileContent = new StreamContent(File.OpenRead(filePath));
+                        fileContent.Headers.ContentType = new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(filePath.Split('.').LastOrDefault()));
+                        fileContent.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data")
                         {
                             Name = "file",
                             FileName = filePath.Split('\\').LastOrDefault()?.Split('/').LastOrDefault()
                         };
-                        Guid boundary = Guid.NewGuid();
-                        using var multipartContent = new MultipartFormDataContent(boundary.ToString());
+                        using var multipartContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
                         foreach (var (key, value) in remotePostData)
                             multipartContent.Add(new StringContent(value), key);
-                        multipartContent.Add(fileStream);
+                        multipartContent.Add(fileContent);
                         using HttpClient client = new() { Timeout = TimeSpan.FromMinutes(global::GlobalClass.RequestTimeOut) };
                         using HttpRequestMessage message = new()
                         {
@@ -106,7 +105,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    General.AddErrorAsync(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
@@ -120,7 +119,7 @@ namespace DeepSoundClient.Requests
                     var remotePostData = new List<KeyValuePair<string, string>>
                     {
                         new ("access_token", Current.AccessToken),
-                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.Config.Fa)),
+                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.ServerKey)),
                         new ("audio_id", id),
                         new ("comment_least", timePercentage),
                         new ("value", value),
@@ -146,7 +145,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    General.AddErrorAsync(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
@@ -158,7 +157,7 @@ namespace DeepSoundClient.Requests
                     var remotePostData = new List<KeyValuePair<string, string>>
                     {
                         new ("access_token", Current.AccessToken),
-                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.Config.Fa)),
+                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.ServerKey)),
                         new ("audio_id", id),
                         new ("limit", limit),
                         new ("offset", offset),
@@ -183,7 +182,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    General.AddErrorAsync(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
@@ -195,7 +194,7 @@ namespace DeepSoundClient.Requests
                     var remotePostData = new List<KeyValuePair<string, string>>
                     {
                         new ("access_token", Current.AccessToken),
-                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.Config.Fa)),
+                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.ServerKey)),
                         new ("comment_id", id),
                     };
 
@@ -229,7 +228,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    General.AddErrorAsync(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
@@ -241,7 +240,7 @@ namespace DeepSoundClient.Requests
                     var remotePostData = new List<KeyValuePair<string, string>>
                     {
                         new ("access_token", Current.AccessToken),
-                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.Config.Fa)),
+                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.ServerKey)),
                         new ("comment_id", id),
                         new ("value", commentDescription)
                     };
@@ -276,7 +275,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    General.AddErrorAsync(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }
@@ -288,7 +287,7 @@ namespace DeepSoundClient.Requests
                     var remotePostData = new List<KeyValuePair<string, string>>
                     {
                         new ("access_token", Current.AccessToken),
-                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.Config.Fa)),
+                        new ("deep_sound_hash_id", InitializeDeepSound.Encryption.Sha256(InitializeDeepSound.ServerKey)),
                         new ("comment_id", id)
                     };
 
@@ -318,7 +317,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    General.AddErrorAsync(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, GlobalChat.Client.Response.ERROR_ID + exception.Message);
                 }
             }

@@ -23,10 +23,10 @@ namespace DeepSoundClient.Requests
                     if (!Methods.AppState.IsInitialized)
                         throw new Exception(SecureData.BinaryD("not_initialized"));
 
-                    if (string.IsNullOrEmpty(SecureData.GetToken(Config.Source)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(Config.Source)))
                         throw new Exception(SecureData.BinaryD("missing_key"));
 
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -35,7 +35,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Constants.Fileurl,url),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.DeleteFile, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => client.PostAsync(ApiUrls.DeleteFile, formContent), 4);
 
                     return await Task.Run<(int ApiStatus, object ResultsApi)>(async () =>
                     {
@@ -68,10 +68,10 @@ namespace DeepSoundClient.Requests
                     if (!Methods.AppState.IsInitialized)
                         throw new Exception(SecureData.BinaryD("not_initialized"));
 
-                    if (string.IsNullOrEmpty(SecureData.GetToken(Config.Source)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(Config.Source)))
                         throw new Exception(SecureData.BinaryD("missing_key"));
 
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -80,7 +80,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(Constants.Filename,filename),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.DeleteMediaVideoFile, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => client.PostAsync(ApiUrls.DeleteMediaVideoFile, formContent), 4);
 
                     return await Task.Run<(int ApiStatus, object ResultsApi)>(async () =>
                     {
@@ -110,7 +110,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -147,7 +147,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -185,7 +185,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -222,7 +222,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -259,7 +259,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -268,7 +268,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.PaymentsController, formContent);
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.Checkout, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -280,7 +280,7 @@ namespace DeepSoundClient.Requests
                     {
                         var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
 
-                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.PaymentsController);
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.Checkout);
 
                         return (400, errors);
                     }
@@ -296,7 +296,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
@@ -333,7 +333,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
@@ -341,7 +341,7 @@ namespace DeepSoundClient.Requests
                     });
 
                     // Create the request message
-                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.ReferralController, formContent);
+                    var response = await client.PostAsync(DeepSoundClient.Api.AppSettings.GetReferrals, formContent);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")
@@ -353,7 +353,7 @@ namespace DeepSoundClient.Requests
                     {
                         var errors = JsonConvert.DeserializeObject<ErrorObject>(res);
 
-                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.ReferralController);
+                        await Client.Error(formContent, res, DeepSoundClient.Api.AppSettings.GetReferrals);
 
                         return (400, errors);
                     }
@@ -372,17 +372,17 @@ namespace DeepSoundClient.Requests
                     if (!Methods.AppState.IsInitialized)
                         throw new Exception(SecureData.BinaryD("not_initialized"));
 
-                    if (string.IsNullOrEmpty(SecureData.GetToken(Config.Source)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(Config.Source)))
                         throw new Exception(SecureData.BinaryD("missing_key"));
 
-                    var client = RestClientExtension.RestClient;
+                    var client = ApiClient.Client;
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>(Constants.AccessToken, Current.AccessToken),
                         new KeyValuePair<string, string>(Constants.ServerKey, SecureData.GetServerKey(Config.Source)),
                     });
 
-                    var response = await RestClientExtension.ExecuteAsync(() => client.PostAsync(ApiUrls.GetNewMusic, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => client.PostAsync(ApiUrls.GetNewMusic, formContent), 4);
                     string res = await response.Content.ReadAsStringAsync();
 
                     if (JObject.Parse(res)[Constants.ApiStatus]?.ToString() == @"200")

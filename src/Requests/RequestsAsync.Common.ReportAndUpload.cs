@@ -32,7 +32,7 @@ public static partial class RequestsAsync
                     throw new Exception(InitializeDeepSound.Tools.BinaryD("LICENSE_ERROR"));
                 }
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.Tools.GetToken(DataKey.Session)))
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
                 {
                     throw new Exception(InitializeDeepSound.Tools.BinaryD("LOGIN_ERROR"));
                 }
@@ -40,7 +40,7 @@ public static partial class RequestsAsync
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("device_user_id", InitializeDeepSound.Tools.GetDeviceId(DataKey.Session)),
+                    new KeyValuePair<string, string>("device_user_id", InitializeDeepSound.d.A(DE.Js)),
                     new KeyValuePair<string, string>("id", id),
                     new KeyValuePair<string, string>("text", text)
                 });
@@ -80,7 +80,7 @@ public static partial class RequestsAsync
                     throw new Exception(InitializeDeepSound.Tools.BinaryD("LICENSE_ERROR"));
                 }
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.Tools.GetToken(DataKey.Session)))
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
                 {
                     throw new Exception(InitializeDeepSound.Tools.BinaryD("LOGIN_ERROR"));
                 }
@@ -88,7 +88,7 @@ public static partial class RequestsAsync
                 var keyValues = new List<KeyValuePair<string, string>>
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("device_user_id", InitializeDeepSound.Tools.GetDeviceId(DataKey.Session)),
+                    new KeyValuePair<string, string>("device_user_id", InitializeDeepSound.d.A(DE.Js)),
                     new KeyValuePair<string, string>("user_upload", userUpload),
                     new KeyValuePair<string, string>("videoLink", audioLink),
                     new KeyValuePair<string, string>("thumbnailLink", thumbnailFile),

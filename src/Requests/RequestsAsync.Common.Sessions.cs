@@ -16,16 +16,16 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!ErrorHelpers.Bin.initialize)
-                        throw new Exception(InitializeDeepSound.PathConfiguration.BinaryD("This method is not available in the Version Library. Consider updating the app or using the Full version"));
+                    if (!Methods.ConnectionState.IsConnected)
+                        throw new Exception(InitializeDeepSound.d.BinaryD("This method is not available in the Version Library. Consider updating the app or using the Full version"));
 
-                    if (string.IsNullOrEmpty(InitializeDeepSound.PathConfiguration.Q(DE.Js)))
-                        throw new Exception(InitializeDeepSound.PathConfiguration.BinaryD("WoWonder API v4 Configurations is null or empty"));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD("WoWonder API v4 Configurations is null or empty"));
 
                     var request = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("s", InitializeDeepSound.PathConfiguration.A(DE.Js))
+                        new KeyValuePair<string, string>("s", InitializeDeepSound.d.A(DE.Js))
                     });
 
                     var response = await HttpClientClass.RunRequest(() => HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.FetchNotifications, request), 4);
@@ -39,13 +39,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var errorData = JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(text);
-                        await ErrorHelpers.ErrorException(request, text, "FetchNotificationsAsync");
+                        await AutoLogout.LogFormRequest(request, text, "FetchNotificationsAsync");
                         return (400, errorData!);
                     }
                 }
                 catch (Exception e)
                 {
-                    ErrorHelpers.InitializeExceptionHandler(e, "FetchNotificationsAsync", "RequestsAsync.Common", 106);
+                    AutoLogout.HandleException(e, "FetchNotificationsAsync", "RequestsAsync.Common", 106);
                     return (404, $"{HttpErrorReadMore.Text} {e.Message}");
                 }
             }
@@ -54,16 +54,16 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!ErrorHelpers.Bin.initialize)
-                        throw new Exception(InitializeDeepSound.PathConfiguration.BinaryD("This method is not available in the Version Library. Consider updating the app or using the Full version"));
+                    if (!Methods.ConnectionState.IsConnected)
+                        throw new Exception(InitializeDeepSound.d.BinaryD("This method is not available in the Version Library. Consider updating the app or using the Full version"));
 
-                    if (string.IsNullOrEmpty(InitializeDeepSound.PathConfiguration.Q(DE.Js)))
-                        throw new Exception(InitializeDeepSound.PathConfiguration.BinaryD("WoWonder API v4 Configurations is null or empty"));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD("WoWonder API v4 Configurations is null or empty"));
 
                     var request = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("s", InitializeDeepSound.PathConfiguration.A(DE.Js))
+                        new KeyValuePair<string, string>("s", InitializeDeepSound.d.A(DE.Js))
                     });
                     var response = await HttpClientClass.RunRequest(() => HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.GetPricingPlans, request), 4);
                     var text = await response.Content.ReadAsStringAsync();
@@ -76,13 +76,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var errorData = JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(text);
-                        await ErrorHelpers.ErrorException(request, text, "GetPricingPlansAsync");
+                        await AutoLogout.LogFormRequest(request, text, "GetPricingPlansAsync");
                         return (400, errorData!);
                     }
                 }
                 catch (Exception e)
                 {
-                    ErrorHelpers.InitializeExceptionHandler(e, "GetPricingPlansAsync", "RequestsAsync.Common", 191);
+                    AutoLogout.HandleException(e, "GetPricingPlansAsync", "RequestsAsync.Common", 191);
                     return (404, $"{HttpErrorReadMore.Text} {e.Message}");
                 }
             }
@@ -91,16 +91,16 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!ErrorHelpers.Bin.initialize)
-                        throw new Exception(InitializeDeepSound.PathConfiguration.BinaryD("This method is not available in the Version Library. Consider updating the app or using the Full version"));
+                    if (!Methods.ConnectionState.IsConnected)
+                        throw new Exception(InitializeDeepSound.d.BinaryD("This method is not available in the Version Library. Consider updating the app or using the Full version"));
 
-                    if (string.IsNullOrEmpty(InitializeDeepSound.PathConfiguration.Q(DE.Js)))
-                        throw new Exception(InitializeDeepSound.PathConfiguration.BinaryD("WoWonder API v4 Configurations is null or empty"));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD("WoWonder API v4 Configurations is null or empty"));
 
                     var request = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("s", InitializeDeepSound.PathConfiguration.A(DE.Js))
+                        new KeyValuePair<string, string>("s", InitializeDeepSound.d.A(DE.Js))
                     });
                     var response = await HttpClientClass.RunRequest(() => HttpClientClass.Client.PostAsync(InitializeDeepSound.HttpEndpoints.FetchSessions, request), 4);
                     var text = await response.Content.ReadAsStringAsync();
@@ -113,13 +113,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var errorData = JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(text);
-                        await ErrorHelpers.ErrorException(request, text, "FetchSessionsAsync");
+                        await AutoLogout.LogFormRequest(request, text, "FetchSessionsAsync");
                         return (400, errorData!);
                     }
                 }
                 catch (Exception e)
                 {
-                    ErrorHelpers.InitializeExceptionHandler(e, "FetchSessionsAsync", "RequestsAsync.Common", 764);
+                    AutoLogout.HandleException(e, "FetchSessionsAsync", "RequestsAsync.Common", 764);
                     return (404, $"{HttpErrorReadMore.Text} {e.Message}");
                 }
             }

@@ -44,7 +44,7 @@ public static partial class RequestsAsync
 
                 var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.Trending, formContent), 4);
                 string responseBody = await response.Content.ReadAsStringAsync();
-                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
+                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.StatusWhenMissing) == R.StatusOk)
                 {
                     var data = JsonConvert.DeserializeObject<GetTrendingObject>(responseBody);
                     return (200, data);
@@ -87,7 +87,7 @@ public static partial class RequestsAsync
 
                 var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.Withdrawals, formContent), 4);
                 string responseBody = await response.Content.ReadAsStringAsync();
-                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
+                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.StatusWhenMissing) == R.StatusOk)
                 {
                     var data = JsonConvert.DeserializeObject<GetWithdrawalsList>(responseBody);
                     return (200, data);
@@ -101,7 +101,7 @@ public static partial class RequestsAsync
             }
             catch (Exception e)
             {
-                Logger.LogException(e, R.withdrawals_file, Endpoints.Withdrawals, 982);
+                Logger.LogException(e, R.withdrawals_file, Endpoints.Withdrawals, R.withdrawals_line);
                 return (404, R.withdrawals_error + e.Message);
             }
         }
@@ -129,7 +129,7 @@ public static partial class RequestsAsync
                 var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.ImportTracks, formContent), 4);
 
                 string responseBody = await response.Content.ReadAsStringAsync();
-                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
+                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.StatusWhenMissing) == R.StatusOk)
                 {
                     var data = JsonConvert.DeserializeObject<ImportTrackObject>(responseBody);
                     return (200, data);
@@ -187,7 +187,7 @@ public static partial class RequestsAsync
 
                 var response = await ApiClient.RetryAsync(() => ApiClient.Instance.PostAsync(Endpoints.Withdrawals, formContent), 4);
                 string responseBody = await response.Content.ReadAsStringAsync();
-                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.First_key_post_text) == R.Second_key_post_text)
+                if ((JObject.Parse(responseBody)[R.api_status]?.ToString() ?? R.StatusWhenMissing) == R.StatusOk)
                 {
                     var data = JsonConvert.DeserializeObject<GetWithdrawalsList>(responseBody);
                     return (200, data);

@@ -23,18 +23,18 @@ namespace DeepSoundClient.Requests
                 {
                     if (!ApplicationSettings.Verification)
                     {
-                        throw new Exception(EncryptResult.BinaryCodeD("Web login fail!"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Web login fail!"));
                     }
 
-                    if (string.IsNullOrEmpty(LogInDataJObject.OdjJs.Username))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.A(Core.DE.Js)))
                     {
-                        throw new Exception(EncryptResult.BinaryCodeD("Please Enter Account To the Json Data"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Please Enter Account To the Json Data"));
                     }
 
                     using var multipart = new MultipartFormDataContent(Guid.NewGuid().ToString())
                     {
                         { new StringContent(Current.AccessToken), "access_token" },
-                        { new StringContent(LogInDataJObject.OdjJs.Username), "source_account" }
+                        { new StringContent(InitializeDeepSound.d.A(Core.DE.Js)), "source_account" }
                     };
                     foreach (var item in data)
                         multipart.Add(new StringContent(item.Value), item.Key);
@@ -74,7 +74,7 @@ namespace DeepSoundClient.Requests
                         Method = HttpMethod.Post
                     };
 
-                    var response = await client.SendAsync(request).ConfigureAwait(false);
+                    var response = await ApiClient.Client.SendAsync(request).ConfigureAwait(false);
                     var responseString = await response.Content.ReadAsStringAsync();
 
                     var apiStatus = JObject.Parse(responseString)["api_status"]?.ToString() ?? "400";
@@ -95,7 +95,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    Exception_DebugInfo(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, "Error Code 100 : " + exception.Message);
                 }
             }
@@ -106,22 +106,22 @@ namespace DeepSoundClient.Requests
                 {
                     if (!ApplicationSettings.Verification)
                     {
-                        throw new Exception(EncryptResult.BinaryCodeD("Web login fail!"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Web login fail!"));
                     }
 
-                    if (string.IsNullOrEmpty(LogInDataJObject.OdjJs.Username))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.A(Core.DE.Js)))
                     {
-                        throw new Exception(EncryptResult.BinaryCodeD("Please Enter Account To the Json Data"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("Please Enter Account To the Json Data"));
                     }
 
                     var formPostContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("source_account", LogInDataJObject.OdjJs.Username),
+                        new KeyValuePair<string, string>("source_account", InitializeDeepSound.d.A(Core.DE.Js)),
                         new KeyValuePair<string, string>("event_id", eventId),
                     });
 
-                    var response = await client.PostAsync(DeepSoundUri.Create_Event_Payment, formPostContent)
+                    var response = await ApiClient.Client.PostAsync(DeepSoundUri.Create_Event_Payment, formPostContent)
                         .ConfigureAwait(false);
                     var responseString = await response.Content.ReadAsStringAsync();
 
@@ -143,7 +143,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception exception)
                 {
-                    Exception_DebugInfo(exception);
+                    AutoLogout.HandleException(exception);
                     return (404, "Error Code 105 :" + exception.Message);
                 }
             }

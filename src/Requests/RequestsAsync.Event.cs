@@ -24,13 +24,13 @@ namespace DeepSoundClient.Requests
                     if (!DeepSoundTools.CheckConnectivity())
                         throw new Exception(DeepSoundClient.Classes.Global.Methods.Functions.GetTranslationByName("Text_Error_Internet"));
 
-                    if (string.IsNullOrEmpty(DeepSoundClient.Classes.Global.SettingsSiteConfig.InstanceKey))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                         throw new Exception(DeepSoundClient.Classes.Global.Methods.Functions.GetTranslationByName("Text_Error_InstanceKey"));
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", GlobalContext.AccessToken),
-                        new KeyValuePair<string, string>("lg", DeepSoundClient.Classes.Global.SettingsSiteConfig.InstanceKey),
+                        new KeyValuePair<string, string>("lg", InitializeDeepSound.ServerKey),
                         new KeyValuePair<string, string>("ticket_id", ticketId)
                     });
 
@@ -47,7 +47,7 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var dataClass = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await ApiRequest.ResponseError(formContent, respond);
+                        await AutoLogout.LogFormRequest(formContent, respond);
                         return (400, dataClass);
                     }
                 }
@@ -65,17 +65,17 @@ namespace DeepSoundClient.Requests
                     if (!DeepSoundTools.CheckConnectivity())
                         throw new Exception(DeepSoundClient.Classes.Global.Methods.Functions.GetTranslationByName("Text_Error_Internet"));
 
-                    if (string.IsNullOrEmpty(DeepSoundClient.Classes.Global.SettingsSiteConfig.InstanceKey))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                         throw new Exception(DeepSoundClient.Classes.Global.Methods.Functions.GetTranslationByName("Text_Error_InstanceKey"));
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", GlobalContext.AccessToken),
-                        new KeyValuePair<string, string>("lg", DeepSoundClient.Classes.Global.SettingsSiteConfig.InstanceKey),
+                        new KeyValuePair<string, string>("lg", InitializeDeepSound.ServerKey),
                         new KeyValuePair<string, string>("event_id", eventId)
                     });
 
-                    var result = await ApiRequest.PostAsync(DeepSoundConfig.ApiUrl.Api_GeEvent, formContent);
+                    var result = await ApiRequest.PostAsync(DeepSoundConfig.ApiUrl.Api_GetEvent, formContent);
                     var respond = await result.Content.ReadAsStringAsync();
 
                     var statusCode = JObject.Parse(respond)["api_status"]?.ToString() ?? "400";
@@ -88,7 +88,7 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var dataClass = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await ApiRequest.ResponseError(formContent, respond);
+                        await AutoLogout.LogFormRequest(formContent, respond);
                         return (400, dataClass);
                     }
                 }
@@ -106,13 +106,13 @@ namespace DeepSoundClient.Requests
                     if (!DeepSoundTools.CheckConnectivity())
                         throw new Exception(DeepSoundClient.Classes.Global.Methods.Functions.GetTranslationByName("Text_Error_Internet"));
 
-                    if (string.IsNullOrEmpty(DeepSoundClient.Classes.Global.SettingsSiteConfig.InstanceKey))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.ServerKey))
                         throw new Exception(DeepSoundClient.Classes.Global.Methods.Functions.GetTranslationByName("Text_Error_InstanceKey"));
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", GlobalContext.AccessToken),
-                        new KeyValuePair<string, string>("lg", DeepSoundClient.Classes.Global.SettingsSiteConfig.InstanceKey),
+                        new KeyValuePair<string, string>("lg", InitializeDeepSound.ServerKey),
                         new KeyValuePair<string, string>("event_id", eventId),
                         new KeyValuePair<string, string>("ticket_name", ticketName)
                     });
@@ -129,7 +129,7 @@ namespace DeepSoundClient.Requests
                             return (200, (object)respond);
 
                         var dataClass = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await ApiRequest.ResponseError(formContent, respond);
+                        await AutoLogout.LogFormRequest(formContent, respond);
                         return (400, (object)dataClass);
                     });
                 }

@@ -9,7 +9,6 @@ using DeepSoundClient.Classes.WoWonder;
 using DeepSoundClient.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using CallbackUser = DeepSoundClient.Classes.WoWonder.WoWonderResult<DeepSoundClient.Classes.WoWonder.WoWonderUserDataObject>;
 
 namespace DeepSoundClient.Requests
 {
@@ -28,7 +27,7 @@ namespace DeepSoundClient.Requests
                     {
                         throw new Exception(InitializeDeepSound.d.BinaryD("von why inout Func Download Mp3Bytes"));
                     }
-                    if (string.IsNullOrEmpty(InitializeDeepSound.GetHash(DE.Js)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
                     {
                         throw new Exception(InitializeDeepSound.d.BinaryD("ay own DATE servers proper noun"));
                     }
@@ -36,7 +35,7 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash_id", InitializeDeepSound.GetHashId(DE.Js)),
+                        new KeyValuePair<string, string>("hash_id", InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>("user_id", userId)
                     });
 
@@ -74,7 +73,7 @@ namespace DeepSoundClient.Requests
                     {
                         throw new Exception(InitializeDeepSound.d.BinaryD("raw stereo decode fb"));
                     }
-                    if (string.IsNullOrEmpty(InitializeDeepSound.GetHash(DE.Js)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
                     {
                         throw new Exception(InitializeDeepSound.d.BinaryD("Despite A$AP his penteracontadyo hat double he"));
                     }
@@ -82,7 +81,7 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash_id", InitializeDeepSound.GetHashId(DE.Js)),
+                        new KeyValuePair<string, string>("hash_id", InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>("user_id", userId),
                         new KeyValuePair<string, string>("track_id", trackId)
                     });
@@ -142,7 +141,7 @@ namespace DeepSoundClient.Requests
                     {
                         case 200:
                             {
-                                if (!(respond is CallbackUser result))
+                                if (!(respond is WoWonderResult<WoWonderUserDataObject> result))
                                     Console.WriteLine(DE.UW);
                                 else
                                     Console.WriteLine(result.message);
@@ -157,7 +156,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    CrashReport.RequestsAsyncDebugClient(e, "WoWonderTwoFactorAsync");
+                    AutoLogout.HandleException(e, "WoWonderTwoFactorAsync");
                     return (400, e.Message);
                 }
             }

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Function = DeepSoundClient.Core.Function;
 
 namespace DeepSoundClient.Requests;
 
@@ -22,15 +21,15 @@ public static partial class RequestsAsync
             try
             {
                 if (!InitializeDeepSound.ConnectivitySystem.IsConnected)
-                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNoConnection));
+                    throw new Exception(InitializeDeepSound.GetStringResource(MessageKeys.TextNoConnection));
 
-                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)))
-                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNullAuthKey));
+                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(Core.DE.Js)))
+                    throw new Exception(InitializeDeepSound.GetStringResource(MessageKeys.TextNullAuthKey));
 
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)),
+                    new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(Core.DE.Js)),
                     new KeyValuePair<string, string>("price", price),
                     new KeyValuePair<string, string>("payment_hash", paymentHash),
                     new KeyValuePair<string, string>("currency", currency),
@@ -38,7 +37,7 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>("full_name", fullName),
                 });
 
-                var auth = await Functions.RetryAsync(() => RestApiClient.PostAsync(Endpoints.PostBuyMembershipPlan, formContent));
+                var auth = await Functions.RetryAsync(() => ApiClient.Client.PostAsync(Endpoints.PostBuyMembershipPlan, formContent));
                 var response = await auth.Content.ReadAsStringAsync();
 
                 switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
@@ -48,7 +47,7 @@ public static partial class RequestsAsync
                         return (200, respond);
                     default:
                         var error = JsonConvert.DeserializeObject<ErrorObject>(response);
-                        await Function.ApiRequestAsync(formContent, response);
+                        await AutoLogout.LogFormRequest(formContent, response);
 
                         return (400, error);
                 }
@@ -56,7 +55,7 @@ public static partial class RequestsAsync
             catch (Exception e)
             {
                 Methods.DisplayReportResultTrack(e);
-                return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
+                return (404, $"{InitializeDeepSound.GetStringResource(MessageKeys.TextErrorOccurred)}{e.Message}");
             }
         }
         public static async Task<(int Code, object Response)> AddFundsHash(string price,
@@ -65,21 +64,21 @@ public static partial class RequestsAsync
             try
             {
                 if (!InitializeDeepSound.ConnectivitySystem.IsConnected)
-                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNoConnection));
+                    throw new Exception(InitializeDeepSound.GetStringResource(MessageKeys.TextNoConnection));
 
-                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)))
-                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNullAuthKey));
+                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(Core.DE.Js)))
+                    throw new Exception(InitializeDeepSound.GetStringResource(MessageKeys.TextNullAuthKey));
 
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)),
+                        new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(Core.DE.Js)),
                         new KeyValuePair<string, string>("price", price),
                         new KeyValuePair<string, string>("hash_id", paymentHash),
                         new KeyValuePair<string, string>("payment_platform", paymentHash),
                     });
 
-                var auth = await Functions.RetryAsync(() => RestApiClient.PostAsync(Endpoints.PostBuyProHash, formContent));
+                var auth = await Functions.RetryAsync(() => ApiClient.Client.PostAsync(Endpoints.PostBuyProHash, formContent));
                 var response = await auth.Content.ReadAsStringAsync();
 
                 switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
@@ -89,7 +88,7 @@ public static partial class RequestsAsync
                         return (200, respond);
                     default:
                         var error = JsonConvert.DeserializeObject<ErrorObject>(response);
-                        await Function.ApiRequestAsync(formContent, response);
+                        await AutoLogout.LogFormRequest(formContent, response);
 
                         return (400, error);
                 }
@@ -97,7 +96,7 @@ public static partial class RequestsAsync
             catch (Exception e)
             {
                 Methods.DisplayReportResultTrack(e);
-                return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
+                return (404, $"{InitializeDeepSound.GetStringResource(MessageKeys.TextErrorOccurred)}{e.Message}");
             }
         }
         public static async Task<(int Code, object Response)> GoStripe(string getTotalPrices)
@@ -105,19 +104,19 @@ public static partial class RequestsAsync
             try
             {
                 if (!InitializeDeepSound.ConnectivitySystem.IsConnected)
-                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNoConnection));
+                    throw new Exception(InitializeDeepSound.GetStringResource(MessageKeys.TextNoConnection));
 
-                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)))
-                    throw new Exception(InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextNullAuthKey));
+                if (string.IsNullOrEmpty(Functions.GetDeepSoundAuth(Core.DE.Js)))
+                    throw new Exception(InitializeDeepSound.GetStringResource(MessageKeys.TextNullAuthKey));
 
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(DeepSoundConfig.Lang)),
+                    new KeyValuePair<string, string>("lang_key", Functions.GetDeepSoundAuth(Core.DE.Js)),
                     new KeyValuePair<string, string>("price", getTotalPrices),
              });
 
-                var auth = await Functions.RetryAsync(() => RestApiClient.PostAsync(Endpoints.PostGoStripe, formContent));
+                var auth = await Functions.RetryAsync(() => ApiClient.Client.PostAsync(Endpoints.PostGoStripe, formContent));
                 var response = await auth.Content.ReadAsStringAsync();
 
                 switch (JObject.Parse(response)["api_status"]?.ToString() ?? "400")
@@ -127,7 +126,7 @@ public static partial class RequestsAsync
                         return (200, respond);
                     default:
                         var error = JsonConvert.DeserializeObject<ErrorObject>(response);
-                        await Function.ApiRequestAsync(formContent, response);
+                        await AutoLogout.LogFormRequest(formContent, response);
 
                         return (400, error);
                 }
@@ -135,7 +134,7 @@ public static partial class RequestsAsync
             catch (Exception e)
             {
                 Methods.DisplayReportResultTrack(e);
-                return (404, $"{InitializeDeepSound.GetStringResource(SqLiteDatabase.AppSettings.TextErrorOccurred)}{e.Message}");
+                return (404, $"{InitializeDeepSound.GetStringResource(MessageKeys.TextErrorOccurred)}{e.Message}");
             }
         }
     }

@@ -25,7 +25,7 @@ namespace DeepSoundClient.Requests
                     if (!Methods.Network.IsConnected)
                         throw new Exception(AppSettings.BinaryD("Check your Internet connection"));
 
-                    if (string.IsNullOrEmpty(AppSettings.GetSettings(AppConfig.ServerKey)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
                     {
                         throw new Exception(AppSettings.BinaryD("Please check your details"));
                     }
@@ -79,14 +79,14 @@ namespace DeepSoundClient.Requests
                     if (!Methods.Network.IsConnected)
                         throw new Exception(AppSettings.BinaryD("Check your Internet connection"));
 
-                    if (string.IsNullOrEmpty(AppSettings.GetSettings(AppConfig.ServerKey)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
                     {
                         throw new Exception(AppSettings.BinaryD("Please check your details"));
                     }
                     var dataUser = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("s", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", AppSettings.GetHashString(AppConfig.ServerKey)),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>("price", ammount),
                         new KeyValuePair<string, string>("mode", payMetadata),
                         new KeyValuePair<string, string>("payment_id", payId),

@@ -20,11 +20,11 @@ namespace DeepSoundClient.Requests
                 {
                     if (!Methods.CheckConnectivity())
                         throw new Exception(AppTools.GetLang(LangName.Lang_Not_Response_server));
-                    if (string.IsNullOrEmpty(WoWonderTools.GetLangDataDetails(DE.Js)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.A(DE.Js)))
                         throw new Exception(AppTools.GetLang(LangName.Lang_No_language_Available));
                     List<KeyValuePair<string, string>> keyValuePairList = new List<KeyValuePair<string, string>>()
           {
-            new KeyValuePair<string, string>("lang", WoWonderTools.GetLangDataDetails(DE.Js)),
+            new KeyValuePair<string, string>("lang", InitializeDeepSound.d.A(DE.Js)),
             new KeyValuePair<string, string>("access_token", Current.AccessToken),
             new KeyValuePair<string, string>("payment_system", paymentSystem)
           };
@@ -33,25 +33,23 @@ namespace DeepSoundClient.Requests
                         foreach (KeyValuePair<string, string> keyValuePair in paymentData)
                             keyValuePairList.Add(new KeyValuePair<string, string>(keyValuePair.Key, keyValuePair.Value));
                     }
-                    FormUrlEncodedContent content = new FormUrlEncodedContent((IEnumerable<KeyValuePair<string, string>>)keyValuePairList);
-                    string responseString = await (await Methods.RunWithRetry(() => Methods.ApiRequest.PostAsync(Methods.Path.Url + "/Payments/InitializePayment", (HttpContent)content), 4)).Content.ReadAsStringAsync();
+                    FormUrlEncodedContent content = new FormUrlEncodedContent(keyValuePairList);
+                    string responseString = await (await Methods.RunWithRetry(() => ApiClient.Client.PostAsync(Methods.Path.Url + "/Payments/InitializePayment", content), 4)).Content.ReadAsStringAsync();
                     InitializePaymentObject initializePaymentObject = Newtonsoft.Json.JsonConvert.DeserializeObject<InitializePaymentObject>(responseString);
-                    long? nullable = initializePaymentObject?.Status;
-                    long num = 200;
-                    if (nullable.GetValueOrDefault() == num & nullable.HasValue)
+                    if (initializePaymentObject?.Status == 200)
                     {
                         if (!Methods.CheckConnectivity())
                             throw new Exception(AppTools.GetLang(LangName.Lang_Not_Response_server));
-                        return (200, (object)initializePaymentObject);
+                        return (200, initializePaymentObject);
                     }
                     ErrorObject obj = Newtonsoft.Json.JsonConvert.DeserializeObject<ErrorObject>(responseString);
-                    await Methods.ReportFailedResponse((IDisposable)content, responseString, "Payments");
-                    return (400, (object)obj);
+                    await Methods.ReportFailedResponse(content, responseString, "Payments");
+                    return (400, obj);
                 }
                 catch (Exception ex)
                 {
                     Methods.ReportException(ex, "Payments", "InitializePaymentAsync", 248);
-                    return (404, (object)("[InitializePaymentAsync] ERROR: " + ex.Message));
+                    return (404, "[InitializePaymentAsync] ERROR: " + ex.Message);
                 }
             }
             public static async Task<(int Status, object Object)> InitializeSecurionPayAsync(
@@ -62,38 +60,35 @@ namespace DeepSoundClient.Requests
                 {
                     if (!Methods.CheckConnectivity())
                         throw new Exception(AppTools.GetLang(LangName.Lang_Not_Response_server));
-                    if (string.IsNullOrEmpty(WoWonderTools.GetLangDataDetails(DE.Js)))
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.A(DE.Js)))
                         throw new Exception(AppTools.GetLang(LangName.Lang_No_language_Available));
                     List<KeyValuePair<string, string>> keyValuePairList = new List<KeyValuePair<string, string>>()
           {
             new KeyValuePair<string, string>("access_token", Current.AccessToken),
-            new KeyValuePair<string, string>("lang", WoWonderTools.GetLangDataDetails(DE.Js)),
+            new KeyValuePair<string, string>("lang", InitializeDeepSound.d.A(DE.Js)),
             new KeyValuePair<string, string>("token", token),
             new KeyValuePair<string, string>("card", cardType)
           };
-                    FormUrlEncodedContent content = new FormUrlEncodedContent((IEnumerable<KeyValuePair<string, string>>)keyValuePairList);
-                    string responseString = await (await Methods.RunWithRetry(() => Methods.ApiRequest.PostAsync(Methods.Path.Url + "/Payments/AddCards", (HttpContent)content), 4)).Content.ReadAsStringAsync();
+                    FormUrlEncodedContent content = new FormUrlEncodedContent(keyValuePairList);
+                    string responseString = await (await Methods.RunWithRetry(() => ApiClient.Client.PostAsync(Methods.Path.Url + "/Payments/AddCards", content), 4)).Content.ReadAsStringAsync();
                     InitializeSecurionPayObject initializeSecurionPayObject = Newtonsoft.Json.JsonConvert.DeserializeObject<InitializeSecurionPayObject>(responseString);
-                    long? nullable;
                     if (initializeSecurionPayObject != null)
                     {
-                        nullable = initializeSecurionPayObject.Status;
-                        long num = 200;
-                        if (nullable.GetValueOrDefault() == num & nullable.HasValue)
+                        if (initializeSecurionPayObject.Status == 200)
                         {
                             if (!Methods.CheckConnectivity())
                                 throw new Exception(AppTools.GetLang(LangName.Lang_Not_Response_server));
-                            return (200, (object)initializeSecurionPayObject);
+                            return (200, initializeSecurionPayObject);
                         }
                     }
                     ErrorObject obj = Newtonsoft.Json.JsonConvert.DeserializeObject<ErrorObject>(responseString);
-                    await Methods.ReportFailedResponse((IDisposable)content, responseString, "Payments");
-                    return (400, (object)obj);
+                    await Methods.ReportFailedResponse(content, responseString, "Payments");
+                    return (400, obj);
                 }
                 catch (Exception ex)
                 {
                     Methods.ReportException(ex, "Payments", "InitializeSecurionPayAsync", 661);
-                    return (404, (object)("[InitializeSecurionPayAsync] ERROR: " + ex.Message));
+                    return (404, "[InitializeSecurionPayAsync] ERROR: " + ex.Message);
                 }
             }
         }

@@ -8,7 +8,6 @@ using DeepSoundClient.Classes.Payment;
 using DeepSoundClient.Core;
 using Newtonsoft.Json;
 using static DeepSoundClient.Classes.Global.Functions;
-using static DeepSoundClient.Requests.RequestsAsync.TaskExtensions;
 
 namespace DeepSoundClient.Requests;
 
@@ -21,7 +20,7 @@ public static partial class RequestsAsync
             try
             {
                 {
-                    if (!Initialize.LoadedSocket) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
+                    if (!Methods.ConnectionState.IsConnected) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
                     if (string.IsNullOrEmpty(InitializeDeepSound.DeepSound.GetValueKey(DE.Js))) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
                     if (string.IsNullOrEmpty(id)) throw new Exception("ID is null");
 
@@ -38,12 +37,12 @@ public static partial class RequestsAsync
                     }
 
                     var content = new FormUrlEncodedContent(s);
-                    var response = await TrackApiRequest(() => DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.initializePayments, content), 4);
+                    var response = await ApiClient.PostPollyAsync(() => DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.initializePayments, content), 4);
                     var result = await response.Content.ReadAsStringAsync();
                     var rootobject = JsonConvert.DeserializeObject<CashFreeObject>(result);
                     if (rootobject?.Status == 200)
                     {
-                        if (!Initialize.LoadedSocket) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
+                        if (!Methods.ConnectionState.IsConnected) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
 
                         var appId = rootobject.AppId;
                         var orderId = rootobject.OrderId;
@@ -78,7 +77,7 @@ public static partial class RequestsAsync
                             _ => InitializeDeepSound.Endpoints.cashfreeCreateOrderLive + "Lbl_Cashfree_path",
                         };
 
-                        var response2 = await TrackApiRequest(() => DeepSoundClient.Client.PostAsync(url, formContent), 4);
+                        var response2 = await ApiClient.PostPollyAsync(() => DeepSoundClient.Client.PostAsync(url, formContent), 4);
                         var result2 = await response2.Content.ReadAsStringAsync();
                         var rootobject2 = JsonConvert.DeserializeObject<CashFreePaymentLinkObject>(result2);
                         if (rootobject2.Status == "Lbl_OK")
@@ -92,7 +91,7 @@ public static partial class RequestsAsync
                     else
                     {
                         var errorrootobject = JsonConvert.DeserializeObject<ErrorObject>(result);
-                        await ApiErrorTask(content, result, "Lbl_InitializePayments_Err");
+                        await AutoLogout.LogFormRequest(content, result, "Lbl_InitializePayments_Err");
 
                         return (400, errorrootobject);
                     }
@@ -109,7 +108,7 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!Initialize.LoadedSocket) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
+                if (!Methods.ConnectionState.IsConnected) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
                 if (string.IsNullOrEmpty(InitializeDeepSound.DeepSound.GetValueKey(DE.Js))) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
 
                 var s = new List<KeyValuePair<string, string>>
@@ -122,18 +121,18 @@ public static partial class RequestsAsync
                 s.AddRange(pi.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
 
                 var content = new FormUrlEncodedContent(s);
-                var response = await TrackApiRequest(() => DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.paymentInitialize, content), 4);
+                var response = await ApiClient.PostPollyAsync(() => DeepSoundClient.Client.PostAsync(InitializeDeepSound.Endpoints.paymentInitialize, content), 4);
                 var result = await response.Content.ReadAsStringAsync();
                 var rootobject = JsonConvert.DeserializeObject<InitializePaymentObject>(result);
                 if (rootobject?.Status == 200)
                 {
-                    if (!Initialize.LoadedSocket) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
+                    if (!Methods.ConnectionState.IsConnected) throw new Exception(InitializeDeepSound.DeepSound.BinaryD("Msg_Error_Initialize"));
 
                     return (200, rootobject);
                 }
 
                 var errorrootobject = JsonConvert.DeserializeObject<ErrorObject>(result);
-                await ApiErrorTask(content, result, "Lbl_InitializePayment_Err");
+                await AutoLogout.LogFormRequest(content, result, "Lbl_InitializePayment_Err");
 
                 return (400, errorrootobject);
             }

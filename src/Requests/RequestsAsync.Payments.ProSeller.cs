@@ -34,7 +34,7 @@ namespace DeepSoundClient.Requests
 
                     var formContent = new FormUrlEncodedContent(data);
 
-                    var response = await Client.DoGetPostHttpRequest(InitializeDeepSound.WebsiteUrlRealtime + xMvcController.Payments + "/" + xMvcAction.payment, formContent);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.WebsiteUrl + MvcController.Payments + "/" + MvcAction.payment, formContent));
                     var respond = await response.Content.ReadAsStringAsync();
                     var resultApi = JObject.Parse(respond)["status"]?.ToString() ?? "";
                     if (resultApi == "200")
@@ -75,7 +75,7 @@ namespace DeepSoundClient.Requests
 
                     var formContent = new FormUrlEncodedContent(data);
 
-                    var response = await Client.DoGetPostHttpRequest(InitializeDeepSound.WebsiteUrlRealtime + xMvcController.Payments + "/" + xMvcAction.verified_securionpay_payment, formContent);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.WebsiteUrl + MvcController.Payments + "/" + MvcAction.verified_securionpay_payment, formContent));
                     var respond = await response.Content.ReadAsStringAsync();
                     var json = JsonConvert.DeserializeObject<InitializeSecurionPayObject>(respond);
 

@@ -24,7 +24,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!ApiLogger.SslCheck.IsValid)
+                    if (!AutoLogout.SessionState.IsValid)
                         throw new Exception(InitializeDeepSound.Cipher.BinaryD(M10.M22));
 
                     if (String.IsNullOrEmpty(InitializeDeepSound.Cipher.Q(DE.Js)))
@@ -41,9 +41,9 @@ namespace DeepSoundClient.Requests
 
                     var response = await Client.Retry(() => Client.HttpClient.PostAsync(InitializeDeepSound.EndPoints.ProcessPaysWhenLinking, formContent), 4);
                     string contentPost = await response.Content.ReadAsStringAsync();
-                    var dataObjects = JObject.Parse(contentPost)[Classes.User.Include.ApiStatus]?.ToString() ?? Classes.User.Include.ApiStatusType.false_;
+                    var dataObjects = JObject.Parse(contentPost)[Classes.User.Include.ApiStatus]?.ToString() ?? Classes.User.Include.ApiStatusType.Failure;
 
-                    if (dataObjects == Classes.User.Include.ApiStatusType.true_)
+                    if (dataObjects == Classes.User.Include.ApiStatusType.Success)
                     {
                         var x = JsonConvert.DeserializeObject<MessageObject>(contentPost);
                         return (200, x);
@@ -51,7 +51,7 @@ namespace DeepSoundClient.Requests
 
                     var data = JsonConvert.DeserializeObject<ErrorObject>(contentPost);
 
-                    await ApiLogger.CreateErrorAsync(formContent, contentPost, nameof(ProcessPaysWhenLinkingPost));
+                    await AutoLogout.LogFormRequest(formContent, contentPost, nameof(ProcessPaysWhenLinkingPost));
                     return (400, data);
                 }
                 catch (Exception e)
@@ -73,7 +73,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!ApiLogger.SslCheck.IsValid)
+                    if (!AutoLogout.SessionState.IsValid)
                         throw new Exception(InitializeDeepSound.Cipher.BinaryD(M10.M22));
 
                     if (String.IsNullOrEmpty(InitializeDeepSound.Cipher.Q(DE.Js)))
@@ -92,9 +92,9 @@ namespace DeepSoundClient.Requests
 
                     var response = await Client.Retry(() => Client.HttpClient.PostAsync(InitializeDeepSound.EndPoints.SendMoney, formContent), 4);
                     string contentPost = await response.Content.ReadAsStringAsync();
-                    var dataObjects = JObject.Parse(contentPost)[Classes.User.Include.ApiStatus]?.ToString() ?? Classes.User.Include.ApiStatusType.false_;
+                    var dataObjects = JObject.Parse(contentPost)[Classes.User.Include.ApiStatus]?.ToString() ?? Classes.User.Include.ApiStatusType.Failure;
 
-                    if (dataObjects == Classes.User.Include.ApiStatusType.true_)
+                    if (dataObjects == Classes.User.Include.ApiStatusType.Success)
                     {
                         var x = JsonConvert.DeserializeObject<MessageObject>(contentPost);
                         return (200, x);
@@ -102,7 +102,7 @@ namespace DeepSoundClient.Requests
 
                     var data = JsonConvert.DeserializeObject<ErrorObject>(contentPost);
 
-                    await ApiLogger.CreateErrorAsync(formContent, contentPost, nameof(SendMoneyPost));
+                    await AutoLogout.LogFormRequest(formContent, contentPost, nameof(SendMoneyPost));
                     return (400, data);
                 }
                 catch (Exception e)

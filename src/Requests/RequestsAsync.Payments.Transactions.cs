@@ -39,8 +39,8 @@ public static partial class RequestsAsync
                 DeleteTransactionData.AddRange(data.Select(item => new KeyValuePair<string, string>(item.Key, item.Value)));
 
                 FormUrlEncodedContent formContent = new(DeleteTransactionData);
-                var createTransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.DeleteTransaction, formContent), 4);
-                var responseString = await createTransactionRequest.Content.ReadAsStringAsync();
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.DeleteTransaction, formContent), 4);
+                var responseString = await response.Content.ReadAsStringAsync();
                 var ResponseData = JsonConvert.DeserializeObject<MessageObject>(responseString);
                 if (ResponseData?.Status == 200)
                 {
@@ -85,8 +85,8 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("TWV0aG9k", 59975), method),
                     new KeyValuePair<string, string>(bf.a("QWN0aW9u", 60513), action)
                 });
-                var GetEventsRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.DeleteTransactionAction, formContent), 4);
-                var responseString = await GetEventsRequest.Content.ReadAsStringAsync();
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.DeleteTransactionAction, formContent), 4);
+                var responseString = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseString)[bf.a("U3RhdHVz", 58424)]?.ToString() ?? bf.a("RXJyb3I=", 59016)) == bf.a("U3VjY2Vzcw==", 59143))
                 {
                     var ResponseData = JsonConvert.DeserializeObject<MessageObject>(responseString);
@@ -125,8 +125,8 @@ public static partial class RequestsAsync
                     new KeyValuePair<string, string>(bf.a("", 63593), request),
                     new KeyValuePair<string, string>(bf.a("", 62188), value)
                 });
-                var TransactionRequest = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.RequestTransaction, formContent), 4);
-                var responseString = await TransactionRequest.Content.ReadAsStringAsync();
+                var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.RequestTransaction, formContent), 4);
+                var responseString = await response.Content.ReadAsStringAsync();
                 if ((JObject.Parse(responseString)[bf.a("", 59144)]?.ToString() ?? bf.a("", 60496)) == bf.a("", 58538))
                 {
                     var ResponseData = JsonConvert.DeserializeObject<MessageObject>(responseString);

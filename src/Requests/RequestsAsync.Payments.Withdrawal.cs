@@ -31,8 +31,8 @@ public static partial class RequestsAsync
                 });
                 var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.UpdateUserPaymentInfo, formItems), 4);
                 var result = await respond.Content.ReadAsStringAsync();
-                var jsonAdsNode = JObject.Parse(result)?[bf.a("message", 0xE781)]?.ToString() ?? bf.a("error", 0xE947);
-                if (jsonAdsNode == bf.a("success", 0xE5C7))
+                var apiMessage = JObject.Parse(result)?[bf.a("message", 0xE781)]?.ToString() ?? bf.a("error", 0xE947);
+                if (apiMessage == bf.a("success", 0xE5C7))
                 {
                     var data = JsonConvert.DeserializeObject<MessageObject>(result);
                     return (200, data);

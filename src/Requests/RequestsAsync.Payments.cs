@@ -48,7 +48,7 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(streamAsString);
-                await RequestsAsync.Global.Logout_Api_AccessToken(formContent, streamAsString, "/Payments/TopWalletPayUmoneyAsync");
+                await AutoLogout.LogFormRequest(formContent, streamAsString, "/Payments/TopWalletPayUmoneyAsync");
                 return (400, error);
             }
             catch (Exception exception)
@@ -92,7 +92,7 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(streamAsString);
-                await RequestsAsync.Global.Logout_Api_AccessToken(formContent, streamAsString, "/Payments/PurchaseTrackAsync");
+                await AutoLogout.LogFormRequest(formContent, streamAsString, "/Payments/PurchaseTrackAsync");
                 return (400, error);
             }
             catch (Exception exception)
@@ -137,7 +137,7 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(streamAsString);
-                await RequestsAsync.Global.Logout_Api_AccessToken(formContent, streamAsString, "/Payments/PurchaseAlbumAsync");
+                await AutoLogout.LogFormRequest(formContent, streamAsString, "/Payments/PurchaseAlbumAsync");
                 return (400, error);
             }
             catch (Exception exception)
@@ -184,7 +184,7 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(streamAsString);
-                await RequestsAsync.Global.Logout_Api_AccessToken(formContent, streamAsString, "/Payments/IyziPayAsync");
+                await AutoLogout.LogFormRequest(formContent, streamAsString, "/Payments/IyziPayAsync");
                 return (400, error);
             }
             catch (Exception exception)
@@ -228,7 +228,7 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(streamAsString);
-                await RequestsAsync.Global.Logout_Api_AccessToken(formContent, streamAsString, "/Payments/GetAamarpayAsync");
+                await AutoLogout.LogFormRequest(formContent, streamAsString, "/Payments/GetAamarpayAsync");
                 return (400, error);
             }
             catch (Exception exception)
@@ -272,7 +272,7 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(streamAsString);
-                await RequestsAsync.Global.Logout_Api_AccessToken(formContent, streamAsString, "/Payments/SuccessAamarPayAsync");
+                await AutoLogout.LogFormRequest(formContent, streamAsString, "/Payments/SuccessAamarPayAsync");
                 return (400, error);
             }
             catch (Exception exception)
@@ -315,7 +315,7 @@ public static partial class RequestsAsync
                 }
 
                 var error = JsonConvert.DeserializeObject<ErrorObject>(streamAsString);
-                await RequestsAsync.Global.Logout_Api_AccessToken(formContent, streamAsString, "/Payments/CancelAamarpayAsync");
+                await AutoLogout.LogFormRequest(formContent, streamAsString, "/Payments/CancelAamarpayAsync");
                 return (400, error);
             }
             catch (Exception exception)

@@ -31,14 +31,14 @@ namespace DeepSoundClient.Requests
                     {
                         new KeyValuePair<string, string>("name", name), 
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", InitializeDeepSound.LibraryResources.CacheRequests())
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.d.A(Core.DE.Js))
                         
                     });
                     
                     var response = await Methods.HttpClient.PostAsync(InitializeDeepSound.LibraryResources.GetApiEndpoint().ApiPlaylistAdd(), formContent);
                     var respond = await response.Content.ReadAsStringAsync();
-                    var objectError = JObject.Parse(respond)[DeepSoundConstants.API_status]?.ToString() ?? "400";
-                    if (objectError == "200")
+                    var apiStatus = JObject.Parse(respond)[DeepSoundConstants.API_status]?.ToString() ?? "400";
+                    if (apiStatus == "200")
                     {
                         var respondObject = JsonConvert.DeserializeObject<PlaylistSongsObject>(respond);
                         return (200, respondObject);
@@ -70,7 +70,7 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken), 
-                        new KeyValuePair<string, string>("hash", InitializeDeepSound.LibraryResources.CacheRequests()),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.d.A(Core.DE.Js)),
                         new KeyValuePair<string, string>("playlist_id", playlistId), 
                         new KeyValuePair<string, string>("song_id", audioId)
                         
@@ -79,8 +79,8 @@ namespace DeepSoundClient.Requests
                     return await Task.Run(async () =>
                     {
                         var respond = await response.Content.ReadAsStringAsync();
-                        var objectError = JObject.Parse(respond)[DeepSoundConstants.API_status]?.ToString() ?? "400";
-                        if (objectError == "200")
+                        var apiStatus = JObject.Parse(respond)[DeepSoundConstants.API_status]?.ToString() ?? "400";
+                        if (apiStatus == "200")
                         {
                             var respondObject = JsonConvert.DeserializeObject<PlaylistObject>(respond);
                             return (200, (object)respondObject);
@@ -88,7 +88,7 @@ namespace DeepSoundClient.Requests
 
                         var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                         await Methods.DisplayReportResultTrack(formContent, respond, "AddAudioToPlaylist");
-                        return (400, (object)errorObject);
+                        return (400, errorObject);
                     });
                 }
                 catch (Exception e)

@@ -31,16 +31,16 @@ public static partial class RequestsAsync
         {
             try
             { 
-                if (!Initialize.IsRecurringUsageSuccess)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(AppTools.GetLibraryCodeData);
 
-                if (string.IsNullOrEmpty(Initialize.GetInitializeCode))
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(Core.DE.Js)))
                     throw new Exception(AppTools.GetLibraryCodeData);
 
                 List<KeyValuePair<string, string>>? postData = new()
                 {
                     new KeyValuePair<string, string>(Requests.Data.AccessToken, Current.AccessToken!),
-                    new KeyValuePair<string, string>(Requests.Data.AppInitialize, Initialize.GetPostDataCode),
+                    new KeyValuePair<string, string>(Requests.Data.AppInitialize, InitializeDeepSound.d.A(Core.DE.Js)),
                     new KeyValuePair<string, string>(Requests.Data.Title, title),
                     new KeyValuePair<string, string>(Requests.Data.Description, description),
                 };
@@ -49,30 +49,29 @@ public static partial class RequestsAsync
                 media.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(MimeTypeMap.GetMimeType(path.Split('.').LastOrDefault()!));
                 media.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "avatar", FileName = path.Split('\\').LastOrDefault()?.Split('/').LastOrDefault() };
 
-                var boundry = Guid.NewGuid();
-                using MultipartFormDataContent? formData = new MultipartFormDataContent(boundry.ToString());
+                using MultipartFormDataContent? formData = new MultipartFormDataContent(Guid.NewGuid().ToString());
                 foreach (var (key, value) in postData)
                     formData.Add(new StringContent(value), key);
                 formData.Add(media);
 
                 using HttpClient? httpClient = new HttpClient() { Timeout = TimeSpan.FromMinutes(ApiRequest.TimeOutMinutes) };
                 using HttpRequestMessage? request = new HttpRequestMessage();
-                request.RequestUri = new Uri(Initialize.ProPlaylistApi);
+                request.RequestUri = new Uri(Initialize.CreatePlaylistUrl);
                 request.Method = HttpMethod.Post;
                 request.Content = formData;
                 request.Headers.Add(Requests.Data.UserAgent, new[] {Initialize.UserAgent});
 
-                var response = await HttpTaskExtensions.TimeOutCancellationTokenAsync(() => httpClient.SendAsync(ApiClient.CopyRequest(request)), 4);
-                var htmlResponse = await response.Content.ReadAsStringAsync();
+                var response = await ApiClient.PostPollyAsync(() => httpClient.SendAsync(ApiClient.CopyRequest(request)), 4);
+                var json = await response.Content.ReadAsStringAsync();
 
-                if ((JObject.Parse(htmlResponse)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
+                if ((JObject.Parse(json)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
                 {
-                    CreatePlaylistObject? result = JsonConvert.DeserializeObject<CreatePlaylistObject>(htmlResponse);
+                    CreatePlaylistObject? result = JsonConvert.DeserializeObject<CreatePlaylistObject>(json);
                     return (200, result)!;
                 }
 
-                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(htmlResponse);
-                await ExceptionDisposal(formData, htmlResponse);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(json);
+                await AutoLogout.LogMultipartRequest(formData, json);
 
                 return (400, errorObject)!;
             }
@@ -92,30 +91,30 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!Initialize.IsRecurringUsageSuccess)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(AppTools.GetLibraryCodeData);
 
-                if (string.IsNullOrEmpty(Initialize.GetInitializeCode))
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(Core.DE.Js)))
                     throw new Exception(AppTools.GetLibraryCodeData);
 
                 FormUrlEncodedContent? formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>(Requests.Data.PlaylistId, playlistId),
                     new KeyValuePair<string, string>(Requests.Data.AccessToken, Current.AccessToken!),
-                    new KeyValuePair<string, string>(Requests.Data.AppInitialize, Initialize.GetPostDataCode),
+                    new KeyValuePair<string, string>(Requests.Data.AppInitialize, InitializeDeepSound.d.A(Core.DE.Js)),
                 });
 
-                var response = await HttpTaskExtensions.TimeOutCancellationTokenAsync(() => Initialize.Client.PostAsync(Initialize.ProDeleteNowPlaylistApi, formContent), 4);
-                var htmlResponse = await response.Content.ReadAsStringAsync();
+                var response = await ApiClient.PostPollyAsync(() => Initialize.Client.PostAsync(Initialize.DeletePlaylistApi, formContent), 4);
+                var json = await response.Content.ReadAsStringAsync();
 
-                if ((JObject.Parse(htmlResponse)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
+                if ((JObject.Parse(json)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
                 {
-                    MessageObject? result = JsonConvert.DeserializeObject<MessageObject>(htmlResponse);
+                    MessageObject? result = JsonConvert.DeserializeObject<MessageObject>(json);
                     return (200, result)!;
                 }
 
-                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(htmlResponse);
-                await ExceptionDisposal(formContent, htmlResponse);
+                var errorObject = JsonConvert.DeserializeObject<ErrorObject>(json);
+                await AutoLogout.LogFormRequest(formContent, json);
 
                 return (400, errorObject)!;
             }
@@ -137,35 +136,35 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!Initialize.IsRecurringUsageSuccess)
+                if (!AutoLogout.SessionState.IsValid)
                     throw new Exception(AppTools.GetLibraryCodeData);
 
-                if (string.IsNullOrEmpty(Initialize.GetInitializeCode))
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(Core.DE.Js)))
                     throw new Exception(AppTools.GetLibraryCodeData);
 
                 FormUrlEncodedContent? formContent = new(new[]
                 {
                     new KeyValuePair<string, string>(Requests.Data.AccessToken, Current.AccessToken!),
-                    new KeyValuePair<string, string>(Requests.Data.AppInitialize, Initialize.GetPostDataCode),
+                    new KeyValuePair<string, string>(Requests.Data.AppInitialize, InitializeDeepSound.d.A(Core.DE.Js)),
                     new KeyValuePair<string, string>(Requests.Data.PlaylistId, playlistId),
                     new KeyValuePair<string, string>(Requests.Data.TrackId, trackId),
                     new KeyValuePair<string, string>(Requests.Data.Type, type),
                 });
 
-                var response = await HttpTaskExtensions.TimeOutCancellationTokenAsync(() => Initialize.Client.PostAsync(Initialize.ProAddTrackToPlaylistApi, formContent), 4);
+                var response = await ApiClient.PostPollyAsync(() => Initialize.Client.PostAsync(Initialize.AddTrackToPlaylistApi, formContent), 4);
 
                 return await Task.Run<(int apiStatus, object result)>(async () =>
                 {
-                    var htmlResponse = await response.Content.ReadAsStringAsync();
+                    var json = await response.Content.ReadAsStringAsync();
 
-                    if ((JObject.Parse(htmlResponse)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
+                    if ((JObject.Parse(json)["api_status"]?.ToString() ?? WoWonderTools.ResponseWatcher.Failed) == WoWonderTools.ResponseWatcher.Succeeded)
                     {
-                        MessageObject? result = JsonConvert.DeserializeObject<MessageObject>(htmlResponse);
+                        MessageObject? result = JsonConvert.DeserializeObject<MessageObject>(json);
                         return (200, result)!;
                     }
 
-                    var errorObject = JsonConvert.DeserializeObject<ErrorObject>(htmlResponse);
-                    await ExceptionDisposal(formContent, htmlResponse);
+                    var errorObject = JsonConvert.DeserializeObject<ErrorObject>(json);
+                    await AutoLogout.LogFormRequest(formContent, json);
 
                     return (400, errorObject)!;
                 });

@@ -46,15 +46,15 @@ namespace DeepSoundClient.Requests
                     {
                         foreach (var file in attachmentsObject)
                         {
-                            var fileStream = new StreamContent(System.IO.File.OpenRead(file.FileUrl));
-                            fileStream.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(MimeTypeMap.GetMimeType(file.FileUrl?.Split('.').LastOrDefault()));
-                            fileStream.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data")
+                            var fileContent = new StreamContent(System.IO.File.OpenRead(file.FileUrl));
+                            fileContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(MimeTypeMap.GetMimeType(file.FileUrl?.Split('.').LastOrDefault()));
+                            fileContent.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data")
                             {
                                 Name = "product_files",
                                 FileName = file.FileUrl?.Split('\\').LastOrDefault()?.Split('/').LastOrDefault()
                             };
 
-                            multipartFormDataContent.Add(fileStream);
+                            multipartFormDataContent.Add(fileContent);
                         }
                     }
 
@@ -78,7 +78,7 @@ namespace DeepSoundClient.Requests
 
                     var errorObject = JsonConvert.DeserializeObject<ErrorObject>(json);
 
-                    await Other.GenerateLogException(multipartFormDataContent, json, nameof(EditProduct));
+                    await AutoLogout.LogMultipartRequest(multipartFormDataContent, json, nameof(EditProduct));
 
                     return (400, errorObject);
                 }
@@ -119,7 +119,7 @@ namespace DeepSoundClient.Requests
 
                     var errorObject = JsonConvert.DeserializeObject<ErrorObject>(json);
 
-                    await Other.GenerateLogException(formContent, json, nameof(ViewProducts));
+                    await AutoLogout.LogFormRequest(formContent, json, nameof(ViewProducts));
 
                     return (400, errorObject);
                 }

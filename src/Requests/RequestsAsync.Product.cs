@@ -25,7 +25,7 @@ namespace DeepSoundClient.Requests
                         throw new Exception(BinaryD("AQIAGywVS1gfBAMCHV8AHgpSGRkZSg8CVQ=="));
                     }
 
-                    if (string.IsNullOrEmpty(Read(AppKeys.ServerKey)))
+                    if (string.IsNullOrEmpty(Read(DE.Js)))
                     {
                         throw new Exception(BinaryD("AQIAGywVS1gfBAMCHV8AHgpSHg0MWEIOHQ8NCVtW"));
                     }
@@ -33,7 +33,7 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("s", Reveal(AppKeys.ServerKey)),
+                        new KeyValuePair<string, string>("s", Reveal(DE.Js)),
                         new KeyValuePair<string, string>("type", type),
 
                     });
@@ -43,10 +43,10 @@ namespace DeepSoundClient.Requests
                     switch (text)
                     {
                         case "post_comments":
-                            response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(PostCommentsUrl, formContent), 4);
+                            response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(PostCommentsUrl, formContent), 4);
                             break;
                         case "get_comments":
-                            response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(GetCommentsUrl, formContent), 4);
+                            response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(GetCommentsUrl, formContent), 4);
                             break;
                     }
 
@@ -82,7 +82,7 @@ namespace DeepSoundClient.Requests
                         throw new Exception(BinaryD("AQIAGywVS1gfBAMCHV8AHgpSXQcGAUgRGQEGTw=="));
                     }
 
-                    if (string.IsNullOrEmpty(Read(AppKeys.ServerKey)))
+                    if (string.IsNullOrEmpty(Read(DE.Js)))
                     {
                         throw new Exception(BinaryD("AQIAGywVS1gfBAMCHV8AHgpSHg0MWEIOHQ8NCVtW"));
                     }
@@ -90,12 +90,12 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("s", Reveal(AppKeys.ServerKey)),
+                        new KeyValuePair<string, string>("s", Reveal(DE.Js)),
                         new KeyValuePair<string, string>("type", type),
 
                     });
 
-                    var response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(ProductListUrl, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ProductListUrl, formContent), 4);
 
                     var json = await response!.Content.ReadAsStringAsync();
                     if ((JObject.Parse(json)["api_status"]?.ToString() ?? "0") == "200")
@@ -129,7 +129,7 @@ namespace DeepSoundClient.Requests
                         throw new Exception(BinaryD("CBNUEAJHFRRLHQcCAVkQG0hbSw=="));
                     }
 
-                    if (string.IsNullOrEmpty(Read(AppKeys.ServerKey)))
+                    if (string.IsNullOrEmpty(Read(DE.Js)))
                     {
                         throw new Exception(BinaryD("CBNUEAJHFRRLEx0MHBA="));
                     }
@@ -137,13 +137,13 @@ namespace DeepSoundClient.Requests
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("s", Reveal(AppKeys.ServerKey)),
+                        new KeyValuePair<string, string>("s", Reveal(DE.Js)),
                         new KeyValuePair<string, string>("type", type),
                         new KeyValuePair<string, string>("id", id),
 
                     });
 
-                    var response = await Methods.RetryPolicyWebClientTimeOutAsync(() => Methods.Nodata.PostAsync(ProductDeleteUrl, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ProductDeleteUrl, formContent), 4);
 
                     var json = await response!.Content.ReadAsStringAsync();
                     if ((JObject.Parse(json)["api_status"]?.ToString() ?? "0") == "200")

@@ -36,8 +36,8 @@ namespace DeepSoundClient.Requests
                     };
 
                     var formContent = new FormUrlEncodedContent(dataArray);
-                    var request = await Global.HttpClient.PostAsync(Methods.LoginUrl, formContent);
-                    var response = await request.Content.ReadAsStringAsync();
+                    var responseMessage = await Global.HttpClient.PostAsync(InitializeDeepSound.EndPoints.Login, formContent);
+                    var response = await responseMessage.Content.ReadAsStringAsync();
 
                     var apiStatus = JObject.Parse(response)[InitializeDeepSoundXSI.Apistatus]?.ToString() ?? InitializeDeepSoundGwAPsNwrb.GetNotificationsSettings400;
 
@@ -88,8 +88,8 @@ namespace DeepSoundClient.Requests
                     };
 
                     var formContent = new FormUrlEncodedContent(dataArray);
-                    var request = await Global.HttpClient.PostAsync(Methods.GetConversationListUrl, formContent).ConfigureAwait(false);
-                    var response = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
+                    var responseMessage = await Global.HttpClient.PostAsync(Methods.GetConversationListUrl, formContent).ConfigureAwait(false);
+                    var response = await responseMessage.Content.ReadAsStringAsync().ConfigureAwait(false);
 
                     var apiStatus = JObject.Parse(response)[InitializeDeepSoundjOYi.ApistatusNrk]?.ToString() ?? InitializeDeepSound7CLMdz.Err400;
 
@@ -136,8 +136,8 @@ namespace DeepSoundClient.Requests
                     };
 
                     var formContent = new FormUrlEncodedContent(dataArray);
-                    var request = await Global.HttpClient.PostAsync(Methods.GetConversationUrl, formContent).ConfigureAwait(false);
-                    var response = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
+                    var responseMessage = await Global.HttpClient.PostAsync(Methods.GetConversationUrl, formContent).ConfigureAwait(false);
+                    var response = await responseMessage.Content.ReadAsStringAsync().ConfigureAwait(false);
 
                     var apiStatus = JObject.Parse(response)[InitializeDeepSoundCi.S2Hr]?.ToString() ?? InitializeDeepSound0.Err400;
 
@@ -181,8 +181,8 @@ namespace DeepSoundClient.Requests
                     };
 
                     var formContent = new FormUrlEncodedContent(dataArray);
-                    var request = await Global.HttpClient.PostAsync(Methods.DeleteChatUrl, formContent);
-                    var response = await request.Content.ReadAsStringAsync();
+                    var responseMessage = await Global.HttpClient.PostAsync(Methods.DeleteChatUrl, formContent);
+                    var response = await responseMessage.Content.ReadAsStringAsync();
 
                     var apiStatus = JObject.Parse(response)[Requests.InitializeDeepSoundlSJRHMQAI.DataArrayq0Le]?.ToString() ?? InitializeDeepSoundNgBjAW.GetFollowersList400;
 
@@ -224,8 +224,8 @@ namespace DeepSoundClient.Requests
                     };
 
                     var formContent = new FormUrlEncodedContent(dataArray);
-                    var request = await Global.HttpClient.PostAsync(Methods.MDeleteMessageUrl, formContent).ConfigureAwait(false);
-                    var response = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
+                    var responseMessage = await Global.HttpClient.PostAsync(Methods.MDeleteMessageUrl, formContent).ConfigureAwait(false);
+                    var response = await responseMessage.Content.ReadAsStringAsync().ConfigureAwait(false);
 
                     var apiStatus = JObject.Parse(response)[InitializeDeepSound_RcpS.Js96]?.ToString() ?? InitializeDeepSoundskS.Err400;
 
@@ -274,8 +274,8 @@ namespace DeepSoundClient.Requests
                     };
 
                     var formContent = new FormUrlEncodedContent(dataArray);
-                    var request = await Global.HttpClient.PostAsync(Methods.SendMessageUrl, formContent).ConfigureAwait(false);
-                    var response = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
+                    var responseMessage = await Global.HttpClient.PostAsync(Methods.SendMessageUrl, formContent).ConfigureAwait(false);
+                    var response = await responseMessage.Content.ReadAsStringAsync().ConfigureAwait(false);
 
                     var apiStatus = JObject.Parse(response)[InitializeDeepSoundoM4xbgJc.DataArraycOFh]?.ToString() ?? InitializeDeepSoundmZ.Err400;
 

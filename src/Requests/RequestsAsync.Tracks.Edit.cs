@@ -21,7 +21,7 @@ public static partial class RequestsAsync
             try
             {
 
-                if (!Initialize.DeepSoundClient)
+                if (!Methods.ConnectionState.IsConnected)
                     throw new Exception(Initialize.LoadDeepSoundLibrary());
 
                 if (string.IsNullOrEmpty(DoRequest.GetServerKey(DE.Js)))
@@ -31,7 +31,7 @@ public static partial class RequestsAsync
                 {
                     new KeyValuePair<string, string>("audio_id", audioId),
                     new KeyValuePair<string, string>("server_key", Current.AccessToken),
-                    new KeyValuePair<string, string>("hash", DoRequest.SendApiHash(DE.Js)),
+                    new KeyValuePair<string, string>("hash", DoRequest.GetServerKey(DE.Js)),
                 });
 
                 var response = await DoRequest.Retry(() => DoRequest.Client.PostAsync(Settings.ApiEndpoints.AddTrack, formContent), 4);
@@ -66,7 +66,7 @@ public static partial class RequestsAsync
             try
             {
 
-                if (!Initialize.DeepSoundClient)
+                if (!Methods.ConnectionState.IsConnected)
                     throw new Exception(Initialize.LoadDeepSoundLibrary());
 
                 if (string.IsNullOrEmpty(DoRequest.GetServerKey(DE.Js)))
@@ -76,7 +76,7 @@ public static partial class RequestsAsync
                 {
                     new KeyValuePair<string, string>("post_id", audioId),
                     new KeyValuePair<string, string>("server_key", Current.AccessToken),
-                    new KeyValuePair<string, string>("hash", DoRequest.SendApiHash(DE.Js)),
+                    new KeyValuePair<string, string>("hash", DoRequest.GetServerKey(DE.Js)),
                 });
 
                 var response = await DoRequest.Retry(() => DoRequest.Client.PostAsync(Settings.ApiEndpoints.AddModeTrack, formContent), 4);
@@ -111,7 +111,7 @@ public static partial class RequestsAsync
             try
             {
 
-                if (!Initialize.DeepSoundClient)
+                if (!Methods.ConnectionState.IsConnected)
                     throw new Exception(Initialize.LoadDeepSoundLibrary());
 
                 if (string.IsNullOrEmpty(DoRequest.GetServerKey(DE.Js)))
@@ -123,9 +123,9 @@ public static partial class RequestsAsync
                     new ("post_id", postId),
                     new ("is_mature", isMature),
                     new ("server_key", Current.AccessToken),
-                    new ("hash", DoRequest.SendApiHash(DE.Js))
+                    new ("hash", DoRequest.GetServerKey(DE.Js))
                 };
-                options.AddRange(post.Select(data => new KeyValuePair<string, string>(data.Key, data.Value)));
+                options.AddRange(post);
 
                 var formContent = new FormUrlEncodedContent(options);
 

@@ -36,20 +36,20 @@ namespace DeepSoundClient.Requests
                     });
 
 
-                    var response = !status ? await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.HideShowTrackStatusOff, dataQuery), 4) : await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(ApiUrls.HideShowTrackStatusOn, dataQuery), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(status ? ApiUrls.HideShowTrackStatusOn : ApiUrls.HideShowTrackStatusOff, dataQuery), 4);
 
                     var respond = await response.Content.ReadAsStringAsync();
                     var jsonObject = JObject.Parse(respond);
                     if (jsonObject[key16]?.ToString() == value1)
                     {
-                        var errors = JsonConvert.DeserializeObject<MessageObject>(respond);
-                        return (200, errors);
+                        var result = JsonConvert.DeserializeObject<MessageObject>(respond);
+                        return (200, result);
                     }
                     else
                     {
-                        var errors = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                        var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                         await AutoLogout.LogFormRequest(dataQuery, respond, "HideShowTrack");
-                        return (400, errors);
+                        return (400, errorObject);
                     }
                 }
                 catch (Exception e)
@@ -101,14 +101,14 @@ namespace DeepSoundClient.Requests
                     var jsonObject = JObject.Parse(respond);
                     if (jsonObject[key17]?.ToString() == value9)
                     {
-                        var errors = JsonConvert.DeserializeObject<SubmitTrackObject>(respond);
-                        return (200, errors);
+                        var result = JsonConvert.DeserializeObject<SubmitTrackObject>(respond);
+                        return (200, result);
                     }
                     else
                     {
-                        var errors = JsonConvert.DeserializeObject<ErrorObject>(respond);
+                        var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
                         await AutoLogout.LogFormRequest(dataQuery, respond, "SubmitTrack");
-                        return (400, errors);
+                        return (400, errorObject);
                     }
                 }
                 catch (Exception e)

@@ -27,15 +27,15 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (!ApiHelper.Settings.IsEnabled)
-                        throw new Exception(Client.BinaryD(AppResources.Labels_Error));
+                        throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Labels_Error));
 
-                    if (string.IsNullOrEmpty(Client.Q(DE.Js)))
-                        throw new Exception(Client.BinaryD(AppResources.Error_Message_Not_accessToken));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_Message_Not_accessToken));
 
                     formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("server_key", Current.AccessToken),
-                        new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
+                        new KeyValuePair<string, string>("user_id", InitializeDeepSound.d.A(DE.Js)),
                         new KeyValuePair<string, string>("after_track_id", after_track_id),
                         new KeyValuePair<string, string>("before_track_id", before_track_id),
                         new KeyValuePair<string, string>("genre_id", genre_id),
@@ -56,13 +56,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await ApiHelper.CatchAsync(formContent, respond, ApiUrls.TracksByGenres);
+                        await AutoLogout.LogFormRequest(formContent, respond, ApiUrls.TracksByGenres);
                         return (400, error);
                     }
                 }
                 catch (Exception e)
                 {
-                    ApiHelper.Catch(e, ApiUrls.TracksByGenres, "GetTracksByGenres");
+                    AutoLogout.HandleException(e, "GetTracksByGenres", ApiUrls.TracksByGenres);
                     return (404, "Error " + e.Message);
                 }
             }
@@ -73,16 +73,16 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (!ApiHelper.Settings.IsEnabled)
-                        throw new Exception(Client.BinaryD(AppResources.Labels_Error));
+                        throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Labels_Error));
 
-                    if (string.IsNullOrEmpty(Client.Q(DE.Js)))
-                        throw new Exception(Client.BinaryD(AppResources.Error_Message_Not_accessToken));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_Message_Not_accessToken));
 
                     formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("track_id", track_id),
                         new KeyValuePair<string, string>("server_key", Current.AccessToken),
-                        new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
+                        new KeyValuePair<string, string>("user_id", InitializeDeepSound.d.A(DE.Js)),
                     });
 
                     var response = await ApiClient.RetryAsync(() => ApiClient.Http.PostAsync(ApiUrls.AddModeTrack, formContent), 4);
@@ -100,13 +100,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await ApiHelper.CatchAsync(formContent, respond, ApiUrls.AddModeTrack);
+                        await AutoLogout.LogFormRequest(formContent, respond, ApiUrls.AddModeTrack);
                         return (400, error);
                     }
                 }
                 catch (Exception e)
                 {
-                    ApiHelper.Catch(e, ApiUrls.AddModeTrack, "AddModeTrack");
+                    AutoLogout.HandleException(e, "AddModeTrack", ApiUrls.AddModeTrack);
                     return (404, "Error " + e.Message);
                 }
             }
@@ -117,16 +117,16 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (!ApiHelper.Settings.IsEnabled)
-                        throw new Exception(Client.BinaryD(AppResources.Labels_Error));
+                        throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Labels_Error));
 
-                    if (string.IsNullOrEmpty(Client.Q(DE.Js)))
-                        throw new Exception(Client.BinaryD(AppResources.Error_Message_Not_accessToken));
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                        throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_Message_Not_accessToken));
 
                     formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("track_id", track_id),
                         new KeyValuePair<string, string>("server_key", Current.AccessToken),
-                        new KeyValuePair<string, string>("user_id", Client.A(DE.Js)),
+                        new KeyValuePair<string, string>("user_id", InitializeDeepSound.d.A(DE.Js)),
                     });
 
                     var response = await ApiClient.RetryAsync(() => ApiClient.Http.PostAsync(ApiUrls.DeleteModeTrack, formContent), 4);
@@ -144,13 +144,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                        await ApiHelper.CatchAsync(formContent, respond, ApiUrls.DeleteModeTrack);
+                        await AutoLogout.LogFormRequest(formContent, respond, ApiUrls.DeleteModeTrack);
                         return (400, error);
                     }
                 }
                 catch (Exception e)
                 {
-                    ApiHelper.Catch(e, ApiUrls.DeleteModeTrack, "DeleteModeTrack");
+                    AutoLogout.HandleException(e, "DeleteModeTrack", ApiUrls.DeleteModeTrack);
                     return (404, "Error " + e.Message);
                 }
             }

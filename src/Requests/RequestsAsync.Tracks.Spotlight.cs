@@ -35,7 +35,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("ad_string", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                         new KeyValuePair<string, string>("limit", limit),
                     });
-                    var response = await Methods.HttpClientWeb.PostAsync(Client.Uri + "/api/get-spotlight", formUrlEncodedContent);
+                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.WebsiteUrl + "/api/get-spotlight", formUrlEncodedContent);
                     return await Task.Run<(int apiStatus, dynamic result)>(async () =>
                     {
                         try
@@ -46,13 +46,13 @@ namespace DeepSoundClient.Requests
                             {
                                 case "200":
                                     {
-                                        var moviesObject = Newtonsoft.Json.JsonConvert.DeserializeObject<DeepSoundClient.Classes.Tracks.SpotLightObject>(respond, new JsonSerializerSettings
+                                        var spotLightObject = Newtonsoft.Json.JsonConvert.DeserializeObject<DeepSoundClient.Classes.Tracks.SpotLightObject>(respond, new JsonSerializerSettings
                                         {
                                             MissingMemberHandling = MissingMemberHandling.Ignore,
                                             NullValueHandling = NullValueHandling.Ignore
                                         });
 
-                                        return (200, moviesObject);
+                                        return (200, spotLightObject);
                                     }
                                 default:
                                     var error = Newtonsoft.Json.JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(respond, new JsonSerializerSettings
@@ -60,7 +60,7 @@ namespace DeepSoundClient.Requests
                                         MissingMemberHandling = MissingMemberHandling.Ignore,
                                         NullValueHandling = NullValueHandling.Ignore
                                     });
-                                    await MethodsAuth.DisplayReportResultAsync(formUrlEncodedContent, respond);
+                                    await AutoLogout.LogFormRequest(formUrlEncodedContent, respond);
                                     return (400, error);
                             }
                         }
@@ -94,20 +94,20 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("access_token",Current.AccessToken),
                         new KeyValuePair<string, string>("ad_string", InitializeDeepSound.d.A(DeepSoundClient.Core.DE.Js)),
                     });
-                    var response = await Methods.HttpClientWeb.PostAsync(Client.Uri + "/api/get_my_home", formUrlEncodedContent);
+                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.WebsiteUrl + "/api/get_my_home", formUrlEncodedContent);
                     var respond = await response.Content.ReadAsStringAsync();
 
                     switch (Newtonsoft.Json.Linq.JObject.Parse(respond)["api_status"]?.ToString())
                     {
                         case "200":
                             {
-                                var moviesObject = Newtonsoft.Json.JsonConvert.DeserializeObject<DeepSoundClient.Classes.Tracks.SpotLightObject>(respond);
+                                var spotLightObject = Newtonsoft.Json.JsonConvert.DeserializeObject<DeepSoundClient.Classes.Tracks.SpotLightObject>(respond);
 
-                                return (200, moviesObject);
+                                return (200, spotLightObject);
                             }
                         default:
                             var error = Newtonsoft.Json.JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(respond);
-                            await MethodsAuth.DisplayReportResultAsync(formUrlEncodedContent, respond);
+                            await AutoLogout.LogFormRequest(formUrlEncodedContent, respond);
                             return (400, error);
                     }
                 }
@@ -135,7 +135,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("first_value", firstValue),
                         new KeyValuePair<string, string>("second_value", secondValue),
                     });
-                    var response = await Methods.HttpClientWeb.PostAsync(InitializeDeepSound.ApiUrls.PostTrackValues, formUrlEncodedContent);
+                    var response = await ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.PostTrackValues, formUrlEncodedContent);
                     return await Task.Run<(int apiStatus, dynamic result)>(async () =>
                     {
                         var respond = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -146,7 +146,7 @@ namespace DeepSoundClient.Requests
                                 return (200, respond);
                             default:
                                 var error = Newtonsoft.Json.JsonConvert.DeserializeObject<DeepSoundClient.Classes.Global.ErrorObject>(respond);
-                                await MethodsAuth.DisplayReportResultAsync(formUrlEncodedContent, respond);
+                                await AutoLogout.LogFormRequest(formUrlEncodedContent, respond);
                                 return (400, error);
                         }
                     });

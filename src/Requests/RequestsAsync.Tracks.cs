@@ -28,16 +28,16 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InitializeDeepSound.SetupXamarin.InternetConnection)
-                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+                if (!Methods.CheckConnectivity())
+                    throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_NoInternetConnection));
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.SetupXamarin.SettingsSiteUrl(SettingsName.DeepSoundUrl)))
-                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_DeepSoundNoInitialize));
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                    throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_DeepSoundNoInitialize));
                 
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
+                    new KeyValuePair<string, string>("s", InitializeDeepSound.d.A(DE.Js)),
                     new KeyValuePair<string, string>("id", id),
                 });
 
@@ -49,17 +49,17 @@ public static partial class RequestsAsync
                 {
                     case "200":
                     {
-                        if (!InitializeDeepSound.SetupXamarin.InternetConnection)
-                            throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+                        if (!Methods.CheckConnectivity())
+                            throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_NoInternetConnection));
 
                         var data = JsonConvert.DeserializeObject<MessageDataObject>(response);
                         return (200, data);
                     }
                     default:
                     {
-                        var errorDataList = JsonConvert.DeserializeObject<ErrorObject>(response);
-                        await InitializeDeepSound.SetupXamarin.HandleApiError(formContent,response,nameof(GetTracks));
-                        return (400, errorDataList);
+                        var errorObject = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await AutoLogout.LogFormRequest(formContent,response,nameof(GetTracks));
+                        return (400, errorObject);
                     }
                 } 
             }
@@ -79,11 +79,11 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InitializeDeepSound.SetupXamarin.InternetConnection)
-                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+                if (!Methods.CheckConnectivity())
+                    throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_NoInternetConnection));
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.SetupXamarin.SettingsSiteUrl(SettingsName.DeepSoundUrl)))
-                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_DeepSoundNoInitialize));
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                    throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_DeepSoundNoInitialize));
 
                 var fileContent = new StreamContent(File.OpenRead(filePath));
                 fileContent.Headers.ContentType = new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(filePath.Split('.').LastOrDefault()));
@@ -92,7 +92,7 @@ public static partial class RequestsAsync
                 {
                     fileContent,
                     { new StringContent(Current.AccessToken), "access_token" },
-                    { new StringContent(InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)), "s" },
+                    { new StringContent(InitializeDeepSound.d.A(DE.Js)), "s" },
                 };
                 
                 var response = await (await ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.UploadAudio, content)).Content.ReadAsStringAsync();
@@ -107,9 +107,9 @@ public static partial class RequestsAsync
                     }
                     default:
                     {
-                        var errorDataList = JsonConvert.DeserializeObject<ErrorObject>(response);
-                        await InitializeDeepSound.SetupXamarin.HandleApiError(content, response, nameof(AddTrack));
-                        return (400, errorDataList);
+                        var errorObject = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await AutoLogout.LogMultipartRequest(content, response, nameof(AddTrack));
+                        return (400, errorObject);
                     }
                 }
             }
@@ -130,18 +130,18 @@ public static partial class RequestsAsync
         {
             try
             {
-                if (!InitializeDeepSound.SetupXamarin.InternetConnection)
-                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_NoInternetConnection));
+                if (!Methods.CheckConnectivity())
+                    throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_NoInternetConnection));
 
-                if (string.IsNullOrEmpty(InitializeDeepSound.SetupXamarin.SettingsSiteUrl(SettingsName.DeepSoundUrl)))
-                    throw new Exception(InitializeDeepSound.SetupXamarin.GetTranslation(AppResources.Error_DeepSoundNoInitialize));
+                if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js)))
+                    throw new Exception(InitializeDeepSound.d.BinaryD(AppResources.Error_DeepSoundNoInitialize));
                  
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("track_url", TrackUrl),
                     new KeyValuePair<string, string>("type", type),
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("s", InitializeDeepSound.SetupXamarin.GetMd5(SettingsName.DeepSoundUrl)),
+                    new KeyValuePair<string, string>("s", InitializeDeepSound.d.A(DE.Js)),
                 });
 
                 var response = await (await ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.ConvertAudio, formContent)).Content.ReadAsStringAsync();
@@ -156,9 +156,9 @@ public static partial class RequestsAsync
                     }
                     default:
                     {
-                        var errorDataList = JsonConvert.DeserializeObject<ErrorObject>(response);
-                        await InitializeDeepSound.SetupXamarin.HandleApiError(formContent,response,nameof(ConvertToTrack));
-                        return (400, errorDataList);
+                        var errorObject = JsonConvert.DeserializeObject<ErrorObject>(response);
+                        await AutoLogout.LogFormRequest(formContent,response,nameof(ConvertToTrack));
+                        return (400, errorObject);
                     }
                 } 
             }

@@ -31,15 +31,15 @@ namespace DeepSoundClient.Requests
                         throw new Exception(d.BinaryD("Error Login»No Api ServerKey Code was provided."));
                     }
 
-                    var fromData = new List<KeyValuePair<string, string>>()
+                    var formData = new List<KeyValuePair<string, string>>()
                     {
                         new KeyValuePair<string, string>("s", Current.AccessToken),
                         new KeyValuePair<string, string>("server_key", d.A(DeepSoundClient.Core.DE.Js))
                     };
 
-                    var bytes = System.IO.File.OpenRead(file);
+                    var fileStream = System.IO.File.OpenRead(file);
 
-                    var fileContent = new StreamContent(bytes);
+                    var fileContent = new StreamContent(fileStream);
 
                     fileContent.Headers.ContentType =
                         new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(file.Split('.').LastOrDefault()));
@@ -51,7 +51,7 @@ namespace DeepSoundClient.Requests
                     };
 
                     using var multipartFormDataContent = new MultipartFormDataContent(Guid.NewGuid().ToString());
-                    foreach (var post in fromData)
+                    foreach (var post in formData)
                         multipartFormDataContent.Add(new StringContent(post.Value), post.Key);
                     multipartFormDataContent.Add(fileContent);
 
@@ -69,7 +69,7 @@ namespace DeepSoundClient.Requests
 
                     request.Headers.Add("cache-control", new[] { "no-cache" });
 
-                    var response = await Methods.RequestPolicy.ExecuteAsync(() => client.SendAsync(ApiClient.CopyRequest(request))).ConfigureAwait(false);
+                    var response = await ApiClient.PostPollyAsync(() => client.SendAsync(ApiClient.CopyRequest(request))).ConfigureAwait(false);
 
                     var responseContent = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                     var objectResponse = JObject.Parse(responseContent);
@@ -83,7 +83,7 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var respond = JsonConvert.DeserializeObject<ErrorObject>(responseContent);
-                        await RequestsAsync.Logout(multipartFormDataContent,responseContent, "Validation"); 
+                        await AutoLogout.LogMultipartRequest(multipartFormDataContent,responseContent, "Validation"); 
                         return new(400, respond); 
                     }
                 }
@@ -106,19 +106,19 @@ namespace DeepSoundClient.Requests
                         throw new Exception(d.BinaryD("Error Login»No Api ServerKey Code was provided."));
                     }
 
-                    var FromData = new List<KeyValuePair<string, string>>
+                    var formData = new List<KeyValuePair<string, string>>
                     {
                         new KeyValuePair<string, string>("type", method),
                         new KeyValuePair<string, string>("s", Current.AccessToken),
                         new KeyValuePair<string, string>("server_key", d.A(DeepSoundClient.Core.DE.Js))
                     };
 
-                    FromData.AddRange(dataValues.Select(item =>
+                    formData.AddRange(dataValues.Select(item =>
                         new KeyValuePair<string, string>(item.Key, item.Value)));
 
-                    var request = new FormUrlEncodedContent(FromData);
+                    var request = new FormUrlEncodedContent(formData);
 
-                    var response = await Methods.RequestPolicy.ExecuteAsync(() => Client.PostAsync(DeepSoundClient.Classes.Common.Constants.USERData, request)).ConfigureAwait(false);
+                    var response = await ApiClient.PostPollyAsync(() => Client.PostAsync(DeepSoundClient.Classes.Common.Constants.USERData, request)).ConfigureAwait(false);
 
                     var responseContent = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                     var objectResponse = JObject.Parse(responseContent);
@@ -132,7 +132,7 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var respond = JsonConvert.DeserializeObject<ErrorObject>(responseContent);
-                        await RequestsAsync.Logout(request, responseContent, "Validation"); 
+                        await AutoLogout.LogFormRequest(request, responseContent, "Validation"); 
                         return new(400, respond);
                     }
                 }

@@ -23,23 +23,23 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!Client.AsyncActive) //Run only When AsyncActive True
+                    if (!Methods.CheckConnectivity()) //Run only When connected
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorInternetConnection));
-                    if (string.IsNullOrEmpty(AppTools.MainDomain_Time(AppSettings.MainDomain))) //check domain not null
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) //check domain not null
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorWebsiteUrl));
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("account_id", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", AppTools.GetHash(AppSettings.MainDomain)),
+                        new KeyValuePair<string, string>("hash", AppTools.GetHash(DE.Js)),
                         new KeyValuePair<string, string>("user_id", userId),
                         new KeyValuePair<string, string>("limit", limit),
                         new KeyValuePair<string, string>("offset", offset),
                     });
 
-                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.GetMyPayPalEmail, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(WebUrlRequest.GetMyPayPalEmail, formContent), 4);
 
-                    var task = Task.Run<(int, object)>(async () =>
+                    return await Task.Run<(int, object)>(async () =>
                     {
                         var respondBody = await respond.Content.ReadAsStringAsync();
 
@@ -48,7 +48,7 @@ namespace DeepSoundClient.Requests
                         if (apiStatus != "200")
                         {
                             var error = JsonConvert.DeserializeObject<ErrorObject>(respondBody);
-                            await Methods.GetErrorDescriptionAsync(formContent, respondBody, nameof(GetMyPayPalEmailAsync));
+                            await AutoLogout.LogFormRequest(formContent, respondBody, nameof(GetMyPayPalEmailAsync));
                             return (400, error);
                         }
 
@@ -56,8 +56,6 @@ namespace DeepSoundClient.Requests
 
                         return (200, dataObjects);
                     });
-
-                    return await task;
                 }
                 catch (Exception e)
                 {
@@ -75,20 +73,20 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!Client.AsyncActive) //Run only When AsyncActive True
+                    if (!Methods.CheckConnectivity()) //Run only When connected
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorInternetConnection));
-                    if (string.IsNullOrEmpty(AppTools.MainDomain_Time(AppSettings.MainDomain))) //check domain not null
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) //check domain not null
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorWebsiteUrl));
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("account_id", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", AppTools.GetHash(AppSettings.MainDomain)),
+                        new KeyValuePair<string, string>("hash", AppTools.GetHash(DE.Js)),
                         new KeyValuePair<string, string>("paypal", paypal),
                         new KeyValuePair<string, string>("paypal_email", paypalEmail),
                     });
 
-                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.SetMyPayPalEmail, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(WebUrlRequest.SetMyPayPalEmail, formContent), 4);
 
                     var respondBody = await respond.Content.ReadAsStringAsync();
 
@@ -97,7 +95,7 @@ namespace DeepSoundClient.Requests
                     if (apiStatus != "200")
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(respondBody);
-                        await Methods.GetErrorDescriptionAsync(formContent, respondBody, nameof(SetMyPayPalEmailAsync));
+                        await AutoLogout.LogFormRequest(formContent, respondBody, nameof(SetMyPayPalEmailAsync));
                         return (400, error);
                     }
 
@@ -121,21 +119,21 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!Client.AsyncActive) //Run only When AsyncActive True
+                    if (!Methods.CheckConnectivity()) //Run only When connected
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorInternetConnection));
-                    if (string.IsNullOrEmpty(AppTools.MainDomain_Time(AppSettings.MainDomain))) //check domain not null
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) //check domain not null
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorWebsiteUrl));
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("account_id", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", AppTools.GetHash(AppSettings.MainDomain)),
+                        new KeyValuePair<string, string>("hash", AppTools.GetHash(DE.Js)),
                         new KeyValuePair<string, string>("sound", sound),
                         new KeyValuePair<string, string>("limit", limit),
                         new KeyValuePair<string, string>("offset", offset),
                     });
 
-                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.GetMyPurchases, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(WebUrlRequest.GetMyPurchases, formContent), 4);
 
                     var respondBody = await respond.Content.ReadAsStringAsync();
 
@@ -144,7 +142,7 @@ namespace DeepSoundClient.Requests
                     if (apiStatus != "200")
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(respondBody);
-                        await Methods.GetErrorDescriptionAsync(formContent, respondBody, nameof(GetMyPurchasesAsync));
+                        await AutoLogout.LogFormRequest(formContent, respondBody, nameof(GetMyPurchasesAsync));
                         return (400, error);
                     }
 
@@ -168,23 +166,23 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!Client.AsyncActive) //Run only When AsyncActive True
+                    if (!Methods.CheckConnectivity()) //Run only When connected
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorInternetConnection));
-                    if (string.IsNullOrEmpty(AppTools.MainDomain_Time(AppSettings.MainDomain))) //check domain not null
+                    if (string.IsNullOrEmpty(InitializeDeepSound.d.Q(DE.Js))) //check domain not null
                         throw new Exception(AppTools.BinaryD(AppTools.ErrorWebsiteUrl));
 
                     var formContent = new FormUrlEncodedContent(new[]
                     {
                         new KeyValuePair<string, string>("account_id", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", AppTools.GetHash(AppSettings.MainDomain)),
+                        new KeyValuePair<string, string>("hash", AppTools.GetHash(DE.Js)),
                         new KeyValuePair<string, string>("sound", sound),
                         new KeyValuePair<string, string>("limit", limit),
                         new KeyValuePair<string, string>("offset", offset),
                     });
 
-                    var respond = await ApplyPolicy(() => WebClient.PostAsync(WebUrlRequest.GetMonetizationSales, formContent), 4);
+                    var respond = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(WebUrlRequest.GetMonetizationSales, formContent), 4);
 
-                    var task = Task.Run<(int, object)>(async () =>
+                    return await Task.Run<(int, object)>(async () =>
                     {
                         var respondBody = await respond.Content.ReadAsStringAsync();
 
@@ -193,7 +191,7 @@ namespace DeepSoundClient.Requests
                         if (apiStatus != "200")
                         {
                             var error = JsonConvert.DeserializeObject<ErrorObject>(respondBody);
-                            await Methods.GetErrorDescriptionAsync(formContent, respondBody, nameof(GetMonetizationSalesAsync));
+                            await AutoLogout.LogFormRequest(formContent, respondBody, nameof(GetMonetizationSalesAsync));
                             return (400, error);
                         }
 
@@ -201,8 +199,6 @@ namespace DeepSoundClient.Requests
 
                         return (200, dataObjects);
                     });
-
-                    return await task;
                 }
                 catch (Exception e)
                 {

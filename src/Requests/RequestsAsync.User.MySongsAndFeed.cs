@@ -32,13 +32,12 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("offset", offset),
                     });
 
-                    var limits = new b.sf
+                    var reader = new UserSoundsReader
                     {
-                        rl = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetMySongs, formContent), 4)
+                        Response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.GetMySongs, formContent), 4)
                     };
 
-                    var (apiStatus, respond) = await Task.Run(limits.a);
-                    return (apiStatus, respond);
+                    return await Task.Run(reader.ReadAsync);
                 }
                 catch (Exception e)
                 {

@@ -16,7 +16,7 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    if (!HttpsHelpers.Connectivity.IsNetworkAvailable)
+                    if (!Methods.CheckConnectivity())
                     {
                         throw new Exception("No internet connection.");
                     }
@@ -97,7 +97,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception e)
                 {
-                    HttpsHelpers.LogError(e, nameof(UpdateProfileDetailsAsync), nameof(User), 1372);
+                    AutoLogout.HandleException(e, nameof(UpdateProfileDetailsAsync), nameof(User), 1372);
                     return (404, "Error: " + e.Message);
                 }
             }

@@ -44,14 +44,14 @@ public static partial class RequestsAsync
                 {
                     var errorObject = JsonConvert.DeserializeObject<ErrorObject>(result);
 
-                    await ApiRequest.LogoutOnAppBackgroundCompatibility(formContent, result, "/search_for_users");
+                    await AutoLogout.LogFormRequest(formContent, result, "/search_for_users");
 
                     return (400, errorObject);
                 }
             }
             catch (Exception e)
             {
-                Tools.GetResultsApi(e, "/search_for_users");
+                AutoLogout.HandleException(e, "/search_for_users");
                 return (404, "An error has occurred while trying to connect to the server. " + e.Message);
             }
         }
@@ -85,14 +85,14 @@ public static partial class RequestsAsync
                 {
                     var errorObject = JsonConvert.DeserializeObject<ErrorObject>(result);
 
-                    await ApiRequest.LogoutOnAppBackgroundCompatibility(formContent, result, "/get_pro_info");
+                    await AutoLogout.LogFormRequest(formContent, result, "/get_pro_info");
 
                     return (400, errorObject);
                 }
             }
             catch (Exception e)
             {
-                Tools.GetResultsApi(e, "/get_pro_info");
+                AutoLogout.HandleException(e, "/get_pro_info");
                 return (404, "An error has occurred while trying to connect to the server. " + e.Message);
             }
         }
@@ -117,7 +117,7 @@ public static partial class RequestsAsync
 
                 var response = await Client.PostAsync(Endpoints.GET_FEEDS, formContent);
 
-                var (Code, ResponseResult) = await Task.Run(async () =>
+                return await Task.Run<(int, object)>(async () =>
                 {
                     var result = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
@@ -126,22 +126,21 @@ public static partial class RequestsAsync
                     if (jsonChecker == "200")
                     {
                         var obj = JsonConvert.DeserializeObject<GetFeedObject>(result);
-                        return (200, (object)obj);
+                        return (200, obj);
                     }
                     else
                     {
                         var errorObject = JsonConvert.DeserializeObject<ErrorObject>(result);
 
-                        await ApiRequest.LogoutOnAppBackgroundCompatibility(formContent, result, "/get_feeds");
+                        await AutoLogout.LogFormRequest(formContent, result, "/get_feeds");
 
-                        return (400, (object)errorObject);
+                        return (400, errorObject);
                     }
                 });
-                return (Code, ResponseResult);
             }
             catch (Exception e)
             {
-                Tools.GetResultsApi(e, "/get_feeds");
+                AutoLogout.HandleException(e, "/get_feeds");
                 return (404, "An error has occurred while trying to connect to the server. " + e.Message);
             }
         }

@@ -18,8 +18,6 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var endpoint = InitializeDeepSound.ApiUrls.SelectedGenresFollowing;
-
                     #region CHECK ERRORS
 
                     if (!AutoLogout.SessionState.IsValid) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 60003))); }
@@ -36,14 +34,14 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("activity", activity)
                     });
 
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(endpoint, formContent), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.SelectedGenresFollowing, formContent), 4);
 
                     var result = await response.Content.ReadAsStringAsync();
                     if ((JObject.Parse(result)[bf.a("", 62297)]?.ToString() ?? bf.a("", 58015)) == bf.a("", 60752))
                     {
                         // Success
-                        var auth = JsonConvert.DeserializeObject<GenresObject>(result);
-                        return (200, auth);
+                        var genres = JsonConvert.DeserializeObject<GenresObject>(result);
+                        return (200, genres);
                     }
 
                     // Response Error Object
@@ -63,8 +61,6 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var endpoint = InitializeDeepSound.ApiUrls.UpdateInfo;
-
                     #region CHECK ERRORS
 
                     if (!AutoLogout.SessionState.IsValid) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 58518))); }
@@ -81,9 +77,9 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 59439), recaptchaKey)
                     });
 
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(endpoint, content), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.UpdateInfo, content), 4);
 
-                    return await Task.Run(() => new StatusCodesHelper().ReturnException(response, content, CodeDescriptionList.UserNameChanged));
+                    return await Task.Run(() => new StatusCodesHelper().ReadMessageResultAsync(response, content, CodeDescriptionList.UserNameChanged));
                 }
                 catch (Exception e)
                 {
@@ -96,8 +92,6 @@ namespace DeepSoundClient.Requests
             {
                 try
                 {
-                    var endpoint = InitializeDeepSound.ApiUrls.UpdateUsername;
-
                     #region CHECK ERRORS
 
                     if (!AutoLogout.SessionState.IsValid) { throw new Exception(InitializeDeepSound.d.BinaryD(bf.a("", 62544))); }
@@ -115,9 +109,9 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>(bf.a("", 57622), confirmPassword)
                     });
 
-                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(endpoint, content), 4);
+                    var response = await ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(InitializeDeepSound.ApiUrls.UpdateUsername, content), 4);
 
-                    return await Task.Run(() => new StatusCodesHelper().ReturnException(response, content, CodeDescriptionList.UserNameChanged));
+                    return await Task.Run(() => new StatusCodesHelper().ReadMessageResultAsync(response, content, CodeDescriptionList.UserNameChanged));
                 }
                 catch (Exception e)
                 {

@@ -32,7 +32,7 @@ namespace DeepSoundClient.Requests
                     {
                         throw new Exception(DeepSoundClientExtractor.TextExtractor("No Internet Connection"));
                     }
-                    if (string.IsNullOrEmpty(Class_Session.AccessToken))
+                    if (string.IsNullOrEmpty(Current.AccessToken))
                     {
                         throw new Exception(DeepSoundClientExtractor.TextExtractor("Please Login First"));
                     }
@@ -41,12 +41,12 @@ namespace DeepSoundClient.Requests
                     {
                         new KeyValuePair<string, string>("h", h),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
+                        new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                     };
                     dataPost.AddRange(dictionary.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
 
                     var formUrlEncodedContent = new FormUrlEncodedContent(dataPost);
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.get_sounds, formUrlEncodedContent), 4);
+                    HttpResponseMessage response = await ApiClient.PostPollyAsync(() => Client.PostAsync(Methods.Path.get_sounds, formUrlEncodedContent), 4);
                     var content = await response.Content.ReadAsStringAsync();
 
                     var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
@@ -58,13 +58,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(content);
-                        await Current.ShowapiStatusError(formUrlEncodedContent, content, "api/GetAds");
+                        await AutoLogout.LogFormRequest(formUrlEncodedContent, content, "api/GetAds");
                         return (400, error);
                     }
                 }
                 catch (Exception e)
                 {
-                    ErrorRequests.ExceptionText(e, "api/GetAds", "", 1577);
+                    AutoLogout.HandleException(e, "api/GetAds", "", 1577);
                     return (404, "Error , " + e.Message);
                 }
             }
@@ -83,7 +83,7 @@ namespace DeepSoundClient.Requests
                     {
                         throw new Exception(DeepSoundClientExtractor.TextExtractor("No Internet Connection"));
                     }
-                    if (string.IsNullOrEmpty(Class_Session.AccessToken))
+                    if (string.IsNullOrEmpty(Current.AccessToken))
                     {
                         throw new Exception(DeepSoundClientExtractor.TextExtractor("Please Login First"));
                     }
@@ -92,12 +92,12 @@ namespace DeepSoundClient.Requests
                     {
                         new KeyValuePair<string, string>("user_id", UserId),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
+                        new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                     };
                     dataPost.AddRange(dictionary.Select(pair => new KeyValuePair<string, string>(pair.Key, pair.Value)));
 
                     var formUrlEncodedContent = new FormUrlEncodedContent(dataPost);
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.get_user_sounds, formUrlEncodedContent), 4);
+                    HttpResponseMessage response = await ApiClient.PostPollyAsync(() => Client.PostAsync(Methods.Path.get_user_sounds, formUrlEncodedContent), 4);
                     var content = await response.Content.ReadAsStringAsync();
 
                     var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
@@ -109,13 +109,13 @@ namespace DeepSoundClient.Requests
                     else
                     {
                         var error = JsonConvert.DeserializeObject<ErrorObject>(content);
-                        await Current.ShowapiStatusError(formUrlEncodedContent, content, "api/get_user_sounds");
+                        await AutoLogout.LogFormRequest(formUrlEncodedContent, content, "api/get_user_sounds");
                         return (400, error);
                     }
                 }
                 catch (Exception e)
                 {
-                    ErrorRequests.ExceptionText(e, "api/get_user_sounds", "", 159);
+                    AutoLogout.HandleException(e, "api/get_user_sounds", "", 159);
                     return (404, "Error , " + e.Message);
                 }
             }
@@ -134,7 +134,7 @@ namespace DeepSoundClient.Requests
                     {
                         throw new Exception(DeepSoundClientExtractor.TextExtractor("No Internet Connection"));
                     }
-                    if (string.IsNullOrEmpty(Class_Session.AccessToken))
+                    if (string.IsNullOrEmpty(Current.AccessToken))
                     {
                         throw new Exception(DeepSoundClientExtractor.TextExtractor("Please Login First"));
                     }
@@ -142,7 +142,7 @@ namespace DeepSoundClient.Requests
                     var dataPost = new[]
                     {
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("server_key", Methods.API_Key),
+                        new KeyValuePair<string, string>("server_key", InitializeDeepSound.ServerKey),
                     };
                     var dataFiles = new[]
                     {
@@ -161,7 +161,7 @@ namespace DeepSoundClient.Requests
                         multipartContent.Add(fileContent);
                     }
 
-                    HttpResponseMessage response = await ClassGlobal.RetryPolicy(() => Client.PostAsync(Methods.Path.add_sound, multipartContent), 4);
+                    HttpResponseMessage response = await ApiClient.PostPollyAsync(() => Client.PostAsync(Methods.Path.add_sound, multipartContent), 4);
                     var content = await response.Content.ReadAsStringAsync();
 
                     var respond = JObject.Parse(content)["api_status"]?.ToString() ?? "400";
@@ -180,7 +180,7 @@ namespace DeepSoundClient.Requests
                 }
                 catch (Exception ex)
                 {
-                    ErrorRequests.ExceptionText(ex, "v1/api/add_sound", "", 1171);
+                    AutoLogout.HandleException(ex, "v1/api/add_sound", "", 1171);
                     return (404, "Error , " + ex.Message);
                 }
             }

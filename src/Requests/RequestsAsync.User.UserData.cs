@@ -31,10 +31,10 @@ public static partial class RequestsAsync
                 var formContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                    new KeyValuePair<string, string>("get_type", DeepSoundTools.GetBaseUri(Core.DE.Js)),
+                    new KeyValuePair<string, string>("get_type", InitializeDeepSound.d.A(Core.DE.Js)),
                 });
 
-                var httpResponseMessage = await DeepSoundTools.WithCancellation(() => Global.Client
+                var httpResponseMessage = await ApiClient.PostPollyAsync(() => Global.Client
                     .PostAsync(Endpoints.OnUserId, formContent));
                 var result = await httpResponseMessage.Content.ReadAsStringAsync();
 
@@ -67,7 +67,7 @@ public static partial class RequestsAsync
                 var values = new List<KeyValuePair<string, string>>();
 
                 values.Add(new KeyValuePair<string, string>("access_token", Current.AccessToken));
-                values.Add(new KeyValuePair<string, string>("server_key", DeepSoundTools.GetBaseUri(Core.DE.Js)));
+                values.Add(new KeyValuePair<string, string>("server_key", InitializeDeepSound.d.A(Core.DE.Js)));
                 var fileStreamContent = new StreamContent(File.OpenRead(imageFile));
                 fileStreamContent.Headers.ContentType = new MediaTypeHeaderValue(MimeTypeMap.GetMimeType(imageFile.Split('.').LastOrDefault()));
                 fileStreamContent.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data")
@@ -95,7 +95,7 @@ public static partial class RequestsAsync
                 };
                 httpRequestMessage.Headers.Add("honor-token", new[] { "YOUR_HONOR_TOKEN" });
 
-                var httpResponseMessage = await DeepSoundTools.WithCancellation(() => httpClient.SendAsync(ApiClient.CopyRequest(httpRequestMessage)));
+                var httpResponseMessage = await ApiClient.PostPollyAsync(() => httpClient.SendAsync(ApiClient.CopyRequest(httpRequestMessage)));
 
                 var contents = await httpResponseMessage.Content.ReadAsStringAsync();
 

@@ -44,19 +44,19 @@ public static partial class RequestsAsync {
 
                 string _respond = await response.Content.ReadAsStringAsync();
 
-                var obj = (JObject)JObject.Parse(_respond);
+                var obj = JObject.Parse(_respond);
 
                 if ((obj["api_status"]?.ToString() ?? "") == "200")
                 {
-                    var media = JsonConvert.DeserializeObject<GetFeedObject>(_respond);
+                    var result = JsonConvert.DeserializeObject<GetFeedObject>(_respond);
 
-                    return (200, media);
+                    return (200, result);
                 }
                 else
                 {
-                    var media = JsonConvert.DeserializeObject<ErrorObject>(_respond);
+                    var error = JsonConvert.DeserializeObject<ErrorObject>(_respond);
                     await Methods.HandleFailedRequest(_request, _respond);
-                    return (400, media);
+                    return (400, error);
                 }
 
             } catch (Exception exception) {
@@ -86,18 +86,18 @@ public static partial class RequestsAsync {
                 return await Task.Run(async () => {
                     string _respond = await response.Content.ReadAsStringAsync();
 
-                    var obj = (JObject)JObject.Parse(_respond);
+                    var obj = JObject.Parse(_respond);
 
                     if ((obj["api_status"]?.ToString() ?? "") == "200")
                     {
-                        var media = JsonConvert.DeserializeObject<ErrorObject>(_respond);
-                        return (200, media);
+                        var result = JsonConvert.DeserializeObject<ErrorObject>(_respond);
+                        return (200, result);
                     }
                     else
                     {
-                        var media = JsonConvert.DeserializeObject<ErrorObject>(_respond);
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(_respond);
                         await Methods.HandleFailedRequest(_request, _respond);
-                        return (400, media);
+                        return (400, error);
                     }
                 });
             }
@@ -128,18 +128,18 @@ public static partial class RequestsAsync {
                 return await Task.Run(async () => {
                     string _respond = await response.Content.ReadAsStringAsync();
 
-                    var obj = (JObject)JObject.Parse(_respond);
+                    var obj = JObject.Parse(_respond);
 
                     if ((obj["api_status"]?.ToString() ?? "") == "200")
                     {
-                        var media = JsonConvert.DeserializeObject<ErrorObject>(_respond);
-                        return (200, media);
+                        var result = JsonConvert.DeserializeObject<ErrorObject>(_respond);
+                        return (200, result);
                     }
                     else
                     {
-                        var media = JsonConvert.DeserializeObject<ErrorObject>(_respond);
+                        var error = JsonConvert.DeserializeObject<ErrorObject>(_respond);
                         await Methods.HandleFailedRequest(_request, _respond);
-                        return (400, media);
+                        return (400, error);
                     }
                 });
             } catch (Exception exception) {

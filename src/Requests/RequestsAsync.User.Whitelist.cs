@@ -27,13 +27,13 @@ namespace DeepSoundClient.Requests
 
                     var accessToken = Current.AccessToken;
 
-                    if (string.IsNullOrEmpty(Config.GetRaw(SettingKey.CrossKey)))
+                    if (string.IsNullOrEmpty(Config.GetRaw(DE.Js)))
                         throw new Exception(Config.BinaryD(EncryptedStrings.Get("", 63705)));
 
                     var parameters = new FormUrlEncodedContent(new[]
                     {
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 57390), accessToken),
-                    new KeyValuePair<string,string>(EncryptedStrings.Get("", 60937), Config.Get(SettingKey.CrossKey)),
+                    new KeyValuePair<string,string>(EncryptedStrings.Get("", 60937), Config.Get(DE.Js)),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 58768), email ?? string.Empty),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 59021), username ?? string.Empty),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 59439), countryCode ?? string.Empty)
@@ -61,7 +61,7 @@ namespace DeepSoundClient.Requests
 
                     var accessToken = Current.AccessToken;
 
-                    if (string.IsNullOrEmpty(Config.GetRaw(SettingKey.CrossKey)))
+                    if (string.IsNullOrEmpty(Config.GetRaw(DE.Js)))
                         throw new Exception(Config.BinaryD(EncryptedStrings.Get("", 60499)));
 
                     var parameters = new FormUrlEncodedContent(new[]
@@ -69,7 +69,7 @@ namespace DeepSoundClient.Requests
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 57692), email ?? string.Empty),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 58622), username ?? string.Empty),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 58524), accessToken),
-                    new KeyValuePair<string,string>(EncryptedStrings.Get("", 59797), Config.Get(SettingKey.CrossKey))
+                    new KeyValuePair<string,string>(EncryptedStrings.Get("", 59797), Config.Get(DE.Js))
                 });
 
                     var response = await ApiHttp.SendWithRetryAsync(() => ApiHttp.Client.PostAsync(ApiUrls.CheckWhitelist, parameters), 4);
@@ -109,13 +109,13 @@ namespace DeepSoundClient.Requests
 
                     var accessToken = Current.AccessToken;
 
-                    if (string.IsNullOrEmpty(Config.GetRaw(SettingKey.CrossKey)))
+                    if (string.IsNullOrEmpty(Config.GetRaw(DE.Js)))
                         throw new Exception(Config.BinaryD(EncryptedStrings.Get("", 61297)));
 
                     var parameters = new FormUrlEncodedContent(new[]
                     {
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 58631), accessToken),
-                    new KeyValuePair<string,string>(EncryptedStrings.Get("", 63425), Config.Get(SettingKey.CrossKey)),
+                    new KeyValuePair<string,string>(EncryptedStrings.Get("", 63425), Config.Get(DE.Js)),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 62055), query?? string.Empty),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 63538), countryCode ?? string.Empty),
                     new KeyValuePair<string,string>(EncryptedStrings.Get("", 61090), indicator ?? string.Empty)

@@ -34,7 +34,7 @@ namespace DeepSoundClient.Requests
                         new KeyValuePair<string, string>("limit", f),
                         new KeyValuePair<string, string>("offset", fg),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", ApiHashSet()),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.ServerKey),
                     });
 
                     var response = await Client.PostAsync(PostsUrls.FetchUserData, formContent);
@@ -48,14 +48,14 @@ namespace DeepSoundClient.Requests
                             return (200, root);
                         default:
                             var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, PostsUrls.FetchUserData);
+                            await AutoLogout.LogFormRequest(formContent, respond, PostsUrls.FetchUserData);
 
                             return (400, errorObject);
                     }
                 }
                 catch (Exception e)
                 {
-                    ApiRequest.ErrorExceptionMiner(e, PostsUrls.FetchUserData);
+                    AutoLogout.HandleException(e, PostsUrls.FetchUserData);
                     return (404, ErrorText.TextException + e.Message);
                 }
             }
@@ -76,7 +76,7 @@ namespace DeepSoundClient.Requests
                            new KeyValuePair<string, string>("user_id", s),
                         new KeyValuePair<string, string>("type", d),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", ApiHashSet()),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.ServerKey),
                     });
 
                     var response = await Client.PostAsync(PostsUrls.FollowUser, formContent);
@@ -90,14 +90,14 @@ namespace DeepSoundClient.Requests
                             return (200, root);
                         default:
                             var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, PostsUrls.FollowUser);
+                            await AutoLogout.LogFormRequest(formContent, respond, PostsUrls.FollowUser);
 
                             return (400, errorObject);
                     }
                 }
                 catch (Exception e)
                 {
-                    ApiRequest.ErrorExceptionMiner(e, PostsUrls.FollowUser);
+                    AutoLogout.HandleException(e, PostsUrls.FollowUser);
                     return (404, ErrorText.TextException + e.Message);
                 }
             }
@@ -120,7 +120,7 @@ namespace DeepSoundClient.Requests
                     {
                         new KeyValuePair<string, string>("user_id", s),
                         new KeyValuePair<string, string>("access_token", Current.AccessToken),
-                        new KeyValuePair<string, string>("hash", ApiHashSet()),
+                        new KeyValuePair<string, string>("hash", InitializeDeepSound.ServerKey),
                     });
 
                     var response = await Client.PostAsync(v ? PostsUrls.BlockUser : PostsUrls.UnblockUser, formContent);
@@ -134,14 +134,14 @@ namespace DeepSoundClient.Requests
                             return (200, root);
                         default:
                             var errorObject = JsonConvert.DeserializeObject<ErrorObject>(respond);
-                            await ApiRequest.ErrorExceptionCatcher(formContent, respond, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
+                            await AutoLogout.LogFormRequest(formContent, respond, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
 
                             return (400, errorObject);
                     }
                 }
                 catch (Exception e)
                 {
-                    ApiRequest.ErrorExceptionMiner(e, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
+                    AutoLogout.HandleException(e, v ? PostsUrls.BlockUser : PostsUrls.UnblockUser);
                     return (404, ErrorText.TextException + e.Message);
                 }
             }

@@ -21,7 +21,7 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (string.IsNullOrEmpty(Site_Url))
-                        throw new Exception(InitializeDeepSound.LabError.BinaryD("{\u000D\n \"attribute\": \"Site_Url\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027Site_Url\u0027 is empty please add the link of your site WoWonder in InitializeDeepSound.cs\"\u000D\n\u007D\u000D\n\u007D"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("{\u000D\n \"attribute\": \"Site_Url\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027Site_Url\u0027 is empty please add the link of your site WoWonder in InitializeDeepSound.cs\"\u000D\n\u007D\u000D\n\u007D"));
                     if (string.IsNullOrEmpty(App_Id))
                         throw new Exception("{\u000D\n \"attribute\": \"App_Id\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027App_Id\u0027 is empty please create Access_token \u0027App\u0027 in WoWonder\"\u000D\n\u007D\u000D\n\u007D");
 
@@ -42,8 +42,8 @@ namespace DeepSoundClient.Requests
                         return (200, jsonData);
                     }
 
-                    var json = JsonConvert.DeserializeObject<WoWonderErrorObject>(respond);
-                    return (404, json);
+                    var error = JsonConvert.DeserializeObject<WoWonderErrorObject>(respond);
+                    return (404, error);
                 }
                 catch (Exception e)
                 {
@@ -60,7 +60,7 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (string.IsNullOrEmpty(Site_Url))
-                        throw new Exception(InitializeDeepSound.LabError.BinaryD("{\u000D\n \"attribute\": \"Site_Url\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027Site_Url\u0027 is empty please add the link of your site WoWonder in InitializeDeepSound.cs for example \u0027Site_Url = https://domain.com\u0027\"\u000D\n\u007D\u000D\n\u007D"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("{\u000D\n \"attribute\": \"Site_Url\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027Site_Url\u0027 is empty please add the link of your site WoWonder in InitializeDeepSound.cs for example \u0027Site_Url = https://domain.com\u0027\"\u000D\n\u007D\u000D\n\u007D"));
                     if (string.IsNullOrEmpty(App_Id))
                         throw new Exception("{\u000D\n \"attribute\": \"App_Id\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027App_Id\u0027 is empty please create Access_token \u0027App\u0027 in WoWonder\"\u000D\n\u007D\u000D\n\u007D");
 
@@ -79,8 +79,8 @@ namespace DeepSoundClient.Requests
                     var data = JObject.Parse(respond)["auth_messages"]?.ToString();
                     if (data == "200")
                     {
-                        if (!Methods.Settings.IsActive)
-                            throw new Exception(InitializeDeepSound.LabError.BinaryD("{\u000D\n \"attribute\": \"Auth_messages\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Devices Two-factor authentication must be Active on WoWonder to use this function\"\u000D\n\u007D\u000D\n\u007D"));
+                        if (!Methods.ConnectionState.IsConnected)
+                            throw new Exception(InitializeDeepSound.d.BinaryD("{\u000D\n \"attribute\": \"Auth_messages\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Devices Two-factor authentication must be Active on WoWonder to use this function\"\u000D\n\u007D\u000D\n\u007D"));
 
                         string authError;
                         try
@@ -111,8 +111,8 @@ namespace DeepSoundClient.Requests
                         }
                     }
 
-                    var json = JsonConvert.DeserializeObject<WoWonderErrorObject>(respond);
-                    return (400, json);
+                    var error = JsonConvert.DeserializeObject<WoWonderErrorObject>(respond);
+                    return (400, error);
                 }
                 catch (Exception e)
                 {
@@ -129,7 +129,7 @@ namespace DeepSoundClient.Requests
                 try
                 {
                     if (string.IsNullOrEmpty(Site_Url))
-                        throw new Exception(InitializeDeepSound.LabError.BinaryD("{\u000D\n \"attribute\": \"Site_Url\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027Site_Url\u0027 is empty please add the link of your site WoWonder in InitializeDeepSound.cs for example \u0027Site_Url = https://domain.com\u0027\"\u000D\n\u007D\u000D\n\u007D"));
+                        throw new Exception(InitializeDeepSound.d.BinaryD("{\u000D\n \"attribute\": \"Site_Url\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027Site_Url\u0027 is empty please add the link of your site WoWonder in InitializeDeepSound.cs for example \u0027Site_Url = https://domain.com\u0027\"\u000D\n\u007D\u000D\n\u007D"));
                     if (string.IsNullOrEmpty(App_Id))
                         throw new Exception("{\u000D\n \"attribute\": \"App_Id\",\u000D\n \"error\": {\u000D\n \"code\": \"Empty value or Null\",\u000D\n \"message\": \"Value of \u0027App_Id\u0027 is empty please create Access_token \u0027App\u0027 in WoWonder\"\u000D\n\u007D\u000D\n\u007D");
 
@@ -146,14 +146,14 @@ namespace DeepSoundClient.Requests
                     var jsonData = JsonConvert.DeserializeObject<WoWonderUserDataObject>(respond);
                     if (jsonData?.Status == 200)
                     {
-                        if (!Methods.Settings.IsActive)
-                            throw new Exception(InitializeDeepSound.LabError.BinaryD("{\u000D\n \"attribute\": \"UpdateUserInfoOnLoginAsync\",\u000D\n \"error\": {\u000D\n \"code\": \"False value\",\u000D\n \"message\": \"Value of \u0027UpdateUserInfoOnLoginAsync\u0027 is set to False please set it to True in InitializeDeepSound.cs\"\u000D\n\u007D\u000D\n\u007D"));
+                        if (!Methods.ConnectionState.IsConnected)
+                            throw new Exception(InitializeDeepSound.d.BinaryD("{\u000D\n \"attribute\": \"UpdateUserInfoOnLoginAsync\",\u000D\n \"error\": {\u000D\n \"code\": \"False value\",\u000D\n \"message\": \"Value of \u0027UpdateUserInfoOnLoginAsync\u0027 is set to False please set it to True in InitializeDeepSound.cs\"\u000D\n\u007D\u000D\n\u007D"));
                          
                         return (200, jsonData);
                     }
 
-                    var json = JsonConvert.DeserializeObject<WoWonderErrorObject>(respond);
-                    return (400, json);
+                    var error = JsonConvert.DeserializeObject<WoWonderErrorObject>(respond);
+                    return (400, error);
                 }
                 catch (Exception e)
                 {

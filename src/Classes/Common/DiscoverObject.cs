@@ -75,7 +75,7 @@ namespace DeepSoundClient.Classes.Common
             public RecentlyPlayedObject RecentlyPlayedClass;
 
             public static implicit operator RecentlyPlayedUnion(List<object> anythingArray) => new RecentlyPlayedUnion { AnythingArray = anythingArray };
-            public static implicit operator RecentlyPlayedUnion(RecentlyPlayedObject newReleasesClass) => new RecentlyPlayedUnion { RecentlyPlayedClass = newReleasesClass };
+            public static implicit operator RecentlyPlayedUnion(RecentlyPlayedObject recentlyPlayedClass) => new RecentlyPlayedUnion { RecentlyPlayedClass = recentlyPlayedClass };
         }
 
         internal class RecentlyPlayedUnionConverter : JsonConverter
@@ -213,7 +213,7 @@ namespace DeepSoundClient.Classes.Common
             public Dictionary<string, SoundDataObject> NewReleasesDataList;
 
             public static implicit operator NewReleasesDataUnion(List<SoundDataObject> anythingArray) => new NewReleasesDataUnion { AnythingArray = anythingArray };
-            public static implicit operator NewReleasesDataUnion(Dictionary<string, SoundDataObject> postColorsList) => new NewReleasesDataUnion { NewReleasesDataList = postColorsList };
+            public static implicit operator NewReleasesDataUnion(Dictionary<string, SoundDataObject> newReleasesDataList) => new NewReleasesDataUnion { NewReleasesDataList = newReleasesDataList };
         }
 
         internal class NewReleasesDataUnionConverter : JsonConverter
@@ -276,8 +276,8 @@ namespace DeepSoundClient.Classes.Common
                     switch (reader.TokenType)
                     {
                         case JsonToken.Boolean:
-                            var arrayValue = serializer.Deserialize<bool>(reader);
-                            return new RecommendedUnion { Bool = arrayValue };
+                            var boolValue = serializer.Deserialize<bool>(reader);
+                            return new RecommendedUnion { Bool = boolValue };
                         case JsonToken.StartObject:
                             var objectValue = serializer.Deserialize<SoundDataObject>(reader);
                             return new RecommendedUnion { Song = objectValue };
@@ -301,8 +301,7 @@ namespace DeepSoundClient.Classes.Common
                 }
                 else
                 {
-                    var val = value.Song;
-                    if (val != null)
+                    if (value.Song != null)
                         serializer.Serialize(writer, value.Song);
                     else
                         serializer.Serialize(writer, new RecommendedUnion{Song = null}.Song);

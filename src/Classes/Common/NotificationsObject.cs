@@ -19,7 +19,7 @@ namespace DeepSoundClient.Classes.Common
         public class Notifiation
         {
             [JsonProperty("USER_DATA", NullValueHandling = NullValueHandling.Ignore)]
-            [JsonConverter(typeof(UserDataConverter))]
+            [JsonConverter(typeof(UserDataUnionConverter))]
             public UserDataUnion? UserData { get; set; }
               
             [JsonProperty("n_id", NullValueHandling = NullValueHandling.Ignore)]
@@ -45,12 +45,12 @@ namespace DeepSoundClient.Classes.Common
                 public bool? Bool;
                 public UserDataObject UserDataClass;
                  
-                public static implicit operator UserDataUnion(bool Bool) => new UserDataUnion { Bool = Bool };
+                public static implicit operator UserDataUnion(bool @bool) => new UserDataUnion { Bool = @bool };
 
                 public static implicit operator UserDataUnion(UserDataObject userDataClass) => new UserDataUnion { UserDataClass = userDataClass };
             } 
 
-            internal static class Serialize
+            internal static class Converter
             {
                 public static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
                 {
@@ -58,13 +58,13 @@ namespace DeepSoundClient.Classes.Common
                     DateParseHandling = DateParseHandling.None,
                     Converters =
                     {
-                        UserDataConverter.Singleton,
+                        UserDataUnionConverter.Singleton,
                         new IsoDateTimeConverter { DateTimeStyles = DateTimeStyles.AssumeUniversal }
                     }
                 };
             } 
 
-            internal class UserDataConverter : JsonConverter
+            internal class UserDataUnionConverter : JsonConverter
             {
                 public override bool CanConvert(Type t) => t == typeof(UserDataUnion) || t == typeof(UserDataUnion?);
 
@@ -84,21 +84,21 @@ namespace DeepSoundClient.Classes.Common
 
                 public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
                 {
-                    var Value = (UserDataUnion)value;
-                    if (Value.Bool != null)
+                    var union = (UserDataUnion)value;
+                    if (union.Bool != null)
                     {
-                        serializer.Serialize(writer, Value.Bool.Value);
+                        serializer.Serialize(writer, union.Bool.Value);
                         return;
                     }
-                    if (Value.UserDataClass != null)
+                    if (union.UserDataClass != null)
                     {
-                        serializer.Serialize(writer, Value.UserDataClass);
+                        serializer.Serialize(writer, union.UserDataClass);
                         return;
                     } 
                     throw new Exception("Cannot marshal type nUserDataUnion");
                 }
 
-                public static readonly UserDataConverter Singleton = new UserDataConverter();
+                public static readonly UserDataUnionConverter Singleton = new UserDataUnionConverter();
             }
         }    
     }

@@ -22,7 +22,7 @@ public class SearchObject
 public class Data
 {
     [JsonProperty("songs", NullValueHandling = NullValueHandling.Ignore)]
-    [JsonConverter(typeof(ParseSearchSongsDataUnion))]
+    [JsonConverter(typeof(SearchSongsDataUnionConverter))]
     public SearchSongsDataUnion? Songs { get; set; }
 
     [JsonProperty("albums", NullValueHandling = NullValueHandling.Ignore)]
@@ -48,7 +48,7 @@ public class Data
             DateParseHandling = DateParseHandling.None,
             Converters =
             {
-                ParseSearchSongsDataUnion.Singleton,
+                SearchSongsDataUnionConverter.Singleton,
                 new Newtonsoft.Json.Converters.IsoDateTimeConverter
                 {
                     DateTimeStyles = DateTimeStyles.AssumeUniversal
@@ -57,14 +57,13 @@ public class Data
         };
     }
 
-    internal class ParseSearchSongsDataUnion : JsonConverter
+    internal class SearchSongsDataUnionConverter : JsonConverter
     {
         public override bool CanConvert(Type t) => t == typeof(SearchSongsDataUnion) || t == typeof(SearchSongsDataUnion?);
 
         public override object ReadJson(JsonReader reader, Type t, object existingValue, JsonSerializer serializer)
         {
-            var token = reader.TokenType;
-            switch (token)
+            switch (reader.TokenType)
             {
                 case JsonToken.StartObject:
                 {
@@ -82,22 +81,22 @@ public class Data
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            var value1 = (SearchSongsDataUnion)value;
-            if (value1.AnythingArray != null)
+            var songsUnion = (SearchSongsDataUnion)value;
+            if (songsUnion.AnythingArray != null)
             {
-                serializer.Serialize(writer, value1.AnythingArray);
+                serializer.Serialize(writer, songsUnion.AnythingArray);
                 return;
             }
 
-            if (value1.NewReleasesDataList != null)
+            if (songsUnion.NewReleasesDataList != null)
             {
-                serializer.Serialize(writer, value1.NewReleasesDataList);
+                serializer.Serialize(writer, songsUnion.NewReleasesDataList);
                 return;
             }
             throw new Exception("Cannot serialize type SearchSongsDataUnion");
         }
 
-        public static readonly ParseSearchSongsDataUnion Singleton = new ParseSearchSongsDataUnion();
+        public static readonly SearchSongsDataUnionConverter Singleton = new SearchSongsDataUnionConverter();
     }
 
     public struct SearchSongsDataUnion
@@ -106,6 +105,6 @@ public class Data
         public Dictionary<string, SoundDataObject> NewReleasesDataList;
 
         public static implicit operator SearchSongsDataUnion(List<SoundDataObject> anythingArray) => new SearchSongsDataUnion { AnythingArray = anythingArray };
-        public static implicit operator SearchSongsDataUnion(Dictionary<string, SoundDataObject> postColorsList) => new SearchSongsDataUnion { NewReleasesDataList = postColorsList };
+        public static implicit operator SearchSongsDataUnion(Dictionary<string, SoundDataObject> newReleasesDataList) => new SearchSongsDataUnion { NewReleasesDataList = newReleasesDataList };
     }
 }

@@ -8,8 +8,6 @@ namespace DeepSoundClient
 {
     internal static partial class Client
     {
-        // RequestsAsync.Albums.cs
-
         internal static HttpClient ClientPost => ApiClient.Client;
 
         internal static string Url => InitializeDeepSound.WebsiteUrl;
@@ -23,31 +21,11 @@ namespace DeepSoundClient
 
         internal static Task<HttpResponseMessage> RunRequest(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
-        internal static Task ApiRequestAccount(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static void ExcInt(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
-
-        // RequestsAsync.Albums.Manage.cs
-
         internal static Task<HttpResponseMessage> PostAsync(string requestUri, HttpContent content) => ApiClient.Client.PostAsync(requestUri, content);
     }
 
     public static partial class InitializeDeepSound
     {
-        /// <summary> The settings the Jalraria_Radio requests read: the core's site URL and server key </summary>
-        internal static class Instance
-        {
-            internal static readonly Settings AppSettings = new Settings();
-
-            internal static string WebsiteUrl => InitializeDeepSound.WebsiteUrl;
-
-            internal sealed class Settings
-            {
-                /// <summary> Sent as server_key </summary>
-                internal string Password => ServerKey;
-            }
-        }
-
         internal static partial class Api
         {
             internal static partial class AlbumsApi

@@ -70,8 +70,6 @@ namespace DeepSoundClient.Requests
         public static partial class Articles
         {
             internal static Task HandlingErrors(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
-
-            internal static void HttpRequestException(Exception exception, [CallerMemberName] string memberName = "", [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
         }
     }
 }

@@ -9,23 +9,10 @@ namespace DeepSoundClient
 {
     public static partial class InitializeDeepSound
     {
-        /// <summary> The client is ready: the licence start connected it </summary>
-        internal static bool CheckerClient => Methods.ConnectionState.IsConnected;
-
-        internal static class Recode
+        internal static partial class EndPoints
         {
             internal const string Login = "/login";
             internal const string SendSmSeForTwoWayAuthentication = "/send_sm_se_for_two_way_authentication";
-        }
-
-        /// <summary> The keys the licence gives (KeyType has one member, Server) </summary>
-        internal static class Keys
-        {
-            internal static string BinaryD(string value) => d.BinaryD(value);
-
-            internal static string Lookup(KeyType keyType) => ServerKey;
-
-            internal static string Value(KeyType keyType) => d.A(DE.Js);
         }
 
         internal static partial class Api
@@ -35,14 +22,8 @@ namespace DeepSoundClient
         }
     }
 
-    internal enum KeyType
-    {
-        Server
-    }
-
     internal static partial class Methods
     {
-        internal const string LoginUrl = InitializeDeepSound.Recode.Login;
         internal const string GetConversationListUrl = InitializeDeepSound.ApiUrls.GetConversationList;
         internal const string GetConversationUrl = "/get_conversation";
         internal const string DeleteChatUrl = "/delete_chat";
@@ -53,8 +34,6 @@ namespace DeepSoundClient
         {
             internal static bool IsReady => ConnectionState.IsConnected;
         }
-
-        internal static Task SendLogException(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
     }
 
     internal static partial class Initialize
@@ -62,50 +41,14 @@ namespace DeepSoundClient
         internal static bool IsInitialized => Methods.ConnectionState.IsConnected;
     }
 
-    internal static partial class DeepSoundTools
-    {
-        internal static Task LogServer(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-    }
-
-    internal static class AuthExtensions
-    {
-        internal static Task<HttpResponseMessage> WhileAsync(Func<Task<HttpResponseMessage>> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
-
-        internal static void ExToFile(this Exception exception, string memberName, [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
-    }
-
-    internal static partial class InputSanitize
-    {
-        internal static class State
-        {
-            internal static bool Initialized => Methods.ConnectionState.IsConnected;
-        }
-
-        internal static Task CheckError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static void ErrorReports(Exception exception, string memberName, [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
-    }
-
-    /// <summary> Settings of a caller: none; every value is read from the licence and Current </summary>
-    internal sealed partial class ClientConfig
-    {
-        internal static ClientConfig Current { get; } = new ClientConfig();
-    }
-
     internal static partial class DeepSound
     {
         internal static string BinaryD(string value) => InitializeDeepSound.d.BinaryD(value);
-
-        internal static string GetAccessToken(ClientConfig config) => Current.AccessToken;
-
-        internal static string ServerKey(ClientConfig config) => InitializeDeepSound.ServerKey;
     }
 
     internal static partial class HttpHelper
     {
         internal static HttpClient Client => ApiClient.Client;
-
-        internal static Task<HttpResponseMessage> OrTimeout(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
     internal static partial class HttpCli
@@ -151,8 +94,8 @@ namespace DeepSoundClient.Requests
         }
     }
 
-    // Scrambled constants of the DeepSoundClass file: they hide its form keys, status keys and texts.
-    // Not decoded: each is HiddenString.Placeholder, so the calls using them stay unfinished.
+    // Scrambled constants of RequestsAsync.SiteLoginAndChat.cs: they hide its form keys, status keys and texts.
+    // Not decoded: each is HiddenString.Placeholder.
     internal static class SDR
     {
         internal const string GetNotificationsSettingsVLhHMApistatus200 = HiddenString.Placeholder;

@@ -43,8 +43,6 @@ namespace DeepSoundClient
         {
             internal static bool IsAuthenticated => AutoLogout.SessionState.IsValid;
 
-            internal static string Fa => ServerKey;
-
             internal static string ApiUrl => WebsiteUrl;
         }
 
@@ -69,7 +67,7 @@ namespace DeepSoundClient.Core
 namespace DeepSoundClient.Requests
 {
     /// <summary>
-    /// Messages of RequestsAsync.ChatMessageAndComments.cs (written there as Global.Client: renamed, Global.Client is another file's HTTP client)
+    /// Messages of RequestsAsync.ChatMessageAndComments.cs
     /// </summary>
     internal static partial class GlobalChat
     {
@@ -98,8 +96,6 @@ namespace DeepSoundClient.Requests
         internal static Task AddErrorAsync(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
 
         internal static Task AddErrorAsync(MultipartFormDataContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogMultipartRequest(content, response, memberName);
-
-        internal static void AddErrorAsync(Exception exception, [CallerMemberName] string memberName = "", [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
     }
 
     internal static partial class ClientMethods

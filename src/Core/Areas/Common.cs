@@ -72,16 +72,9 @@ namespace DeepSoundClient
 
     public static partial class InitializeDeepSound
     {
-        /// <summary> The licence store under another name (BinaryD, Q, A) </summary>
-        internal static DE PathConfiguration => d;
-
         internal static class Tools
         {
             internal static string BinaryD(string text) => d.BinaryD(text);
-
-            internal static string GetToken(string data) => d.Q(data);
-
-            internal static string GetDeviceId(string data) => d.A(data);
         }
 
         internal static partial class Config
@@ -160,9 +153,9 @@ namespace DeepSoundClient.Api
         internal const string DeleteMediaVideoFile = InitializeDeepSound.ApiUrls.DeleteMediaVideoFile;
         internal const string ImportMusicPlaylistFromYoutube = "/import_music_playlist_from_youtube";
         internal const string ImportMusicFromYoutube = "/import_music_from_youtube";
-        internal const string PaymentsController = "/checkout";
+        internal const string Checkout = "/checkout";
         internal const string Upload = "/upload";
-        internal const string ReferralController = "/get_referrals";
+        internal const string GetReferrals = "/get_referrals";
     }
 }
 
@@ -179,16 +172,7 @@ namespace DeepSoundClient.Requests
             {
                 internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
 
-                internal static string GetToken(string data) => InitializeDeepSound.d.Q(data);
-
                 internal static string GetServerKey(string data) => InitializeDeepSound.d.A(data);
-            }
-
-            internal static class RestClientExtension
-            {
-                internal static HttpClient RestClient => ApiClient.Client;
-
-                internal static Task<HttpResponseMessage> ExecuteAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
             }
 
             #endregion
@@ -201,9 +185,9 @@ namespace DeepSoundClient.Requests
                 internal const string access_token = "access_token";
                 internal const string Server_Key = "server_key";
                 internal const string api_status = "api_status";
-                // status when the answer has none, and the status of a good answer
-                internal const string First_key_post_text = "400";
-                internal const string Second_key_post_text = "200";
+                // StatusWhenMissing: status when the answer has none; StatusOk: the status of a good answer
+                internal const string StatusWhenMissing = "400";
+                internal const string StatusOk = "200";
                 internal const string after_post_id = "after_post_id";
                 internal const string limit = "limit";
                 internal const string tags = "tags";
@@ -247,28 +231,7 @@ namespace DeepSoundClient.Requests
 
             #endregion
 
-            #region RequestsAsync.Common.cs and RequestsAsync.Common.ReportAndUpload.cs
-
-            internal static class DataKey
-            {
-                internal static string Session => DE.Js;
-            }
-
-            #endregion
-
             #region RequestsAsync.Common.Sessions.cs
-
-            internal static class ErrorHelpers
-            {
-                internal static class Bin
-                {
-                    internal static bool initialize => Methods.ConnectionState.IsConnected;
-                }
-
-                internal static Task ErrorException(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-                internal static void InitializeExceptionHandler(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
-            }
 
             internal static class HttpClientClass
             {

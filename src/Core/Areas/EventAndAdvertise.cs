@@ -26,18 +26,6 @@ namespace DeepSoundClient
     internal static partial class ApiRequest
     {
         internal static Task<HttpResponseMessage> PostAsync(string url, FormUrlEncodedContent content) => ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(url, content));
-
-        internal static Task ResponseError(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
-    }
-
-    /// <summary> The licence store under the name RequestsAsync.Advertise.cs gives it (BinaryD: Areas/Auth.cs) </summary>
-    internal static partial class DeepSound
-    {
-        /// <summary> The site URL value read from the licence blob </summary>
-        internal static string Instance(string data) => InitializeDeepSound.d.Q(data);
-
-        /// <summary> The server-key value read from the licence blob </summary>
-        internal static string Duser(string data) => InitializeDeepSound.d.A(data);
     }
 
     internal static partial class DeepSoundTools
@@ -55,7 +43,7 @@ namespace DeepSoundClient
         internal static partial class ApiUrl
         {
             internal const string Api_DownloadTicket = "/download_ticket";
-            internal const string Api_GeEvent = "/get_event";
+            internal const string Api_GetEvent = "/get_event";
             internal const string Api_SendTicket = "/send_ticket";
         }
     }
@@ -90,24 +78,6 @@ namespace DeepSoundClient.Core
     /// <summary> Names RequestsAsync.Event.Create.cs reads through its using static </summary>
     internal static partial class SendRequests
     {
-        internal static HttpClient client => ApiClient.Client;
-
-        internal static void Exception_DebugInfo(Exception exception, [CallerMemberName] string memberName = "", [CallerFilePath] string filePath = "", [CallerLineNumber] int lineNumber = 0) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
-
-        internal static class EncryptResult
-        {
-            internal static string BinaryCodeD(string text) => InitializeDeepSound.d.BinaryD(text);
-        }
-
-        internal static class LogInDataJObject
-        {
-            internal static class OdjJs
-            {
-                /// <summary> The account sent as source_account: the server-key value read from the licence blob </summary>
-                internal static string Username => InitializeDeepSound.d.A(DE.Js);
-            }
-        }
-
         internal static class DeepSoundUri
         {
             // Read as whole addresses (new Uri(...)): the site URL the licence gives, then the path
@@ -126,11 +96,5 @@ namespace DeepSoundClient.Classes.Global
             /// <summary> Message by name: the messages routine of the licence store </summary>
             internal static string GetTranslationByName(string name) => InitializeDeepSound.d.BinaryD(name);
         }
-    }
-
-    internal static partial class SettingsSiteConfig
-    {
-        /// <summary> The server key the licence start sets </summary>
-        internal static string InstanceKey => InitializeDeepSound.ServerKey;
     }
 }

@@ -32,26 +32,14 @@ namespace DeepSoundClient
 
     internal static partial class Methods
     {
-        internal static HttpClient ApiRequest => ApiClient.Client;
-
         internal static Task<HttpResponseMessage> RunWithRetry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
-        internal static Task ReportFailedResponse(IDisposable content, string response, string memberName) => AutoLogout.LogFormRequest((FormUrlEncodedContent)content, response, memberName);
+        internal static Task ReportFailedResponse(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
 
         internal static partial class Path
         {
             internal static string Url => InitializeDeepSound.WebsiteUrl;
         }
-    }
-
-    internal static partial class Initialize
-    {
-        internal static bool LoadedSocket => Methods.ConnectionState.IsConnected;
-    }
-
-    internal static class RestApiClient
-    {
-        internal static Task<HttpResponseMessage> PostAsync(string requestUri, HttpContent content) => ApiClient.Client.PostAsync(requestUri, content);
     }
 
     internal static partial class Endpoints
@@ -77,21 +65,12 @@ namespace DeepSoundClient
         internal static string AccessTokenIsEmpty => InitializeDeepSound.d.BinaryD(nameof(AccessTokenIsEmpty));
     }
 
-    internal static partial class SqLiteDatabase
+    /// <summary> Message keys for InitializeDeepSound.GetStringResource </summary>
+    internal static partial class MessageKeys
     {
-        /// <summary> Message keys for InitializeDeepSound.GetStringResource </summary>
-        internal static partial class AppSettings
-        {
-            internal const string TextNoConnection = nameof(TextNoConnection);
-            internal const string TextNullAuthKey = nameof(TextNullAuthKey);
-            internal const string TextErrorOccurred = nameof(TextErrorOccurred);
-        }
-    }
-
-    internal static partial class DeepSoundConfig
-    {
-        /// <summary> The licence blob the auth value is read from </summary>
-        internal static string Lang => DE.Js;
+        internal const string TextNoConnection = nameof(TextNoConnection);
+        internal const string TextNullAuthKey = nameof(TextNullAuthKey);
+        internal const string TextErrorOccurred = nameof(TextErrorOccurred);
     }
 
     internal enum LangName
@@ -104,11 +83,6 @@ namespace DeepSoundClient
     {
         internal static string GetLang(LangName name) => InitializeDeepSound.d.BinaryD(name.ToString());
     }
-
-    internal static partial class WoWonderTools
-    {
-        internal static string GetLangDataDetails(string data) => InitializeDeepSound.d.A(data);
-    }
 }
 
 namespace DeepSoundClient.Core
@@ -118,11 +92,6 @@ namespace DeepSoundClient.Core
         internal string GetValueKey(string data) => Q(data);
 
         internal string GetValueClient(string data) => A(data);
-    }
-
-    internal static class Function
-    {
-        internal static Task ApiRequestAsync(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
     }
 }
 
@@ -142,13 +111,6 @@ namespace DeepSoundClient.Requests
 {
     public static partial class RequestsAsync
     {
-        internal static partial class TaskExtensions
-        {
-            internal static Task<HttpResponseMessage> TrackApiRequest(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
-
-            internal static Task ApiErrorTask(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-        }
-
         internal static partial class Global
         {
             internal static async Task<(HttpResponseMessage Respond, Stream Stream, string StreamAsString)> HttpClientPost(string endpoint, FormUrlEncodedContent content)
@@ -158,8 +120,6 @@ namespace DeepSoundClient.Requests
                 var streamAsString = await respond.Content.ReadAsStringAsync();
                 return (respond, stream, streamAsString);
             }
-
-            internal static Task Logout_Api_AccessToken(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
         }
     }
 }

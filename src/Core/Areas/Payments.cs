@@ -13,8 +13,6 @@ namespace DeepSoundClient
         /// <summary> The licence store under another name </summary>
         internal static DE Cipher => d;
 
-        internal static string WebsiteUrlRealtime => WebsiteUrl;
-
         internal static partial class EndPoints
         {
             internal const string ProcessPaysWhenLinking = "/process_pays_when_linking";
@@ -42,8 +40,6 @@ namespace DeepSoundClient
         internal static HttpClient HttpClient => ApiClient.Client;
 
         internal static Task<HttpResponseMessage> Retry(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
-
-        internal static Task<HttpResponseMessage> DoGetPostHttpRequest(string url, HttpContent content) => ApiClient.PostPollyAsync(() => ApiClient.Client.PostAsync(url, content));
     }
 
     internal static partial class Methods
@@ -58,13 +54,6 @@ namespace DeepSoundClient
 
     internal static partial class ApiLogger
     {
-        internal static partial class SslCheck
-        {
-            internal static bool IsValid => AutoLogout.SessionState.IsValid;
-        }
-
-        internal static Task CreateErrorAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
         internal static void Save(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
     }
 
@@ -78,18 +67,6 @@ namespace DeepSoundClient
     internal static partial class AppSettings
     {
         internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
-
-        /// <summary> The site URL value read from the licence blob </summary>
-        internal static string GetSettings(string data) => InitializeDeepSound.d.Q(data);
-
-        /// <summary> The server-key value read from the licence blob </summary>
-        internal static string GetHashString(string data) => InitializeDeepSound.d.A(data);
-    }
-
-    internal static partial class AppConfig
-    {
-        /// <summary> The licence blob </summary>
-        internal static string ServerKey => DE.Js;
     }
 
     internal static partial class ReadSettings
@@ -97,12 +74,12 @@ namespace DeepSoundClient
         internal static bool IsLogin => AutoLogout.SessionState.IsValid;
     }
 
-    internal static partial class xMvcController
+    internal static partial class MvcController
     {
         internal const string Payments = "/Payments";
     }
 
-    internal static partial class xMvcAction
+    internal static partial class MvcAction
     {
         internal const string payment = "payment";
         internal const string verified_securionpay_payment = "verified_securionpay_payment";
@@ -128,8 +105,8 @@ namespace DeepSoundClient.Classes.User
 
         internal static partial class ApiStatusType
         {
-            internal const string true_ = "200";
-            internal const string false_ = "400";
+            internal const string Success = "200";
+            internal const string Failure = "400";
         }
     }
 }

@@ -27,9 +27,6 @@ namespace DeepSoundClient
         {
             internal static string GetText(string text) => d.BinaryD(text);
 
-            /// <summary> The server-key value read from the licence blob </summary>
-            internal static string CacheRequests() => d.A(DE.Js);
-
             internal static ApiEndpoint GetApiEndpoint() => new ApiEndpoint();
 
             internal class ApiEndpoint
@@ -51,12 +48,6 @@ namespace DeepSoundClient
             internal static string Reveal(string data) => d.A(data);
         }
 
-        internal static partial class AppKeys
-        {
-            /// <summary> The licence blob </summary>
-            internal static string ServerKey => DE.Js;
-        }
-
         internal static partial class AppHelper
         {
             internal static partial class Startup
@@ -72,22 +63,14 @@ namespace DeepSoundClient
 
     internal static partial class Initialize
     {
-        internal static bool IsRecurringUsageSuccess => AutoLogout.SessionState.IsValid;
-
-        /// <summary> The site URL value read from the licence blob </summary>
-        internal static string GetInitializeCode => InitializeDeepSound.d.Q(DE.Js);
-
-        /// <summary> The server-key value read from the licence blob </summary>
-        internal static string GetPostDataCode => InitializeDeepSound.d.A(DE.Js);
-
         internal static HttpClient Client => ApiClient.Client;
 
         internal const string UserAgent = "DeepSoundClient";
 
         // CreatePlaylist sends through an HttpClient of its own (no base address): the site URL goes first
-        internal static string ProPlaylistApi => InitializeDeepSound.WebsiteUrl + "/create_playlist";
-        internal const string ProDeleteNowPlaylistApi = "/delete_playlist";
-        internal const string ProAddTrackToPlaylistApi = "/add_track_to_playlist";
+        internal static string CreatePlaylistUrl => InitializeDeepSound.WebsiteUrl + "/create_playlist";
+        internal const string DeletePlaylistApi = "/delete_playlist";
+        internal const string AddTrackToPlaylistApi = "/add_track_to_playlist";
     }
 
     internal static partial class AppTools
@@ -135,26 +118,9 @@ namespace DeepSoundClient
         internal static Task<HttpResponseMessage> ExecuteWithPolicyAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
-    internal static partial class Other
-    {
-        internal static Task GenerateLogException(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static Task GenerateLogException(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
-    }
-
-    internal static partial class HttpTaskExtensions
-    {
-        /// <summary> The post with retries (ApiClient.PostPollyAsync) </summary>
-        internal static Task<HttpResponseMessage> TimeOutCancellationTokenAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
-    }
-
     internal static partial class Methods
     {
         internal static HttpClient HttpClient => ApiClient.Client;
-
-        internal static HttpClient Nodata => ApiClient.Client;
-
-        internal static Task<HttpResponseMessage> RetryPolicyWebClientTimeOutAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
 
         /// <summary> The machine's own GUID (Windows registry); null where there is none </summary>
         internal static string GetMachineGuid()
@@ -201,15 +167,5 @@ namespace DeepSoundClient.Requests
         internal const string TrackId = "track_id";
         internal const string Type = "type";
         internal const string UserAgent = "User-Agent";
-    }
-
-    public static partial class RequestsAsync
-    {
-        public static partial class Playlist
-        {
-            private static Task ExceptionDisposal(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
-
-            private static Task ExceptionDisposal(MultipartFormDataContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogMultipartRequest(content, response, memberName);
-        }
     }
 }

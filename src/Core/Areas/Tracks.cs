@@ -27,45 +27,6 @@ namespace DeepSoundClient
             internal const string HideShowTrackStatusOn = HiddenString.Placeholder;
             internal const string SubmitTrack = HiddenString.Placeholder;
         }
-
-        internal static partial class SetupXamarin
-        {
-            internal static bool InternetConnection => Methods.CheckConnectivity();
-
-            internal static string GetTranslation(string text) => d.BinaryD(text);
-
-            /// <summary> The site URL value read from the licence blob </summary>
-            internal static string SettingsSiteUrl(string data) => d.Q(data);
-
-            /// <summary> The server-key value read from the licence blob (form key "s") </summary>
-            internal static string GetMd5(string data) => d.A(data);
-
-            internal static Task HandleApiError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-            internal static Task HandleApiError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
-        }
-    }
-
-    /// <summary> The licence store and site URL under the names RequestsAsync.Tracks.Mode.cs and RequestsAsync.Tracks.Spotlight.cs give them </summary>
-    internal static partial class Client
-    {
-        internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
-
-        internal static string Q(string data) => InitializeDeepSound.d.Q(data);
-
-        internal static string A(string data) => InitializeDeepSound.d.A(data);
-
-        internal static string Uri => InitializeDeepSound.WebsiteUrl;
-    }
-
-    internal static partial class Methods
-    {
-        internal static HttpClient HttpClientWeb => ApiClient.Client;
-    }
-
-    internal static partial class MethodsAuth
-    {
-        internal static Task DisplayReportResultAsync(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
     }
 
     internal static partial class ApiHelper
@@ -75,13 +36,9 @@ namespace DeepSoundClient
             /// <summary> Set by the licence start (ApiClient.Connector) </summary>
             internal static bool IsEnabled => Methods.ConnectionState.IsConnected;
         }
-
-        internal static Task CatchAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static void Catch(Exception exception, string url, string memberName) => AutoLogout.HandleException(exception, memberName, url);
     }
 
-    // Messages handed to BinaryD/GetTranslation for decoding: hidden, kept as placeholders
+    // Messages handed to d.BinaryD for decoding: hidden, kept as placeholders
     internal static partial class AppResources
     {
         internal const string Labels_Error = HiddenString.Placeholder;
@@ -92,9 +49,6 @@ namespace DeepSoundClient
 
     internal static partial class Initialize
     {
-        /// <summary> Set by the licence start (ApiClient.Connector) </summary>
-        internal static bool DeepSoundClient => Methods.ConnectionState.IsConnected;
-
         // Messages: no name gives their text, kept as placeholders
         internal static string LoadDeepSoundLibrary() => HiddenString.Placeholder;
 
@@ -109,9 +63,6 @@ namespace DeepSoundClient
 
         /// <summary> The server-key value read from the licence blob </summary>
         internal static string GetServerKey(string data) => InitializeDeepSound.d.A(data);
-
-        /// <summary> The server-key value read from the licence blob (form key "hash") </summary>
-        internal static string SendApiHash(string data) => InitializeDeepSound.d.A(data);
     }
 
     internal static partial class Settings
@@ -144,13 +95,7 @@ namespace DeepSoundClient.Core
         internal static bool CheckConnection() => Methods.CheckConnectivity();
     }
 
-    internal static partial class SettingsName
-    {
-        /// <summary> The licence blob the site values are read from </summary>
-        internal static string DeepSoundUrl => DE.Js;
-    }
-
-    // Messages and answer keys/values of RequestsAsync.Tracks.HideAndSubmit.cs hidden under scrambled names: placeholders
+    // Messages and answer keys/values hidden under scrambled names: placeholders
     internal static partial class GlobalUrl
     {
         internal static string Api_Request_Code() => HiddenString.Placeholder;
@@ -169,7 +114,7 @@ namespace DeepSoundClient.Core
 
 namespace DeepSoundClient.Classes.Tracks
 {
-    // Messages of RequestsAsync.Tracks.Spotlight.cs: no name gives their text, kept as placeholders
+    // Messages: no name gives their text, kept as placeholders
     internal static partial class TracksController
     {
         internal const string NoConnectionWaveSoundException = HiddenString.Placeholder;

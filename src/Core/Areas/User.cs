@@ -31,16 +31,6 @@ namespace DeepSoundClient
 
     #region RequestsAsync.User.ProfileDetails.cs
 
-    internal static partial class HttpsHelpers
-    {
-        internal static class Connectivity
-        {
-            internal static bool IsNetworkAvailable => Methods.CheckConnectivity();
-        }
-
-        internal static void LogError(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
-    }
-
     internal static partial class HttpHelper
     {
         internal static Task<HttpResponseMessage> WithPolicy(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
@@ -79,17 +69,11 @@ namespace DeepSoundClient
         /// <summary> The site URL value read from the licence blob </summary>
         internal static string GetConfig(string data) => InitializeDeepSound.d.Q(data);
 
-        /// <summary> The server-key value read from the licence blob (sent as server_key) </summary>
-        internal static string GetBaseUri(string data) => InitializeDeepSound.d.A(data);
-
         internal static Task PostError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
 
         internal static Task PostError(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
 
         internal static void PostError(Exception exception, string memberName) => AutoLogout.HandleException(exception, memberName);
-
-        /// <summary> The post goes through the core's retry post </summary>
-        internal static Task<HttpResponseMessage> WithCancellation(Func<Task<HttpResponseMessage>> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
     }
 
     internal static partial class Endpoints
@@ -116,14 +100,6 @@ namespace DeepSoundClient
         }
     }
 
-    internal static partial class Methods
-    {
-        internal static class RequestPolicy
-        {
-            internal static Task<HttpResponseMessage> ExecuteAsync(Func<Task<HttpResponseMessage>> funcAsync) => ApiClient.PostPollyAsync(funcAsync);
-        }
-    }
-
     #endregion
 
     #region RequestsAsync.User.Search.cs
@@ -135,22 +111,6 @@ namespace DeepSoundClient
         internal static string AccessTokenNotAvailable => InitializeDeepSound.d.BinaryD("Access token not available");
 
         internal static string ServerKey => InitializeDeepSound.ServerKey;
-    }
-
-    internal static partial class ApiRequest
-    {
-        internal static Task LogoutOnAppBackgroundCompatibility(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        // RequestsAsync.User.cs
-
-        internal static Task ErrorExceptionCatcher(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static void ErrorExceptionMiner(Exception exception, string memberName) => AutoLogout.HandleException(exception, memberName);
-    }
-
-    internal static partial class Tools
-    {
-        internal static void GetResultsApi(Exception exception, string memberName) => AutoLogout.HandleException(exception, memberName);
     }
 
     #endregion
@@ -191,7 +151,7 @@ namespace DeepSoundClient
     internal partial class StatusCodesHelper
     {
         /// <summary> A good answer (api_status 200) as MessageObject; otherwise the ErrorObject, logged under the description </summary>
-        internal async Task<(int Code, object Data)> ReturnException(HttpResponseMessage response, FormUrlEncodedContent content, string description)
+        internal async Task<(int Code, object Data)> ReadMessageResultAsync(HttpResponseMessage response, FormUrlEncodedContent content, string description)
         {
             var result = await response.Content.ReadAsStringAsync();
             if ((JObject.Parse(result)["api_status"]?.ToString() ?? "400") == "200")
@@ -241,21 +201,11 @@ namespace DeepSoundClient.Requests
 {
     public static partial class RequestsAsync
     {
-        internal static Task Logout(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static Task Logout(MultipartFormDataContent content, string response, string memberName) => AutoLogout.LogMultipartRequest(content, response, memberName);
-
         internal static partial class Global
         {
             internal static HttpClient Client => ApiClient.Client;
 
             internal static int TimeOutMinutes => ApiClient.WaitTimeDelay;
-        }
-
-        public static partial class User
-        {
-            /// <summary> Sent as hash: the server key </summary>
-            internal static string ApiHashSet() => InitializeDeepSound.ServerKey;
         }
     }
 }

@@ -14,17 +14,13 @@ using Newtonsoft.Json.Linq;
 // User (sounds, songs, feeds, whitelist, monetization) and WoWonder sign-in: the names its request files call, each handing on to the core
 
 /// <summary>
-/// ApiClient under its old name (RequestsAsync.User.MySongsAndFeed.cs)
+/// Reads the answer Response with the core's user-sounds parser: 200 with the sounds, 400 with the error, 404 (RequestsAsync.User.MySongsAndFeed.cs)
 /// </summary>
-internal static partial class b
+internal class UserSoundsReader
 {
-    /// <summary> Reads the answer rl with the core's user-sounds parser: 200 with the sounds, 400 with the error, 404 </summary>
-    internal class sf
-    {
-        internal HttpResponseMessage rl;
+    internal HttpResponseMessage Response;
 
-        internal Task<(int, object)> a() => ApiClient.GetUserSounds(rl, null);
-    }
+    internal Task<(int, object)> ReadAsync() => ApiClient.GetUserSounds(Response, null);
 }
 
 namespace DeepSoundClient
@@ -32,15 +28,6 @@ namespace DeepSoundClient
     public static partial class InitializeDeepSound
     {
         internal static bool IsAuthenticated => AutoLogout.SessionState.IsValid;
-
-        /// <summary> The site URL value read from the licence blob </summary>
-        internal static string GetHash(string data) => d.Q(data);
-
-        /// <summary> The server-key value read from the licence blob </summary>
-        internal static string GetHashId(string data) => d.A(data);
-
-        /// <summary> The licence store under the name LabError (BinaryD) </summary>
-        internal static DE LabError => d;
 
         internal static partial class ApiUrls
         {
@@ -78,8 +65,6 @@ namespace DeepSoundClient
 
     internal static partial class Client
     {
-        internal static bool AsyncActive => Methods.CheckConnectivity();
-
         internal static Task<HttpResponseMessage> ExecuteWithRetryAsync(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
@@ -88,8 +73,6 @@ namespace DeepSoundClient
         // Form keys
         internal const string AccessToken_Post = "access_token";
         internal const string Hashed_id = "hashed_id";
-
-        internal static Task ShowapiStatusError(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
     }
 
     internal static partial class Methods
@@ -104,14 +87,6 @@ namespace DeepSoundClient
             internal static bool IsInitialized => ConnectionState.IsConnected;
         }
 
-        internal static class Settings
-        {
-            internal static bool IsActive => ConnectionState.IsConnected;
-        }
-
-        /// <summary> Sent as time_zone: the server key </summary>
-        internal static string API_Key => InitializeDeepSound.ServerKey;
-
         internal static partial class Path
         {
             internal const string get_sounds = "/get_sounds";
@@ -120,8 +95,6 @@ namespace DeepSoundClient
         }
 
         internal static Task ReportErrorAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
-
-        internal static Task GetErrorDescriptionAsync(FormUrlEncodedContent content, string response, string memberName) => AutoLogout.LogFormRequest(content, response, memberName);
 
         internal static Task HandleFailedRequest(FormUrlEncodedContent content, string response, [CallerMemberName] string memberName = "") => AutoLogout.LogFormRequest(content, response, memberName);
 
@@ -138,17 +111,8 @@ namespace DeepSoundClient
 
         internal static string BinaryD(string text) => InitializeDeepSound.d.BinaryD(text);
 
-        /// <summary> The site URL value read from the licence blob </summary>
-        internal static string MainDomain_Time(string data) => InitializeDeepSound.d.Q(data);
-
         /// <summary> The server-key value read from the licence blob </summary>
         internal static string GetHash(string data) => InitializeDeepSound.d.A(data);
-    }
-
-    internal static partial class AppSettings
-    {
-        /// <summary> The licence blob </summary>
-        internal static string MainDomain => DE.Js;
     }
 }
 
@@ -175,13 +139,6 @@ namespace DeepSoundClient.Requests
     internal static class CrashReport
     {
         internal static void SetErrorLogs(Exception exception, string memberName) => AutoLogout.HandleException(exception, memberName);
-
-        internal static void RequestsAsyncDebugClient(Exception exception, string memberName) => AutoLogout.HandleException(exception, memberName);
-    }
-
-    internal static class ErrorRequests
-    {
-        internal static void ExceptionText(Exception exception, string memberName, string filePath, int lineNumber) => AutoLogout.HandleException(exception, memberName, filePath, lineNumber);
     }
 
     internal static class ApiHttp
@@ -198,25 +155,9 @@ namespace DeepSoundClient.Requests
         internal static Task<HttpResponseMessage> Execute(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
     }
 
-    internal static class ClassGlobal
-    {
-        internal static Task<HttpResponseMessage> RetryPolicy(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
-    }
-
-    internal static class SettingKey
-    {
-        /// <summary> The licence blob </summary>
-        internal static string CrossKey => DE.Js;
-    }
-
     internal static class DeepSoundClientExtractor
     {
         internal static string TextExtractor(string text) => InitializeDeepSound.d.BinaryD(text);
-    }
-
-    internal static class Class_Session
-    {
-        internal static string AccessToken => Current.AccessToken;
     }
 
     internal static class Secret
@@ -249,10 +190,6 @@ namespace DeepSoundClient.Requests
     {
         public static partial class User
         {
-            private static HttpClient WebClient => ApiClient.Client;
-
-            private static Task<HttpResponseMessage> ApplyPolicy(Func<Task<HttpResponseMessage>> funcAsync, int retryAttempts) => ApiClient.PostPollyAsync(funcAsync, retryAttempts);
-
             private static Task<(int, dynamic)> ReadAddToWhitelistResultAsync(HttpResponseMessage response, FormUrlEncodedContent parameters) => ReadWhitelistResultAsync(response, parameters, "AddToWhitelistAsync");
 
             private static Task<(int, dynamic)> ReadCheckWhitelistResultAsync(HttpResponseMessage response, FormUrlEncodedContent parameters) => ReadWhitelistResultAsync(response, parameters, "CheckWhitelistAsync");
@@ -284,7 +221,7 @@ namespace DeepSoundClient.Requests
                     try
                     {
                         if (string.IsNullOrEmpty(Site_Url))
-                            throw new Exception(InitializeDeepSound.LabError.BinaryD("Value of 'Site_Url' is empty"));
+                            throw new Exception(InitializeDeepSound.d.BinaryD("Value of 'Site_Url' is empty"));
                         if (string.IsNullOrEmpty(App_Id))
                             throw new Exception("Value of 'App_Id' is empty");
 
